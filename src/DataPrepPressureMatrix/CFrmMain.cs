@@ -1,0 +1,33 @@
+namespace PMNumDataPrep
+{
+    using System.Windows.Forms;
+    using PanSysData;
+    using ePMathLib;
+    using PVTCalClass;
+    using WFTFluidParam;
+    using WFTPanUtils;
+    public partial class CFrmMain : Form
+    {
+        protected override void  Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                try
+                {
+                    if (this.components != null)
+                    {
+                        this.components.Dispose();
+                    }
+                }
+                finally
+                {
+                    base.Dispose(true);
+                }
+            }
+            else
+            {
+                base.Dispose(false);
+            }
+        }
+    }
+}

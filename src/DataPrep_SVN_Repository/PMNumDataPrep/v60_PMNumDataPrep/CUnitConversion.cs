@@ -1,0 +1,521 @@
+using System;
+using System.Windows.Forms;
+using System.Runtime.ConstrainedExecution;
+using System.Text;
+using System.Reflection;
+using System.Globalization;
+
+namespace PMNumDataPrep
+{
+    public partial class CUnitConversion
+    {
+        static public TITLEDATA_PMNumDataPrep TitleData_PM;
+
+        public static TITLE_DATA bGetTitleData(int iTitleID)
+        {
+            var TitleData = TitleData_PM.getTitleData[iTitleID - 1];
+
+            return TitleData;
+        }
+
+
+        public static double ConvertStringToDouble(string sVal)
+        {
+            var rtData = new CReservoirData();
+
+            var dVal = 0.0;
+            // BS-972: Dont use decimal seperator from the local culture, use US instead
+            var ci = new CultureInfo("en-US");
+            double.TryParse(sVal, NumberStyles.Any, ci.NumberFormat, out dVal);
+            var dConvertedVal = dVal;
+
+            return dConvertedVal;
+        }
+
+        public static int ConvertStringToInt(string sVal)
+        {
+            var numInfo = new NumberFormatInfo();
+            var iVal = Convert.ToInt32(sVal, numInfo);
+            return iVal;
+        }
+
+
+        public static double fConvertInternalToUserUnit(TITLE_DATA TitleData, double fInternalValue)
+        {
+            double Result;
+
+            var dMin = 0.000000009999999939225290;
+
+            if ((TitleData.dShift + 1.0 < dMin) && (TitleData.dMultiply + 1.0 < dMin))
+            {
+                if ((Math.Abs(fInternalValue) < dMin))
+                {
+                    Result = 0.0;
+                }
+                else
+                {
+                    Result = 141.5 / (fInternalValue) - 131.5;
+                }
+            }
+            else
+            {
+                Result = ((fInternalValue + TitleData.dShift) * TitleData.dMultiply);
+            }
+
+            return Result;
+        }
+
+        public static double fConvertUserToInternalUnit(TITLE_DATA TitleData, double fUserValue)
+        {
+            double Result;
+
+            var dMin = 0.000000009999999939225290;
+
+            if ((TitleData.dShift + 1.0 < dMin) && (TitleData.dMultiply + 1.0 < dMin))
+            {
+                if ((Math.Abs(fUserValue) < dMin))
+                {
+                    Result = 0.0;
+                }
+                else
+                {
+                    Result = 141.5 / (fUserValue + 131.5);
+                }
+            }
+            else
+            {
+                Result = fUserValue / TitleData.dMultiply - TitleData.dShift;
+            }
+
+            return Result;
+        }
+
+        public static void DisplayParameterValue(int iParameterID, Control cControlID, Control cUnitID, double fParam)
+        {
+            string sControlString;
+            string sFinalControlString;
+
+            TITLE_DATA TitleData = null;
+
+            sControlString = null;
+            sFinalControlString = null;
+
+            TitleData = new TITLE_DATA();
+
+            TitleData = bGetTitleData(iParameterID);
+
+            if (cUnitID.Text != "")
+            {
+                cUnitID.Text = TitleData.szUnitName;
+            }
+
+            var dConvertedUnits = fConvertInternalToUserUnit(TitleData, fParam);
+
+            sControlString = TitleData.szExpFormat;
+
+            if (sControlString == "%.7g")
+            {
+                sControlString = "{0:g7}";
+            }
+            else if (sControlString == "%g")
+            {
+                sControlString = "{0:g6}";
+            }
+            else if (sControlString == "%.4e")
+            {
+                sControlString = "{0:e4}";
+            }
+            else
+            {
+                sControlString = "{0:g6}";
+            }
+
+            if (dConvertedUnits != 0.0)
+            {
+                sFinalControlString = string.Format(sControlString, dConvertedUnits);
+            }
+            else
+            {
+                var d = dConvertedUnits;
+                sFinalControlString = d.ToString();
+            }
+            sFinalControlString = RemoveExpZeros(sFinalControlString);
+            cControlID.Text = sFinalControlString;
+        }
+
+        public static string DisplayStringValue(int iParameterID, double fParam)
+        {
+            string szControlString;
+            string FinalControlString;
+
+            TITLE_DATA TitleData = null;
+
+            szControlString = null;
+            TitleData = new TITLE_DATA();
+            TitleData = bGetTitleData(iParameterID);
+            var dConvertedUnits = fConvertInternalToUserUnit(TitleData, fParam);
+            szControlString = string.Format("{0:g}", dConvertedUnits);
+            szControlString = RemoveExpZeros(szControlString);
+
+            FinalControlString = szControlString;
+            return FinalControlString;
+        }
+
+        public static void DisplayParameterValueTo5SigDigits(int iParameterID, Control cControlID, Control cUnitID,
+                                                              double fParam)
+        {
+            double dConvertedUnits;
+            string sControlString;
+            TITLE_DATA TitleData = null;
+            sControlString = null;
+
+            var dMaxScale = 0.0;
+
+            TitleData = new TITLE_DATA();
+            TitleData = bGetTitleData(iParameterID);
+
+            if (cUnitID.Text != "")
+            {
+                cUnitID.Text = TitleData.szUnitName;
+            }
+
+            dConvertedUnits = fConvertInternalToUserUnit(TitleData, fParam);
+
+            dMaxScale = 0;
+
+            if (dMaxScale >= 200)
+            {
+                if (dConvertedUnits >= 0.0)
+                {
+                    dConvertedUnits = Math.Floor(dConvertedUnits);
+                }
+                else
+                {
+                    dConvertedUnits = Math.Ceiling(dConvertedUnits);
+                }
+                sControlString = string.Format("{0:G5}", dConvertedUnits);
+            }
+            else
+            {
+                sControlString = string.Format("{0:F2}", dConvertedUnits);
+            }
+
+            sControlString = RemoveExpZeros(sControlString);
+            cControlID.Text = sControlString; 
+        }
+
+        public static double fGetDialogValue(Control hEditBox, int iUnits)
+        {
+            double dUserValue;
+            TITLE_DATA hTitleData = null;
+            string szText = null;
+            hTitleData = null;
+            szText = hEditBox.Text;
+
+            dUserValue = dValidateValue(szText);
+
+            if ((Math.Abs(dUserValue) < 1.1754943508222875e-38) || (Math.Abs(dUserValue) > Single.MaxValue))
+            {
+                dUserValue = 0.0;
+            }
+
+            hTitleData = new TITLE_DATA();
+            hTitleData = bGetTitleData(iUnits);
+
+            var dInternalValue = fConvertUserToInternalUnit(hTitleData, dUserValue);
+            return dInternalValue;
+        }
+
+        public static double fValidateForDoubleValue(string szText, int iUnits)
+        {
+            double dInternalValue;
+            TITLE_DATA hTitleData = null;
+
+            var dUserValue = dValidateValue(szText);
+
+            if ((Math.Abs(dUserValue) < 1.1754943508222875e-38) || (Math.Abs(dUserValue) > Single.MaxValue))
+            {
+                dUserValue = 0.0;
+            }
+
+            hTitleData = new TITLE_DATA();
+            hTitleData = bGetTitleData(iUnits);
+            dInternalValue = fConvertUserToInternalUnit(hTitleData, dUserValue);
+            return dInternalValue;
+        }
+
+
+        public static string RemoveExpZeros(string Str)
+        {
+            string StrToReturn;
+
+            var i = Str.IndexOf(".");
+
+            /* No decimal point - stop here */
+            if (i < 0)
+            {
+                StrToReturn = Str;
+            }
+            /* There is decimal point - clean up */
+            else
+            {
+                /* Search back dropping of trailing 0 and stop at decimal point */
+                for (var j = Str.Length - 1; j > i; j--)
+                {
+                    /* If trailing 0 - omit */
+                    if (Str.Substring(j, 1).CompareTo("0") == 0)
+                    {
+                        Str = Str.Remove(j, 1);
+                    }
+                    else
+                    {
+                        break;
+                    }
+                }
+
+                /* See if final charcater is remaining as the decimal point - if is then drop it */
+                var jLength = Str.Length;
+
+                if ((jLength > 0) && (Str.Substring(jLength - 1, 1).CompareTo(".") == 0))
+                {
+                    Str = Str.Remove(jLength - 1, 1);
+                }
+                StrToReturn = Str;
+            }
+
+            return StrToReturn;
+        }
+
+        public static void LoadResourceString(Control CtrlObj, string strBaseName, Assembly objAssembly)
+        {
+            if (!string.IsNullOrEmpty(CtrlObj.Text))
+            {
+                var sRetVal = szLoadString(CtrlObj.Name + ".Text", strBaseName, objAssembly);
+                if (sRetVal != null)
+                {
+                    CtrlObj.Text = sRetVal;
+                }
+            }
+
+            if (CtrlObj.Controls != null)
+            {
+                foreach (Control ctrlChild in CtrlObj.Controls)
+                {
+                    LoadResourceString(ctrlChild, strBaseName, objAssembly);
+                }
+            }
+        }
+
+
+        //************************************************************/
+        //* FUNCTION: BOOL bValidateTitleValue  															
+        //*Validates the double against the allowable title values in
+        //* TNUMDATARP.DAT
+        //*Input: Double to validate, title to validate for
+        //*Returns: TRUE - Validated, FALSE - DID NOT VALIDATE
+        public static bool bValidateTitleValue(int iTitleID, double dTitleValue, ref StringBuilder szError)
+        {
+            string szErrorMsg;
+            TITLE_DATA TitleData = null;
+            string[] szParse;
+            string szParseIn;
+
+            TitleData = null;
+            szErrorMsg = null;
+            szParseIn = null;
+            szParse = null;
+
+            var dMin = 0.000000009999999939225290;
+
+            var fReservedChecks = new CReservoirData();
+            var bValueFails = true;
+            bool Result;
+
+            if (iTitleID < 1 || iTitleID > TitleData_PM.iNoOfTitles)
+            {
+                Result = false;
+                return Result;
+            }
+
+            TitleData = bGetTitleData(iTitleID);
+
+            /* BS-2353 Internally we store permeability in md, but there's no reason for restricting it to 10^4 that derived from its UI unit
+            horizontal permeability in mD */
+            if (iTitleID == 7)
+            {
+                TitleData.dUpper = 1.0E+8;
+            }
+
+            if (TitleData.iReserved1 == 0 && TitleData.iReserved2 == 0)
+            {
+                Result = true;
+            }
+            else
+            {
+                if (TitleData.iReserved1 == 1 && dTitleValue <= TitleData.dLower)
+                {
+                    bValueFails = false;
+                }
+
+                if (TitleData.iReserved1 == 2 && dTitleValue < TitleData.dLower - dMin)
+                {
+                    bValueFails = false;
+                }
+
+                if (TitleData.iReserved2 == 1 && dTitleValue >= TitleData.dUpper)
+                {
+                    bValueFails = false;
+                }
+
+                if (TitleData.iReserved2 == 2 && dTitleValue > TitleData.dUpper + dMin)
+                {
+                    bValueFails = false;
+                }
+
+                if (bValueFails)
+                {
+                    Result = true;
+                }
+                else
+                {
+                    var fDisplayLower = fConvertInternalToUserUnit(TitleData, TitleData.dLower);
+                    var fDisplayUpper = fConvertInternalToUserUnit(TitleData, TitleData.dUpper);
+
+                    if (TitleData.iReserved1 != 0 && TitleData.iReserved2 == 0)
+                    {
+                        szErrorMsg = "";
+                        szErrorMsg += TitleData.szExpFormat;
+                        if (TitleData.dShift + 1.0 < dMin && TitleData.dMultiply + 1.0 < dMin)
+                        {
+                            if (TitleData.iReserved1 == 1)
+                            {
+                                szErrorMsg += " > ";
+                            }
+                            else
+                            {
+                                szErrorMsg += " >= ";
+                            }
+                        }
+                        else
+                        {
+                            if (TitleData.iReserved1 == 1)
+                            {
+                                szErrorMsg += " < ";
+                            }
+                            else
+                            {
+                                szErrorMsg += " <= ";
+                            }
+                        }
+                        szErrorMsg += TitleData.szTitleSymbol;
+
+                        szError.Append(string.Format(szErrorMsg, fDisplayLower));
+                        szError.Append(Environment.NewLine);
+                    }
+                    else if (TitleData.iReserved1 == 0 && TitleData.iReserved2 != 0)
+                    {
+                        szErrorMsg = "";
+
+                        szErrorMsg += TitleData.szTitleSymbol;
+
+                        if (TitleData.dShift + 1.0 < dMin && TitleData.dMultiply + 1.0 < dMin)
+                        {
+                            if (TitleData.iReserved2 == 1)
+                            {
+                                szErrorMsg += " > ";
+                            }
+                            else
+                            {
+                                szErrorMsg += " >= ";
+                            }
+                        }
+                        else
+                        {
+                            if (TitleData.iReserved2 == 1)
+                            {
+                                szErrorMsg += " < ";
+                            }
+                            else
+                            {
+                                szErrorMsg += " <= ";
+                            }
+                        }
+                        szErrorMsg += TitleData.szExpFormat;
+
+                        szError.Append(string.Format(szErrorMsg, fDisplayUpper));
+                        szError.Append(Environment.NewLine);
+                    }
+                    else if (TitleData.iReserved1 != 0 && TitleData.iReserved2 != 0)
+                    {
+                        szErrorMsg = "";
+
+                        szParseIn = TitleData.szExpFormat;
+
+                        szParse = szParseIn.Split('%');
+
+                        if (szParse.Length > 2)
+                        {
+                            szParse = szParse[1].Split(new char[0]);
+
+                            szErrorMsg += szParse[2] + szParse[1];
+                        }
+                        else
+                        {
+                            szErrorMsg += "{0:" + szParse[1] + "}";
+                        }
+                        if (TitleData.dShift + 1.0 < dMin && TitleData.dMultiply + 1.0 < dMin)
+                        {
+                            if (TitleData.iReserved1 == 1)
+                            {
+                                szErrorMsg += " > ";
+                            }
+                            else
+                            {
+                                szErrorMsg += " >= ";
+                            }
+                            szErrorMsg += TitleData.szTitleSymbol;
+                            if (TitleData.iReserved2 == 1)
+                            {
+                                szErrorMsg += " > ";
+                            }
+                            else
+                            {
+                                szErrorMsg += " >= ";
+                            }
+                        }
+                        else
+                        {
+                            if (TitleData.iReserved1 == 1)
+                            {
+                                szErrorMsg += " < ";
+                            }
+                            else
+                            {
+                                szErrorMsg += " <= ";
+                            }
+                            szErrorMsg += TitleData.szTitleSymbol;
+                            if (TitleData.iReserved2 == 1)
+                            {
+                                szErrorMsg += " < ";
+                            }
+                            else
+                            {
+                                szErrorMsg += " <= ";
+                            }
+                        }
+
+                        szParseIn = TitleData.szExpFormat;
+                        szParse = szParseIn.Split('%');
+
+                        szErrorMsg = szErrorMsg + "{1:" + szParse[1] + "}";
+                        szError.Append(string.Format(szErrorMsg, fDisplayLower, fDisplayUpper));
+                        szError.Append(Environment.NewLine);
+                    }
+                    Result = false;
+                }
+            }
+
+            return Result;
+        }
+    }
+}

@@ -1,10 +1,6 @@
 namespace PMNumDataPrep
 {
     using PanSysData;
-    using ePMathLib;
-    using PVTCalClass;
-    using WFTFluidParam;
-    using WFTPanUtils;
     public class CopyStructures
     {
         public unsafe static void UnitTitleCopy(TITLEDATA_Info* titleData)

@@ -28,11 +28,7 @@ namespace PMNumDataPrep
 {
     using System;
     using System.Windows.Forms;
-    using ePMathLib;
     using PanSysData;
-    using WFTFluidParam;
-    using WFTPanUtils;
-    using PVTCalClass;
     public struct POLYGON
     {
         /****************************************************************/

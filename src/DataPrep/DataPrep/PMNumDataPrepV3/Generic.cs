@@ -273,6 +273,9 @@ namespace PMNumDataPrep
 
         public int iFluidType;
 
+        // Fluid types and well orientation, as iFluidType and the well configuration hold them
+        public readonly int OIL = 0, GAS = 1, COND = 2, HORIZONTAL = 1;
+
         public int lMapWidth;
 
         public int lMapHeight;
@@ -795,6 +798,22 @@ namespace PMNumDataPrep
         {
             z = Z;
         }
+
+        public NODE op_Assign(NODE otherNode)
+        {
+            if ((otherNode == null))
+                return null;
+            iType = otherNode.iType;
+            selected = otherNode.selected;
+            flow = otherNode.flow;
+            id = otherNode.id;
+            ptScreen = otherNode.ptScreen;
+            x = otherNode.x;
+            y = otherNode.y;
+            z = otherNode.z;
+            thickness = (double[])otherNode.thickness.Clone();
+            return this;
+        }
     }
 
     public class PANMESH_GEOMETRY
@@ -1116,7 +1135,7 @@ namespace PMNumDataPrep
             this.fNonDarcySkin = default(double);
         }
 
-        public int iFluidType;
+        public PanSysData.eFluidTypes iFluidType;
 
         public double fRadialPerm;
 

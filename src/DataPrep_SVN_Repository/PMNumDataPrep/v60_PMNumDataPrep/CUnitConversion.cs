@@ -4,12 +4,34 @@ using System.Runtime.ConstrainedExecution;
 using System.Text;
 using System.Reflection;
 using System.Globalization;
+using System.Resources;
 
 namespace PMNumDataPrep
 {
     public partial class CUnitConversion
     {
         static public TITLEDATA_PMNumDataPrep TitleData_PM;
+
+        // Title IDs (1-based) of the unit-title table handed in by the host
+        public const int POROSITY_UNIT = 2;
+        public const int LENGTH_UNIT_SMALL = 4;
+        public const int DARCY_PERMEABILITY_UTIT = 7;
+        public const int MECH_SKIN_UNIT = 8;
+        public const int RATE_SKIN_UNIT = 9;
+        public const int TEMPERATURE_UNIT = 10;
+        public const int UNITLESS_OTHER_UNIT = 11;
+        public const int PRESSURE_UNIT = 12;
+        public const int THIRD_VISCOSITY_UNIT = 13;
+        public const int FOURTH_VISCOSITY_UNIT = 14;
+        public const int FOURTH_FVF_UNIT = 15;
+        public const int THIRD_FVF_UNIT = 16;
+        public const int COMPRESSIBILITY_UNIT = 17;
+        public const int ANGULAR_UNIT = 22;
+
+        public enum CAPTION_STRINGS
+        {
+            PRINCIPAL_AXES = 22
+        }
 
         public static TITLE_DATA bGetTitleData(int iTitleID)
         {
@@ -132,12 +154,12 @@ namespace PMNumDataPrep
 
             if (dConvertedUnits != 0.0)
             {
-                sFinalControlString = string.Format(sControlString, dConvertedUnits);
+                sFinalControlString = string.Format(new CultureInfo("en-US"), sControlString, dConvertedUnits);
             }
             else
             {
                 var d = dConvertedUnits;
-                sFinalControlString = d.ToString();
+                sFinalControlString = d.ToString(new CultureInfo("en-US"));
             }
             sFinalControlString = RemoveExpZeros(sFinalControlString);
             cControlID.Text = sFinalControlString;
@@ -154,7 +176,7 @@ namespace PMNumDataPrep
             TitleData = new TITLE_DATA();
             TitleData = bGetTitleData(iParameterID);
             var dConvertedUnits = fConvertInternalToUserUnit(TitleData, fParam);
-            szControlString = string.Format("{0:g}", dConvertedUnits);
+            szControlString = string.Format(new CultureInfo("en-US"), "{0:g}", dConvertedUnits);
             szControlString = RemoveExpZeros(szControlString);
 
             FinalControlString = szControlString;
@@ -193,11 +215,11 @@ namespace PMNumDataPrep
                 {
                     dConvertedUnits = Math.Ceiling(dConvertedUnits);
                 }
-                sControlString = string.Format("{0:G5}", dConvertedUnits);
+                sControlString = string.Format(new CultureInfo("en-US"), "{0:G5}", dConvertedUnits);
             }
             else
             {
-                sControlString = string.Format("{0:F2}", dConvertedUnits);
+                sControlString = string.Format(new CultureInfo("en-US"), "{0:F2}", dConvertedUnits);
             }
 
             sControlString = RemoveExpZeros(sControlString);
@@ -226,6 +248,19 @@ namespace PMNumDataPrep
             return dInternalValue;
         }
 
+        // Reads a number typed in an edit box; empty or partial text gives 0
+        public static double dValidateValue(string szText)
+        {
+            double dValue = 0.0;
+
+            // BS-972: Dont use decimal seperator from the local culture, use US instead
+            if (!double.TryParse(szText, NumberStyles.Float, new CultureInfo("en-US"), out dValue))
+            {
+                dValue = 0.0;
+            }
+            return dValue;
+        }
+
         public static double fValidateForDoubleValue(string szText, int iUnits)
         {
             double dInternalValue;
@@ -248,6 +283,13 @@ namespace PMNumDataPrep
         public static string RemoveExpZeros(string Str)
         {
             string StrToReturn;
+
+            /* Only the mantissa is trimmed, the exponent keeps its zeros */
+            var iExp = Str.IndexOfAny(new char[] { 'e', 'E' });
+            if (iExp >= 0)
+            {
+                return RemoveExpZeros(Str.Substring(0, iExp)) + Str.Substring(iExp);
+            }
 
             var i = Str.IndexOf(".");
 
@@ -286,6 +328,19 @@ namespace PMNumDataPrep
             return StrToReturn;
         }
 
+        // Looks a text up in the per-form resource PMNumDataPrep.<strBaseName>; null when it is not there
+        public static string szLoadString(string szKey, string strBaseName, Assembly objAssembly)
+        {
+            try
+            {
+                var objResManager = new ResourceManager("PMNumDataPrep." + strBaseName, objAssembly);
+                return objResManager.GetString(szKey);
+            }
+            catch (MissingManifestResourceException)
+            {
+                return null;
+            }
+        }
         public static void LoadResourceString(Control CtrlObj, string strBaseName, Assembly objAssembly)
         {
             if (!string.IsNullOrEmpty(CtrlObj.Text))

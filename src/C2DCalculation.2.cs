@@ -107,6 +107,33 @@ namespace PMNumDataPrep
 			return bRes;
 		}
 
+		public void GetRegions(int iLineNo, ref int iStartRegion, ref int iEndRegion)
+		{
+			int i, j, n, iFound = 0;
+			int iNode1 = PMData.ResGeometry.ArealConfig.Lines[iLineNo].pt1;
+			int iNode2 = PMData.ResGeometry.ArealConfig.Lines[iLineNo].pt2;
+
+			// the two regions that have the line as an edge; the one found first survives the merge
+			for (i = 0; i < PMData.ReservoirAreal.iNumRegions && iFound < 2; i++)
+			{
+				n = PMData.ReservoirAreal.Regions[i].iNumNodes;
+				for (j = 0; j < n; j++)
+				{
+					int iA = PMData.ReservoirAreal.Regions[i].Nodes[j];
+					int iB = PMData.ReservoirAreal.Regions[i].Nodes[(j + 1) % n];
+					if ((iA == iNode1 && iB == iNode2) || (iA == iNode2 && iB == iNode1))
+					{
+						if (iFound == 0)
+							iEndRegion = i;
+						else
+							iStartRegion = i;
+						iFound++;
+						break;
+					}
+				}
+			}
+		}
+
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool bCheckVertWellSlant(ref double pdX, ref double pdY)
 		{
@@ -452,6 +479,112 @@ namespace PMNumDataPrep
 
 			return;
 		}
+		void DrawSnapGrid(IntPtr hWnd)
+		{
+			System.Drawing.Graphics hDC;
+			double dX, dY;
+			int iX = 0, iY = 0;
+
+			if (!bSnapToGrid || dSnapGridSpacing <= 0)
+				return;
+			// no grid when its points would be only a few pixels apart
+			if (dSnapGridSpacing / CurrentScaleX < 8 || dSnapGridSpacing / CurrentScaleY < 8)
+				return;
+
+			hDC = GetDeviceContext(hWnd);
+			for (dX = Math.Ceiling(RTData.dXMin / dSnapGridSpacing) * dSnapGridSpacing; dX <= RTData.dXMax; dX += dSnapGridSpacing)
+			{
+				WPtoDPX(dX, ref iX);
+				for (dY = Math.Ceiling(RTData.dYMin / dSnapGridSpacing) * dSnapGridSpacing; dY <= RTData.dYMax; dY += dSnapGridSpacing)
+				{
+					WPtoDPY(dY, ref iY);
+					hDC.DrawImageUnscaled(DrawingTools.objPixelBitmap, iX, iY);
+				}
+			}
+		}
+
+		void DrawAxes(IntPtr hWnd)
+		{
+			System.Drawing.Graphics hDC;
+			System.Drawing.Rectangle rect = (System.Drawing.Rectangle)rScreen;
+			int iXAxis, iYAxis, iPos = 0;
+			double dValue;
+			string szLabel;
+
+			UpdateAxisShift();
+			if (NeedNewGridSpacing)
+			{
+				d_gridspacing_X = GetNiceBlockSize(RTData.dXDistance / 10, RTData.dXDistance);
+				d_gridspacing_Y = GetNiceBlockSize(RTData.dYDistance / 10, RTData.dYDistance);
+				NeedNewGridSpacing = false;
+			}
+
+			hDC = GetDeviceContext(hWnd);
+
+			// axes through the world origin, kept at the window edge when the origin is out of view
+			iXAxis = Math.Min(Math.Max(RTData.iXAxisShift, 0), rect.Width - 1);
+			iYAxis = Math.Min(Math.Max(RTData.iYAxisShift, 0), rect.Height - 1);
+			hDC.DrawLine(DrawingTools.objMajorAxesPen, 0, iYAxis, rect.Width, iYAxis);
+			hDC.DrawLine(DrawingTools.objMajorAxesPen, iXAxis, 0, iXAxis, rect.Height);
+
+			if (d_gridspacing_X > 0)
+			{
+				for (dValue = Math.Ceiling(RTData.dXMin / d_gridspacing_X) * d_gridspacing_X; dValue <= RTData.dXMax; dValue += d_gridspacing_X)
+				{
+					WPtoDPX(dValue, ref iPos);
+					hDC.DrawLine(DrawingTools.objMinorAxesPen, iPos, iYAxis - 4, iPos, iYAxis + 4);
+					szLabel = RemoveExpZeros(CUnitConversion.DisplayStringValue(5, dValue));
+					hDC.DrawString(szLabel, DrawingTools.objNodeFont, DrawingTools.objAxeslabelsBrush, iPos + 2, iYAxis + 4);
+				}
+			}
+			if (d_gridspacing_Y > 0)
+			{
+				for (dValue = Math.Ceiling(RTData.dYMin / d_gridspacing_Y) * d_gridspacing_Y; dValue <= RTData.dYMax; dValue += d_gridspacing_Y)
+				{
+					WPtoDPY(dValue, ref iPos);
+					hDC.DrawLine(DrawingTools.objMinorAxesPen, iXAxis - 4, iPos, iXAxis + 4, iPos);
+					szLabel = RemoveExpZeros(CUnitConversion.DisplayStringValue(5, dValue));
+					hDC.DrawString(szLabel, DrawingTools.objNodeFont, DrawingTools.objAxeslabelsBrush, iXAxis + 6, iPos - 6);
+				}
+			}
+		}
+
+		public int CheckGeometry(StringBuilder sb)
+		{
+			int iNode, iLayer, iSelected = 0;
+			double dThickness;
+
+			if (!PMData.ResGeometry.bDrawn || PMData.ResGeometry.iNumNodes < 3)
+			{
+				sb.Append("The reservoir outline is not closed");
+				return puConstants.GEOMETRY_ERR_GENERAL;
+			}
+			if (!bCheckForConvexity(sb))
+				return puConstants.GEOMETRY_ERR_GENERAL;
+
+			// elevation needs three selected nodes with their thicknesses
+			for (iNode = 0; iNode < PMData.ResGeometry.iNumNodes; iNode++)
+			{
+				if (!PMData.ResGeometry.Area[iNode].selected)
+					continue;
+				iSelected++;
+				dThickness = 0;
+				for (iLayer = 0; iLayer < PMData.ResGeometry.iNumSubLayers; iLayer++)
+					dThickness += PMData.ResGeometry.Area[iNode].thickness[iLayer];
+				if (dThickness <= 0)
+				{
+					sb.Append(string.Format("Node {0} has no thickness", iNode + 1));
+					return puConstants.GEOMETRY_ERR_INCOMPLETEELEVATIONDATA;
+				}
+			}
+			if (iSelected != 3)
+			{
+				sb.Append("Select three nodes and give their thicknesses");
+				return puConstants.GEOMETRY_ERR_INCOMPLETEELEVATIONDATA;
+			}
+			return puConstants.NO_ERROR;
+		}
+
 		public void SetView(int iView)
 		{
 			int iAux;

@@ -8,9 +8,6 @@ using System.Data;
 using System.Data.SqlClient;
 using Microsoft.Win32;
 
-using NS_CWMSMap;
-using Iocomp.Instrumentation.Graphics.GL;
-using Iocomp.Instrumentation.Graphics.GL.Geometric;
 
 namespace PMNumDataPrep
 {
@@ -110,7 +107,7 @@ namespace PMNumDataPrep
 		        y = (double) (dy + (double) (uj - dy) * t);
 		        x = (double) (dx + (double) (ui - dx) * t);
 
-		        if (bCheckIfInReservoir(y, x, 2, ref iresult))
+		        if (bCheckIfInReservoir(x, y, 2, ref iresult))
 		        {
 			        result = false;
                     goto quit;
@@ -124,7 +121,7 @@ namespace PMNumDataPrep
 		        y = (double) (dy + (double) (uj - dy) * t);
 		        x = (double) (dx + (double) (ui - dx) * t);
 
-		        if (bCheckIfInReservoir(y, x, 2, ref iresult))
+		        if (bCheckIfInReservoir(x, y, 2, ref iresult))
 		        {
 			        result = false;
                     goto quit;
@@ -247,7 +244,7 @@ namespace PMNumDataPrep
 			        Start.y = lPerforationEnd.Y-lPerforationStart.Y;
 			        Normal.x = (double)lTest.X - (double)lPerforationStart.X;
 			        Normal.y = (double)lTest.Y - (double)lPerforationStart.Y;
-                    dDistance = vGetLengthOfNormal(Start, Normal);
+                    dDistance = vGetLengthOfNormal(Normal, Start);
                     if (dDistance < 7.0)
                         bResult = true;
 			        else
@@ -364,6 +361,194 @@ namespace PMNumDataPrep
 	        return (bResult);
         }
 
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool bCheckIfInReservoir(double dX, double dY, Int32 iMode, ref Int32 iRegion)
+        {
+	        // iMode CHECKIF_UPPERPLANE: plan view test of the point against every areal region
+	        Int32 i, j, k, iNode, iPrevNode;
+	        bool bInside;
+
+	        for (k = 0; k < PMData.ReservoirAreal.iNumRegions; k++)
+	        {
+		        bInside = false;
+		        iPrevNode = -1;
+		        for (j = PMData.ReservoirAreal.Regions[k].iNumNodes - 1; j >= 0 && iPrevNode < 0; j--)
+		        {
+			        if (PMData.ReservoirAreal.Regions[k].Nodes[j] < PMData.ResGeometry.iNumNodes)
+				        iPrevNode = PMData.ReservoirAreal.Regions[k].Nodes[j];
+		        }
+		        for (i = 0; i < PMData.ReservoirAreal.Regions[k].iNumNodes && iPrevNode >= 0; i++)
+		        {
+			        iNode = PMData.ReservoirAreal.Regions[k].Nodes[i];
+			        if (iNode >= PMData.ResGeometry.iNumNodes)
+				        continue;	// control point pseudo node
+			        NODE A = PMData.ResGeometry.Area[iNode];
+			        NODE B = PMData.ResGeometry.Area[iPrevNode];
+			        if (((A.y > dY) != (B.y > dY)) &&
+				        (dX < (B.x - A.x) * (dY - A.y) / (B.y - A.y) + A.x))
+				        bInside = !bInside;
+			        iPrevNode = iNode;
+		        }
+		        if (bInside)
+		        {
+			        iRegion = k;
+			        return true;
+		        }
+	        }
+	        return false;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool bCheckIfInRegion()
+        {
+	        double dX = 0, dY = 0;
+
+	        // the radial composite zone round the well is region 1, not an areal region
+	        if (bCheckIfInRadial())
+		        return false;
+
+	        Trans2World(RTData.ptStart.X, RTData.ptStart.Y, ref dX, ref dY);
+	        return bCheckIfInReservoir(dX, dY, puConstants.CHECKIF_UPPERPLANE, ref RTData.iCurrentRegion);
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool bCheckIfInRadial()
+        {
+	        double dX = 0, dY = 0, dWidth;
+	        VECTOR2D Well, Test;
+
+	        if (PMData.ResGeometry.iNumRadialRegions != 2)
+		        return false;
+
+	        Trans2World(RTData.ptStart.X, RTData.ptStart.Y, ref dX, ref dY);
+	        dWidth = PMData.ResGeometry.dRegionWidths[RTData.iCurrentSubLayer] / Math.Cos(PMData.WellConfig.dDeviation * Math.PI / 180);
+
+	        Well = new VECTOR2D();
+	        Test = new VECTOR2D();
+	        Test.x = dX - PMData.WellConfig.dXPosition;
+	        Test.y = dY - PMData.WellConfig.dYPosition;
+	        if (PMData.WellConfig.iOrientation == (int)enPMNumWellOrientation.well_orientation_vertical && PMData.WellConfig.dDeviation != 0)
+	        {
+		        // deviated well: distance from the well path
+		        Well.x = PMData.WellConfig.dXPositionExit - PMData.WellConfig.dXPosition;
+		        Well.y = PMData.WellConfig.dYPositionExit - PMData.WellConfig.dYPosition;
+		        double dT = vDotProduct(Test, Well) / vDotProduct(Well, Well);
+		        if (dT > 1)
+		        {
+			        Test.x = dX - PMData.WellConfig.dXPositionExit;
+			        Test.y = dY - PMData.WellConfig.dYPositionExit;
+		        }
+		        else if (dT > 0)
+			        return vGetLengthOfNormal(Test, Well) <= dWidth;
+	        }
+	        return vVectorMagnitude(Test) <= dWidth;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool bCheckIfNode()
+        {
+	        Int32 i, iX = 0, iY = 0;
+
+	        for (i = 0; i < PMData.ResGeometry.iNumNodes; i++)
+	        {
+		        Trans2Screen(PMData.ResGeometry.Area[i].x, PMData.ResGeometry.Area[i].y, ref iX, ref iY);
+		        if ((Math.Abs(iX - RTData.ptStart.X) < 6) && (Math.Abs(iY - RTData.ptStart.Y) < 6))
+		        {
+			        RTData.iCurrentNode = i;
+			        return true;
+		        }
+	        }
+	        return false;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        private bool bCheckIfNearLine(Point lTest, double dX1, double dY1, double dX2, double dY2)
+        {
+	        // same pixel tolerance as bCheckIfWell
+	        Point lStart = new Point(), lEnd = new Point();
+	        VECTOR2D Line, Normal;
+	        Int32 iX = 0, iY = 0;
+
+	        Trans2Screen(dX1, dY1, ref iX, ref iY);
+	        lStart.X = iX;
+	        lStart.Y = iY;
+	        Trans2Screen(dX2, dY2, ref iX, ref iY);
+	        lEnd.X = iX;
+	        lEnd.Y = iY;
+
+	        if (lTest.X < Math.Min(lStart.X, lEnd.X) - 6 || lTest.X > Math.Max(lStart.X, lEnd.X) + 6)
+		        return false;
+	        if (lTest.Y < Math.Min(lStart.Y, lEnd.Y) - 6 || lTest.Y > Math.Max(lStart.Y, lEnd.Y) + 6)
+		        return false;
+
+	        Line = new VECTOR2D();
+	        Normal = new VECTOR2D();
+	        Line.x = lEnd.X - lStart.X;
+	        Line.y = lEnd.Y - lStart.Y;
+	        Normal.x = lTest.X - lStart.X;
+	        Normal.y = lTest.Y - lStart.Y;
+	        if (Line.x == 0 && Line.y == 0)
+		        return vVectorMagnitude(Normal) < 7.0;
+	        return vGetLengthOfNormal(Normal, Line) < 7.0;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        private bool bTestForLineHit(Point pt, ref Int32 iEdge)
+        {
+	        Int32 i, iLast;
+
+	        // the closing edge only exists once the outline is drawn
+	        iLast = RTData.no_external_bnds;
+	        if (!PMData.ResGeometry.bDrawn)
+		        iLast--;
+	        for (i = 0; i <= iLast; i++)
+	        {
+		        NODE A = PMData.ResGeometry.Area[i];
+		        NODE B = PMData.ResGeometry.Area[GetEdgeSecondNode(i)];
+		        if (bCheckIfNearLine(pt, A.x, A.y, B.x, B.y))
+		        {
+			        iEdge = i;
+			        return true;
+		        }
+	        }
+	        return false;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool bCheckIfRegionLine(Point pt, ref Int32 iLine)
+        {
+	        Int32 i, j;
+	        double dX1, dY1, dX2, dY2;
+
+	        for (i = 0; i < PMData.ResGeometry.ArealConfig.iNoLines; i++)
+	        {
+		        AREAL_LINE Line = PMData.ResGeometry.ArealConfig.Lines[i];
+		        dX1 = PMData.ResGeometry.Area[Line.pt1].x;
+		        dY1 = PMData.ResGeometry.Area[Line.pt1].y;
+		        for (j = 0; j <= Line.iNumControlPoints; j++)
+		        {
+			        if (j < Line.iNumControlPoints)
+			        {
+				        dX2 = Line.ControlPoints[j].x;
+				        dY2 = Line.ControlPoints[j].y;
+			        }
+			        else
+			        {
+				        dX2 = PMData.ResGeometry.Area[Line.pt2].x;
+				        dY2 = PMData.ResGeometry.Area[Line.pt2].y;
+			        }
+			        if (bCheckIfNearLine(pt, dX1, dY1, dX2, dY2))
+			        {
+				        iLine = i;
+				        return true;
+			        }
+			        dX1 = dX2;
+			        dY1 = dY2;
+		        }
+	        }
+	        return false;
+        }
+
         public void DrawMarker(IntPtr hWnd, Point point, [MarshalAs(UnmanagedType.U1)] bool bOn)
         {
 	        SolidBrush NewBrush=null;
@@ -453,6 +638,57 @@ namespace PMNumDataPrep
         qreturn: ;
         }
 
+        public void InitialiseReservoir()
+        {
+	        Int32 i, k;
+
+	        // fresh lines, regions and control point tables
+	        bAllocateReservoirDataArrays();
+
+	        PMData.ResGeometry.iNumNodes = 0;
+	        PMData.ResGeometry.iNumInternalNodes = 0;
+	        PMData.ResGeometry.bDrawn = false;
+	        PMData.ResGeometry.iStandardShape = 0;
+	        PMData.ResGeometry.iNumSubLayers = 1;
+	        PMData.ResGeometry.iNumRadialRegions = 1;
+	        PMData.ResGeometry.iDirection = 0;
+	        for (k = 0; k < 31; k++)
+		        PMData.ResGeometry.dRegionWidths[k] = 0;
+	        for (i = 0; i < puConstants.NUM_MAXIMUM_NODES; i++)
+	        {
+		        PMData.ResGeometry.Area[i] = new NODE();
+		        PMData.ResGeometry.Area[i].id = -1;
+	        }
+	        PMData.ResGeometry.ArealConfig.iNoLines = 0;
+
+	        PMData.ReservoirAreal.iNumRegions = 1;
+	        PMData.ReservoirAreal.Regions[0].id = PMData.ResGeometry.iNumRadialRegions;
+	        PMData.ReservoirAreal.Regions[0].iNumNodes = 0;
+
+	        // flat planes, so the plane evaluations (d - a*x - b*y)/c stay defined
+	        for (i = 0; i < PMData.IFPlanes.Length; i++)
+	        {
+		        PMData.IFPlanes[i].a = 0;
+		        PMData.IFPlanes[i].b = 0;
+		        PMData.IFPlanes[i].c = 1;
+		        PMData.IFPlanes[i].d = 0;
+	        }
+
+	        RTData.iCurrentRegion = 0;
+	        RTData.iCurrentSubLayer = 0;
+	        RTData.iCurrentLine = 0;
+	        RTData.iCurrentNode = 0;
+	        RTData.no_external_bnds = 0;
+	        RTData.bDrawing = false;
+	        RTData.bUsingTemplate = false;
+
+	        bDrawingLine = false;
+	        bLineDrawn = false;
+	        UnSelectAll();
+	        NoHighLight();
+	        bCanBackSpace = false;
+        }
+
         public void UpdateMapAxisShift()
         {
 
@@ -466,6 +702,13 @@ namespace PMNumDataPrep
             else
                 RTData.iYAxisShift = RTData.lMapHeight + (int)(Math.Abs(RTData.dMapMinY) / (RTData.dMapMaxY - RTData.dMapMinY) * (double)RTData.lMapHeight);
 
+        }
+
+        public void UpdateAxisShift()
+        {
+	        // pixel position of the world axes x = 0 and y = 0
+	        WPtoDPX(0.0, ref RTData.iXAxisShift);
+	        WPtoDPY(0.0, ref RTData.iYAxisShift);
         }
 
         public void DrawMapBitmap(IntPtr hdc, IntPtr hBitmap)

@@ -8,16 +8,6 @@ using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using System.Text;
 
-using PMathLib;
-using ePMathLib;
-using DataPrep;
-using ManagedCSGL_GLContext;
-using ManagedCSGLCs;
-using dNetODBC;
-using eFileIO;
-using eParserObj;
-using EPSBase;
-using UnitSystemEditor;
 using PMNumDataPrep;
 
 #endregion
@@ -117,6 +107,148 @@ namespace PMNumDataPrep
             objC2DCalculation.bRedraw = true;
         
         }
+
+
+		private void ProcessDrawingLine_MouseMove(object sender, MouseEventArgs e)
+		{
+			Graphics objLineHdc = null;
+			Pen drawPen = null;
+			Point ptMouse = new Point(e.X, e.Y);
+
+			// Snap the end of the line to the grid
+			if(objC2DCalculation.bSnapToGrid)
+			{
+				ptMouse.X = objC2DCalculation.SnapToGridX(e.X);
+				ptMouse.Y = objC2DCalculation.SnapToGridY(e.Y);
+			}
+
+			// Shift key: draw horizontal or vertical lines only
+			if(objC2DCalculation.bLockXorYMovement)
+			{
+				if(Math.Abs(ptMouse.X - RTData.ptStart.X) > Math.Abs(ptMouse.Y - RTData.ptStart.Y))
+					ptMouse.Y = RTData.ptStart.Y;
+				else
+					ptMouse.X = RTData.ptStart.X;
+			}
+
+			RTData.ptEnd = ptMouse;
+			objC2DCalculation.bLineDrawn = (RTData.ptEnd != RTData.ptStart);
+
+			// Remove the last line by redrawing the picture, then draw the new line on top of it
+			if(bFirstLine || objC2DCalculation.bRedraw)
+			{
+				objC2DCalculation.DoPaint();
+				objKeyWindow.DrawAnnotWnd();
+				objC2DCalculation.bRedraw = false;
+			}
+
+			// Pen colour combined with the picture as the drawing mode says: blend (XOR) or overwrite
+			drawPen = new Pen(RTData.cPenColor);
+			if(RTData.iDrawingMode == (int)SgTkCxModeConstants.SgTkCxCOMPLMENT)
+			{
+				Color cBack = objC2DCalculation.DrawingTools.BackGround;
+				drawPen.Color = Color.FromArgb(RTData.cPenColor.R ^ cBack.R, RTData.cPenColor.G ^ cBack.G, RTData.cPenColor.B ^ cBack.B);
+			}
+			objLineHdc = ReservoirPanel.CreateGraphics();
+			objLineHdc.DrawLine(drawPen, RTData.ptStart, RTData.ptEnd);
+			objLineHdc.Dispose();
+			drawPen.Dispose();
+			bFirstLine = true;
+		}
+
+
+		private void CheckDrawAndPan(MouseEventArgs e)
+		{
+			// Scroll the view when drawing at or past the edge of the panel
+			const int iEdge = 10;
+			int iDeltaX = 0, iDeltaY = 0;
+
+			if(e.X < iEdge)
+				iDeltaX = -iEdge;
+			else if(e.X > ReservoirPanel.Width - iEdge)
+				iDeltaX = iEdge;
+
+			if(e.Y < iEdge)
+				iDeltaY = -iEdge;
+			else if(e.Y > ReservoirPanel.Height - iEdge)
+				iDeltaY = iEdge;
+
+			if(iDeltaX != 0 || iDeltaY != 0)
+			{
+				PanDrawBy(e, iDeltaX, iDeltaY);
+			}
+		}
+
+
+		private void ProcessMovingObject_MouseMove(object sender, MouseEventArgs e)
+		{
+			double dXStart = 0, dYStart = 0, dXMouse = 0, dYMouse = 0;
+			double dX, dY;
+			int iX = 0, iY = 0;
+
+			if(!objC2DCalculation.bMovingSomething)
+			{
+				return;
+			}
+
+			// Offset in world coordinates from where the object was picked up
+			objC2DCalculation.Trans2World(RTData.ptMovementStart.X, RTData.ptMovementStart.Y, ref dXStart, ref dYStart);
+			objC2DCalculation.Trans2World(e.X, e.Y, ref dXMouse, ref dYMouse);
+			RTData.dXFull = dXMouse - dXStart;
+			RTData.dYFull = dYMouse - dYStart;
+
+			// Shift key: move horizontally or vertically only
+			if(objC2DCalculation.bLockXorYMovement)
+			{
+				if(Math.Abs(RTData.dXFull) > Math.Abs(RTData.dYFull))
+					RTData.dYFull = 0;
+				else
+					RTData.dXFull = 0;
+			}
+
+			// New position of the object (node, well, or mid point of edge or line)
+			dX = RTData.dXPreMovement + RTData.dXFull;
+			dY = RTData.dYPreMovement + RTData.dYFull;
+			if(objC2DCalculation.bSnapToGrid)
+			{
+				objC2DCalculation.SnapToGrid(ref dX, ref dY, RTData.dXFull, RTData.dYFull);
+			}
+
+			if(objC2DCalculation.bMovingRes)
+			{
+				for(int i = 0; i < PMData.ResGeometry.iNumNodes; i++)
+				{
+					PMData.ResGeometry.Area[i].x = RTData.dXsPreMovement[i] + (dX - RTData.dXPreMovement);
+					PMData.ResGeometry.Area[i].y = RTData.dYsPreMovement[i] + (dY - RTData.dYPreMovement);
+				}
+				objC2DCalculation.SetWellPosition(RTData.dXWellPreMovement + (dX - RTData.dXPreMovement), RTData.dYWellPreMovement + (dY - RTData.dYPreMovement));
+			}
+			else if(objC2DCalculation.bMovingWell)
+			{
+				objC2DCalculation.SetWellPosition(dX, dY);
+			}
+			else if(objC2DCalculation.bMovingNode)
+			{
+				PMData.ResGeometry.Area[objC2DCalculation.iMovingNode].x = dX;
+				PMData.ResGeometry.Area[objC2DCalculation.iMovingNode].y = dY;
+			}
+			else if(objC2DCalculation.bMovingEdge)
+			{
+				objC2DCalculation.SetEdgePositionUsingMidPoint(objC2DCalculation.iMovingEdge, dX, dY);
+			}
+			else if(objC2DCalculation.bMovingLine)
+			{
+				objC2DCalculation.SetLinePositionUsingMidPoint(objC2DCalculation.iMovingLine, dX, dY);
+			}
+
+			// Arrow from where the object was to where it is now
+			objC2DCalculation.Trans2Screen(dX, dY, ref iX, ref iY);
+			RTData.ptMovementArrowEnd.X = iX;
+			RTData.ptMovementArrowEnd.Y = iY;
+			bFirstArrow = true;
+
+			objC2DCalculation.bRedraw = true;
+		}
 
 
 		private void OutputCoordinates_MouseMove(MouseEventArgs e)
@@ -449,6 +581,15 @@ namespace PMNumDataPrep
 		}
 
 
+		private void ReservoirPanel_LeftMouseDoubleClick2D(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			// Edit the object under the mouse
+			Point P = e.Location;
+			RTData.ptStart = P;
+			EditObject();
+		}
+
+
 		private void EditObject()
 		{
 			// Create new objects for the forms to be opened on the same data but different references.
@@ -637,6 +778,8 @@ namespace PMNumDataPrep
 			if( RTData.bElevation == b )
 			{
 				RTData.bElevation = false;
+				TurnOff3DView();
+				Switch2DControls();
 
 				((Control)PM3DViewer).Parent.Parent.Parent.Controls[0].Visible = false;// Outer View Panel -> Outer Panel -> Inner View Panel -> Inner Panel
 				((Control)PM3DViewer).Parent.Parent.Parent.Controls[1].Visible = true;
@@ -771,6 +914,7 @@ namespace PMNumDataPrep
 					return;
 				}
 				TurnOn3DView();
+				Switch2DControls();
 			}
 		}
 		
@@ -891,6 +1035,19 @@ namespace PMNumDataPrep
 				objC2DCalculation.bPrinting = false;
 
 
+			}
+		}
+
+		private void tBtnPrint_Click(object sender, System.EventArgs e)
+		{
+			// PrintPage draws the 2D picture (with its key) or the 3D view
+			try
+			{
+				objPrintDocument.Print();
+			}
+			catch (InvalidPrinterException ex)
+			{
+				CExceptionHandler.ShowErrors(ex);
 			}
 		}
 

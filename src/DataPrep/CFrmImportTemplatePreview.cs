@@ -366,7 +366,7 @@ namespace PMNumDataPrep
                 btnHelp.Visible = true;
                 lstTemplateDirectory.Visible = true;
 
-                strFolderPath = objC2DCalculation.GetRunTimeFolder() + "StdTemplates\\";
+                strFolderPath = objC2DCalculation.GetRunTimeFolder() + "StdTemplates" + Path.DirectorySeparatorChar;
                 SetTemplateFolder();
                 this.Text = "Import Standard Template";
             }
@@ -405,7 +405,7 @@ namespace PMNumDataPrep
 
                     if (1 == iSelectedTemplateView)
                     {
-                        strTemplateFilePathName = lstTemplateDirectory.Items[lstTemplateDirectory.SelectedIndex].ToString() + "\\" + lstTemplateFile.Items[lstTemplateFile.SelectedIndex].ToString();
+                        strTemplateFilePathName = lstTemplateDirectory.Items[lstTemplateDirectory.SelectedIndex].ToString() + Path.DirectorySeparatorChar + lstTemplateFile.Items[lstTemplateFile.SelectedIndex].ToString();
                     }
                     else if (2 == iSelectedTemplateView)
                     {
@@ -482,6 +482,12 @@ namespace PMNumDataPrep
             this.Close();
         }
 
+        private void btnHelp_Click(object sender, EventArgs e)
+        {
+            strHelpFilePath = Path.Combine(objC2DCalculation.GetRunTimeFolder(), "help", "pansys.chm");
+            ShowHelp(strHelpFilePath);
+        }
+
         private void btnBrowse_Click(object sender, EventArgs e)
         {
             objOpenFileDialog.FileName = "";
@@ -492,7 +498,7 @@ namespace PMNumDataPrep
             if (eRetValue == DialogResult.OK)
             {
                 FileInfo objFileInfo = new FileInfo(objOpenFileDialog.FileName);
-                strFolderPath = objFileInfo.DirectoryName + "\\";
+                strFolderPath = objFileInfo.DirectoryName + Path.DirectorySeparatorChar;
                 SetTemplateFolder();
             }
             else if (eRetValue == DialogResult.Cancel)

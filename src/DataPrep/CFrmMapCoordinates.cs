@@ -220,6 +220,40 @@ namespace PMNumDataPrep
         {
             this.Hide();
         }
+
+        /// <summary>
+        /// Stores the East/North of the map point clicked (ibmpx/ibmpy[iCount]);
+        /// the second point sets the map scale and origin.
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                dx[iCount] = CUnitConversion.fGetDialogValue(txtEast, Convert.ToInt32(modDefines.UNITCONSTANTS.Geospatial));
+                dy[iCount] = CUnitConversion.fGetDialogValue(txtNorth, Convert.ToInt32(modDefines.UNITCONSTANTS.Geospatial));
+                ++iCount;
+
+                if (iCount == 2)
+                {
+                    objC2DCalc.SetBMPScale(dx, dy, ibmpx, ibmpy);
+                    RTData.bMapCoordsInit = true;
+                    iCount = 0;
+                    objC2DCalc.ZoomExtents();
+                    objC2DCalc.DoPaint();
+                }
+                this.Hide();
+            }
+            catch (OutOfMemoryException a)
+            {
+                PerformGlobalSignaling.OnProgramTerminatingEvent(a, '0');
+            }
+            catch (Exception ex)
+            {
+                CExceptionHandler.ShowErrors(ex);
+            }
+        }
         
         #region Form Events
         private void CFrmMapCoordinates_Load(object sender, EventArgs e)

@@ -2,10 +2,6 @@ namespace PMNumDataPrep
 {
     using System.Windows.Forms;
     using PanSysData;
-    using ePMathLib;
-    using PVTCalClass;
-    using WFTFluidParam;
-    using WFTPanUtils;
     public partial class CFrmMain : Form
     {
         protected override void  Dispose(bool disposing)

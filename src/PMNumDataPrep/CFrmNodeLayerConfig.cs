@@ -127,6 +127,88 @@ namespace PMNumDataPrep
             }
         }
 
+        /************************PopulateDataGrid*****************************/
+        /**                                                                    **/
+        /**	Fills the table from the nodes: selection, id, x, y, z,            **/
+        /**	boundary condition and the sub-layer thicknesses in user           **/
+        /**	units. bRefresh also matches the rows and thickness columns        **/
+        /**	to the number of nodes and sub-layers. With three nodes            **/
+        /**	selected the planes set the z and thickness of the others.         **/
+        /************************************************************************/
+        public void PopulateDataGrid(Boolean bRefresh, int iMoveCheck, int iNodeNum)
+        {
+            ComponentResourceManager resources = null;
+            Image imgCondition;
+            Image imgNoConditions;
+            TITLE_DATA TitleData = null;
+            double dX = 0.0, dY = 0.0;
+            int i, j;
+
+            bPopulatingDataGrid = true;
+
+            if (GetNumberOfSelectedNodes() == (int)PM_SELECTED_NODES.TRIANGLE)
+            {
+                objC2DCalculation.CalculatePlanes(1);
+            }
+
+            if (bRefresh)
+            {
+                dataGridView1.RowCount = PMData.ResGeometry.iNumNodes;
+
+                while (m_iNoOfSubLayersCol < PMData.ResGeometry.iNumSubLayers)
+                {
+                    CreateColumn(m_iNoOfSubLayersCol + 1);
+                }
+                while (m_iNoOfSubLayersCol > PMData.ResGeometry.iNumSubLayers && m_iNoOfSubLayersCol > 1)
+                {
+                    DeleteColumn(m_iNoOfSubLayersCol);
+                }
+                if (PMData.ResGeometry.iNumSubLayers >= 1)
+                {
+                    numericUpDown1.Value = Convert.ToDecimal(PMData.ResGeometry.iNumSubLayers);
+                }
+            }
+
+            resources = new ComponentResourceManager(typeof(CFrmNodeLayerConfig));
+            imgCondition = ((Image)(resources.GetObject("tick1")));
+            imgNoConditions = ((Image)(resources.GetObject("cross1")));
+            TitleData = CUnitConversion.bGetTitleData((int)PM_PARAMETER.DISTANCE);
+
+            for (i = 0; i < PMData.ResGeometry.iNumNodes && i < dataGridView1.RowCount; ++i)
+            {
+                NODE objNode = PMData.ResGeometry.Area[i];
+                DataGridViewRow objRow = dataGridView1.Rows[i];
+
+                objRow.Cells[0].Value = objNode.selected ? imgCondition : imgNoConditions;
+                objRow.Cells[1].Value = i + 1;
+
+                dX = objNode.x;
+                dY = objNode.y;
+                objC2DCalculation.ConvertFromNEtoSE(dX, dY, ref dX, ref dY);
+                objRow.Cells[2].Value = CUnitConversion.fConvertInternalToUserUnit(TitleData, dX);
+                objRow.Cells[3].Value = CUnitConversion.fConvertInternalToUserUnit(TitleData, dY);
+                objRow.Cells[4].Value = CUnitConversion.fConvertInternalToUserUnit(TitleData, objNode.z);
+
+                if (i < PMData.ResGeometry.iNumNodes - PMData.ResGeometry.iNumInternalNodes)
+                {
+                    objRow.Cells[5].Value = objNode.flow ? "Constant Pressure" : "No Flow";
+                }
+                else
+                {
+                    objRow.Cells[5].Value = "";
+                }
+
+                for (j = 0; j < PMData.ResGeometry.iNumSubLayers && 6 + j < dataGridView1.ColumnCount; ++j)
+                {
+                    objRow.Cells[6 + j].Value = CUnitConversion.fConvertInternalToUserUnit(TitleData, objNode.thickness[j]);
+                }
+            }
+
+            ShadeZandThickness();
+
+            bPopulatingDataGrid = false;
+        }
+
         /************************DeleteColumns*********************************/
         /**                                                                    **/
         /**	Deletes a set number of columns from the right 			           **/

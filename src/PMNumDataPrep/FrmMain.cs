@@ -6,25 +6,9 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Security.Permissions;
 using System.Reflection;
-using ICSharpCode.SharpZipLib.Zip;
 
-using csgl;
-using UnitSystemEditor;
-using DataPrep;
-using PMNumGrid;
-using PanUtils;
 using PanSysData;
-using CalcDLL;
-using CsvInterface;
-using ReadWriteRms;
-using FluidPropDLL;
-using PanSysData.DataTypes;
-using GenericTextboxWindows;
-using Microsoft.ApplicationBlocks.UIProcess;
 using System.Resources;
-using ePLibrary.DataObjects;
-using ePSysLibrary.DataAccessObjects;
-using DataPreview;
 
 namespace PMNumDataPrep
 {
@@ -135,8 +119,8 @@ namespace PMNumDataPrep
             RTData.iFluidType = 0;
             int iReg, iSubLay;
 
-            iSubLay = (int)numLAYERSPIN.Value;
-            iReg = (int)numREGIONSPIN.Value;
+            iSubLay = (int)numLAYERSPIN.Value - 1;
+            iReg = (int)numREGIONSPIN.Value - 1;
             mtrl = PMData.MaterialProperties.Regional[iSubLay, iReg];            
 
             if (rdOil.Checked == b)
@@ -159,8 +143,8 @@ namespace PMNumDataPrep
             RTData.iFluidType = 0;
             int iReg, iSubLay;
 
-            iSubLay = (int)numLAYERSPIN.Value;
-            iReg = (int)numREGIONSPIN.Value;
+            iSubLay = (int)numLAYERSPIN.Value - 1;
+            iReg = (int)numREGIONSPIN.Value - 1;
             mtrl = PMData.MaterialProperties.Regional[iSubLay, iReg];
 
             if (rdGas.Checked == b)
@@ -184,8 +168,8 @@ namespace PMNumDataPrep
             RTData.iFluidType = 0;
             int iReg, iSubLay;
 
-            iSubLay = (int)numLAYERSPIN.Value;
-            iReg = (int)numREGIONSPIN.Value;
+            iSubLay = (int)numLAYERSPIN.Value - 1;
+            iReg = (int)numREGIONSPIN.Value - 1;
             mtrl = PMData.MaterialProperties.Regional[iSubLay, iReg];
 
             if (rdCondensate.Checked == b)
@@ -203,11 +187,11 @@ namespace PMNumDataPrep
         private void txtPERMXEDIT_TextChanged(object sender, EventArgs e)
         {
             // Update New values
-            this.RTData.iWellRegion = RTData.iCurrentRegion;
+            RTData.iWellRegion = RTData.iCurrentRegion;
             PMData.MaterialProperties.Regional[RTData.iCurrentSubLayer, RTData.iCurrentRegion].dXPerm =
                 CUnitConversion.fGetDialogValue(txtPERMXEDIT, (int)PanSysData.DialogItems.REGIONAL_PERMEABILITY);
             // Update Kd and then Display if its Well region
-            this.objC2DCalculation.CalculateKD(PMData.MaterialProperties.Well[ RTData.iCurrentSubLayer].dDamageRadius, 
+            objC2DCalculation.CalculateKD(PMData.MaterialProperties.Well[ RTData.iCurrentSubLayer].dDamageRadius, 
                                                                                             RTData.iCurrentSubLayer);
             // Update Display
             CUnitConversion.DisplayParameterValue((int)PanSysData.DialogItems.REGIONAL_PERMEABILITY, txtDAMAGEKEDIT, lblDAMAGEKEDIT, PMData.MaterialProperties.Well[ RTData.iCurrentSubLayer].dDamagePerm);
@@ -216,12 +200,12 @@ namespace PMNumDataPrep
         private void txtPERMYEDIT_TextChanged(object sender, EventArgs e)
         {
             //Set the WellRegion to Current Region if it was this case
-            this.RTData.iWellRegion = RTData.iCurrentRegion;
+            RTData.iWellRegion = RTData.iCurrentRegion;
             // Update New values
             PMData.MaterialProperties.Regional[ RTData.iCurrentSubLayer, RTData.iCurrentRegion].dYPerm = 
                 CUnitConversion.fGetDialogValue(txtPERMYEDIT, (int)PanSysData.DialogItems.REGIONAL_PERMEABILITY);
             // Update Kd and then Display if its Well region
-            this.objC2DCalculation.CalculateKD(PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamageRadius,  
+            objC2DCalculation.CalculateKD(PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamageRadius,  
                                                                                                 RTData.iCurrentSubLayer);
             // Update Display
             CUnitConversion.DisplayParameterValue((int)PanSysData.DialogItems.REGIONAL_PERMEABILITY, txtDAMAGEKEDIT, lblDAMAGEKEDIT, PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamagePerm);
@@ -230,12 +214,12 @@ namespace PMNumDataPrep
         private void txtPERMZEDIT_TextChanged(object sender, EventArgs e)
         {
             //Set the WellRegion to Current Region if it was this case
-            this.RTData.iWellRegion = RTData.iCurrentRegion;
+            RTData.iWellRegion = RTData.iCurrentRegion;
             // Update New values
             PMData.MaterialProperties.Regional[RTData.iCurrentSubLayer, RTData.iCurrentRegion].dZPerm = 
                 CUnitConversion.fGetDialogValue(txtPERMZEDIT, (int)PanSysData.DialogItems.REGIONAL_PERMEABILITY);
             // Update Kd and then Display if its Well region
-            this.objC2DCalculation.CalculateKD(PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamageRadius,  
+            objC2DCalculation.CalculateKD(PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamageRadius,  
                                                                                                 RTData.iCurrentSubLayer);
             // Update Display
             CUnitConversion.DisplayParameterValue((int)PanSysData.DialogItems.REGIONAL_PERMEABILITY, txtDAMAGEKEDIT, lblDAMAGEKEDIT, PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamagePerm);
@@ -244,12 +228,12 @@ namespace PMNumDataPrep
         private void txtPRINCXAXISEDIT_TextChanged(object sender, EventArgs e)
         {
             //Set the WellRegion to Current Region if it was this case
-            this.RTData.iWellRegion = RTData.iCurrentRegion;
+            RTData.iWellRegion = RTData.iCurrentRegion;
             // Update New values
             PMData.MaterialProperties.Regional[RTData.iCurrentSubLayer, RTData.iCurrentRegion].dXPrincipalDir = 
-                CUnitConversion.fGetDialogValue(txtPRINCXAXISEDIT, (int)PanSysData.DialogItems.REGIONAL_PERMEABILITY);
+                CUnitConversion.fGetDialogValue(txtPRINCXAXISEDIT, CUnitConversion.ANGULAR_UNIT);
             // Update Kd and then Display if its Well region
-            this.objC2DCalculation.CalculateKD(PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamageRadius,  
+            objC2DCalculation.CalculateKD(PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamageRadius,  
                                                                                                 RTData.iCurrentSubLayer);
             // Update Display
             CUnitConversion.DisplayParameterValue((int)PanSysData.DialogItems.REGIONAL_PERMEABILITY, txtDAMAGEKEDIT, lblDAMAGEKEDIT, PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamagePerm);

@@ -3,14 +3,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Linq;
 
-using csgl;
-using Iocomp.Instrumentation;
-using WFTFluidParam;
-using ManagedEPSLib;
-using ManagedCodeLayer;
-using VFPFileReader;
-using WellPerfWrap;
-using PVTClassCalWrap;
 
 namespace PMNumDataPrep
 {
@@ -77,7 +69,7 @@ namespace PMNumDataPrep
         }
 
         /// <summary>
-        /// Computes the dip (in degrees) and the strike (as a fraction of a full turn) of the
+        /// Computes the dip (in degrees) and the strike (in degrees) of the
         /// interface plane belonging to the given sub-layer.
         /// </summary>
         /// <param name="dCalcDip"></param>
@@ -145,9 +137,9 @@ namespace PMNumDataPrep
             {
                 strikeAngle = 270.0 + Math.Atan2(normY, Math.Abs(normX)) * 180.0 / Math.PI;
             }
-            // Turn the strike round by half a circle and express it as a fraction of a full turn
+            // Turn the strike round by half a circle and keep it within a full turn
             strikeAngle = strikeAngle + 180.0;
-            strikeAngle = (strikeAngle / 360.0) - (int)(strikeAngle / 360);
+            strikeAngle = strikeAngle % 360.0;
 
             dCalcStrike = strikeAngle;
             dCalcDip = dipAngle;

@@ -4,10 +4,7 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 using System.Resources;
-using UnitSystemEditor;
-using ICSharpCode.SharpZipLib.Zip;
 using System.Text;
-using CVFGMpLibraryNetInterface;
 
 namespace PMNumDataPrep
 {

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.Reflection;
 using Microsoft.Win32.SafeHandles;
 
-using eCALC_Optimiser.DataPrep;
 
 namespace PMNumDataPrep
 {
@@ -612,6 +611,32 @@ namespace PMNumDataPrep
             }
 
             
+        }
+
+        private void tbCtlPanMesh_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            // Keep the edits of the tab being left
+            if (iLastSelectedTab == (int)Panmesh_Module_Tab_Positions.WELL)
+                GetWellParameters();
+            else if (iLastSelectedTab == (int)Panmesh_Module_Tab_Positions.PVT)
+                GetMaterialParameters();
+            iLastSelectedTab = tbCtlPanMesh.SelectedIndex;
+
+            // Show the values of the tab entered
+            if (tbCtlPanMesh.SelectedIndex == (int)Panmesh_Module_Tab_Positions.WELL)
+            {
+                DisplayWellParameters();
+            }
+            else if (tbCtlPanMesh.SelectedIndex == (int)Panmesh_Module_Tab_Positions.PVT)
+            {
+                numLAYERSPIN.Maximum = Math.Max(1, PMData.ResGeometry.iNumSubLayers);
+                numREGIONSPIN.Maximum = Math.Max(1, PMData.ResGeometry.iNumRadialRegions + PMData.ReservoirAreal.iNumRegions - 1);
+                DisplayMaterialParameters();
+            }
+            else if (tbCtlPanMesh.SelectedIndex == (int)Panmesh_Module_Tab_Positions.MODEL_CHECK)
+            {
+                DisplayModelCheck();
+            }
         }
 
         private void EditInternalNoFlowBoundaries()

@@ -9,18 +9,8 @@ using System.Drawing.Printing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
-using ePMath;
 
-using csgl;
 using PanSysData;
-using GenericTextboxWindows;
-using PVTCalClass;
-using mCoefficients;
-using EspTypes;
-using ePConstants;
-using GridXML;
-using Well_Link_XML;
-using NumericalDataPrep.Properties;
 using System.Resources;
 using Microsoft.Win32;
 
@@ -121,6 +111,8 @@ namespace PMNumDataPrep
         private bool bFirstLine = false;
         private bool bFirstArrow = false;
         private int iFormClosing = 0;
+        private bool bResizing = false;
+        private System.Drawing.Printing.PrintDocument objPrintDocument;
 
         public BMPOptions objBMPOptions;
         public CFrmModelScale objFrmModelScale;
@@ -406,8 +398,8 @@ namespace PMNumDataPrep
 				objC2DCalculation.rScreen = rect;
 			}
             
-            RTData.iFluidType = (int)(((PanSysData.RESERVOIR_COPY1)PSResData).iFluidType);
-            RTData.fInitZFactor = ((PanSysData.RESERVOIR_COPY1)PSResData).fInitZFactor;
+            RTData.iFluidType = (int)(((RESERVOIR_COPY1)PSResData).iFluidType);
+            RTData.fInitZFactor = ((RESERVOIR_COPY1)PSResData).fInitZFactor;
             fInitZFactor = RTData.fInitZFactor;
 
 			bMaterialPropertiesChanged = false;
@@ -484,18 +476,19 @@ namespace PMNumDataPrep
 
         public void DeletePanMeshFile()
         {
-            string szFile_Path;
-            szFile_Path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + "\\EPS\\PanSystem 3.5";
+            string szFile_Path, szFolder;
+            szFile_Path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + "\\EPS\\PanSystem 3.5\\temp\\";
 
             if (m_strPagePath != null && m_strPagePath.Length != 0)
-                szFile_Path = m_strPagePath + "\\panmesh.set";
+                szFile_Path = m_strPagePath;
+            szFolder = szFile_Path;
             
-            szFile_Path += "\\temp\\panmesh.set";
+            szFile_Path = szFolder + "panmesh.set";
 
             if (File.Exists(szFile_Path))
                 File.Delete(szFile_Path);
 
-            szFile_Path += "\\temp\\data.tcx";
+            szFile_Path = szFolder + "data.tcx";
             if (File.Exists(szFile_Path))
                 File.Delete(szFile_Path);
 
@@ -596,6 +589,32 @@ namespace PMNumDataPrep
 				PMData.ComplexParameters[iRun].fNonDarcySkin = PMData.MaterialProperties.Well[0].dRateSkin / ((fOpenArea / fThickness) * (fKBar / fKRadialPerm));
 			}
 		}
+        private void SetupComplex(int iRun)
+        {
+            // Hand the equivalent homogeneous model of this run back to PanSystem's current layer
+            LAYER pLayer = objPanSys.Reservoir.lpLayers[objPanSys.iCurrentLayer];
+
+            objPanSys.iFluidType = (int)PMData.ComplexParameters[iRun].iFluidType;
+            pLayer.RockProp.fAvPorosity = PMData.ComplexParameters[iRun].fAvPorosity;
+            pLayer.RockProp.fLayerPressure = PMData.ComplexParameters[iRun].fLayerPressure;
+            pLayer.RockProp.fLayerTemperature = PMData.ComplexParameters[iRun].fLayerTemperature;
+
+            switch (objPanSys.iFluidType)
+            {
+                case 0: //eFluidTypes.FT_OIL:
+                    pLayer.OilPVT.fOilFVF = PMData.ComplexParameters[iRun].fFVF;
+                    pLayer.OilPVT.fOilViscosity = PMData.ComplexParameters[iRun].fViscosity;
+                    pLayer.OilPVT.fSystemCompress = PMData.ComplexParameters[iRun].fSystemCompress;
+                    break;
+                case 1: //eFluidTypes.FT_GAS:
+                case 2: //eFluidTypes.FT_CONDENSATE:
+                    pLayer.GasPVT.fGasFVF = PMData.ComplexParameters[iRun].fFVF;
+                    pLayer.GasPVT.fGasViscosity = PMData.ComplexParameters[iRun].fViscosity;
+                    pLayer.GasPVT.fSystemCompress = PMData.ComplexParameters[iRun].fSystemCompress;
+                    break;
+            }
+        }
+
         private int GetWellSubLayer()
         {
             // Line of sight of this well's intersection with the reservoir layers to be returned.

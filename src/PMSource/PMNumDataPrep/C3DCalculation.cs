@@ -21,6 +21,7 @@ public C2DCalculation PM2DVals;
 public CReservoirData RTData;
 public PMResData PMData;
 		private const int RESERVOIR_VIEW_POINTS = 1;
+		private const int RESERVOIR_VIEW_LINES = 2;
 		private const int RESERVOIR_VIEW_TRANSPARENT = 4;
 		private const int C3D_BUTTON_UP = 1;
 		private const int C3D_BUTTON_DOWN = 2;
@@ -53,6 +54,9 @@ public PMResData PMData;
 		private static uint iWellCapList;	
 		private static double daspect;
 private		byte[] polyStipple;	 
+private		GLUtessBeginProc tessBegin;
+private		GLUtessVertexProc tessVertex;
+private		GLUtessEndProc tessEnd;
 private		double[] fCsGLBackground = new double[3] { 0.8f, 0.8f, 1.0 };
 		private static double dMinX , dMaxX , dMinY , dMaxY , dMinZ , dMaxZ ;
 		private static double  dWellRadius , dDamageRadius , dWellLength ;
@@ -155,9 +159,10 @@ public int iOrientation;
 				dWellZBot = dGetZ(dWellZBot);
 				dWellYBot = dGetY(ResGeometry.iNumSubLayers, dWellXBot , dWellZBot) ;
 			}
-			if (!PM2DVals.bCheckIfInReservoir(dWellX, dWellZ, 2 , ref left)||!PM2DVals.bCheckRadialComposite(dWellX,dWellZ,0))
+			// the 2D checks take the model's y, which dGetZ reflects
+			if (!PM2DVals.bCheckIfInReservoir(dWellX, -dWellZ, 2 , ref left)||!PM2DVals.bCheckRadialComposite(dWellX,-dWellZ,0))
 				left=-1; //default
-			if (!PM2DVals.bCheckIfInReservoir(dWellXBot, dWellZBot, 2, ref right) || !PM2DVals.bCheckRadialComposite(dWellXBot, dWellZBot,ResGeometry.iNumSubLayers-1))
+			if (!PM2DVals.bCheckIfInReservoir(dWellXBot, -dWellZBot, 2, ref right) || !PM2DVals.bCheckRadialComposite(dWellXBot, -dWellZBot,ResGeometry.iNumSubLayers-1))
 				right=-1;  //default			
 			for( k = 0 ; k < ResGeometry.iNumSubLayers ; k++ ) 
 			{
@@ -1053,6 +1058,166 @@ public int iOrientation;
 			CsGLSetViewport() ;
 			CsGLSetScene() ;		
 			CsGLCompileScene();
+		}
+
+		// Keeps a copy of a face of the model, with its normal, in the polygon list
+		bool CsGLAddPolygon( VERTEX[] poly , int nVerts , int iShape , int iColour , int iOrient ,
+			bool bActive , int iShade , bool bWellInPoly , double dWellXPos , double dWellZPos )
+		{
+			POLYGON pPolygon ;
+			double[] dPlanes = new double[ 4 ] ;
+
+			pPolygon = new POLYGON() ;
+			pPolygon.pVertices = new VERTEX[ nVerts ] ;
+			Array.Copy( poly , pPolygon.pVertices , nVerts ) ;
+			pPolygon.iNoVertices = nVerts ;
+			pPolygon.iType = iShape ;
+			pPolygon.iColour = iColour ;
+			pPolygon.iOrientation = iOrient ;
+			pPolygon.bActive = bActive ;
+			pPolygon.fShade = iShade ;
+			pPolygon.bWellInPoly = bWellInPoly ;
+
+			CsGLCalculatePlanes( new double[] { poly[0].x , poly[0].y , poly[0].z } ,
+				new double[] { poly[1].x , poly[1].y , poly[1].z } ,
+				new double[] { poly[2].x , poly[2].y , poly[2].z } , dPlanes ) ;
+			pPolygon.Normal.x = dPlanes[0] * iOrient ;
+			pPolygon.Normal.y = dPlanes[1] * iOrient ;
+			pPolygon.Normal.z = dPlanes[2] * iOrient ;
+			if( bWellInPoly )
+			{
+				// the well point lies in the plane of the face
+				pPolygon.WellX = dWellXPos ;
+				pPolygon.WellZ = dWellZPos ;
+				pPolygon.WellY = ( dPlanes[3] - dPlanes[0] * dWellXPos - dPlanes[2] * dWellZPos ) / dPlanes[1] ;
+			}
+			pPolygon.next = pPolygons ;
+			pPolygons = pPolygon ;
+			count++ ;
+			return true ;
+		}
+
+		// Builds the reservoir display list from the polygon list, and the cap lists
+		bool CsGLCompileScene()
+		{
+			System.ValueType pNext ;
+			POLYGON pPolygon ;
+			GLUtesselator tess ;
+			GCHandle hVertices ;
+			double[] dVertices ;
+			int i0 ;
+
+			iReservoirList = OpenGL.glGenLists( 1 ) ;
+			OpenGL.glNewList( iReservoirList , OpenGL.GL_COMPILE ) ;
+			switch( RTData.iCsGLViewType )
+			{
+				case RESERVOIR_VIEW_POINTS :
+					OpenGL.glPolygonMode( OpenGL.GL_FRONT_AND_BACK , OpenGL.GL_POINT ) ;
+					break ;
+				case RESERVOIR_VIEW_LINES :
+					OpenGL.glPolygonMode( OpenGL.GL_FRONT_AND_BACK , OpenGL.GL_LINE ) ;
+					// hidden lines shown: the back faces are drawn too
+					if( !RTData.bCsGLHiddenLineRemoval )
+						OpenGL.glDisable( OpenGL.GL_CULL_FACE ) ;
+					break ;
+				case RESERVOIR_VIEW_TRANSPARENT :
+					OpenGL.glPolygonMode( OpenGL.GL_FRONT_AND_BACK , OpenGL.GL_FILL ) ;
+					OpenGL.glPolygonStipple( polyStipple ) ;
+					break ;
+				default :
+					OpenGL.glPolygonMode( OpenGL.GL_FRONT_AND_BACK , OpenGL.GL_FILL ) ;
+					break ;
+			}
+
+			// faces may be concave: the tessellator splits them
+			tessBegin = new GLUtessBeginProc( beginCallback ) ;
+			tessVertex = new GLUtessVertexProc( vertexCallback ) ;
+			tessEnd = new GLUtessEndProc( endCallback ) ;
+			tess = OpenGL.gluNewTess() ;
+			OpenGL.gluTessCallback( tess , OpenGL.GLU_TESS_BEGIN , tessBegin ) ;
+			OpenGL.gluTessCallback( tess , OpenGL.GLU_TESS_VERTEX , tessVertex ) ;
+			OpenGL.gluTessCallback( tess , OpenGL.GLU_TESS_END , tessEnd ) ;
+			for( pNext = pPolygons ; pNext != null ; pNext = pPolygon.next )
+			{
+				pPolygon = (POLYGON)pNext ;
+				// inactive regions are grey
+				if( pPolygon.bActive )
+					CsGLSetColour( pPolygon.iColour ) ;
+				else
+					CsGLSetColour( 41 ) ;
+				// shade 2: see-through side face of the transparent view
+				if( pPolygon.fShade == 2 )
+					OpenGL.glEnable( OpenGL.GL_POLYGON_STIPPLE ) ;
+				else
+					OpenGL.glDisable( OpenGL.GL_POLYGON_STIPPLE ) ;
+				OpenGL.glFrontFace( (uint)pPolygon.iType ) ;
+				OpenGL.glNormal3d( pPolygon.Normal.x , pPolygon.Normal.y , pPolygon.Normal.z ) ;
+
+				dVertices = new double[ 3 * pPolygon.iNoVertices ] ;
+				for( i0 = 0 ; i0 < pPolygon.iNoVertices ; i0++ )
+				{
+					dVertices[ 3 * i0 ] = pPolygon.pVertices[ i0 ].x ;
+					dVertices[ 3 * i0 + 1 ] = pPolygon.pVertices[ i0 ].y ;
+					dVertices[ 3 * i0 + 2 ] = pPolygon.pVertices[ i0 ].z ;
+				}
+				hVertices = GCHandle.Alloc( dVertices , GCHandleType.Pinned ) ;
+				OpenGL.gluTessBeginPolygon( tess , IntPtr.Zero ) ;
+				OpenGL.gluTessBeginContour( tess ) ;
+				for( i0 = 0 ; i0 < pPolygon.iNoVertices ; i0++ )
+					OpenGL.gluTessVertex( tess , new double[] { dVertices[ 3 * i0 ] , dVertices[ 3 * i0 + 1 ] , dVertices[ 3 * i0 + 2 ] } ,
+						Marshal.UnsafeAddrOfPinnedArrayElement( dVertices , 3 * i0 ) ) ;
+				OpenGL.gluTessEndContour( tess ) ;
+				OpenGL.gluTessEndPolygon( tess ) ;
+				hVertices.Free() ;
+			}
+			OpenGL.gluDeleteTess( tess ) ;
+			OpenGL.glDisable( OpenGL.GL_POLYGON_STIPPLE ) ;
+			OpenGL.glEndList() ;
+
+			iRadialCompositeCapList = OpenGL.glGenLists( 1 ) ;
+			CsGLCompileCaps( iRadialCompositeCapList , dRadialComposite ) ;
+			iDamageZoneCapList = OpenGL.glGenLists( 1 ) ;
+			CsGLCompileCaps( iDamageZoneCapList , dDamageRadius ) ;
+			iWellCapList = OpenGL.glGenLists( 1 ) ;
+			CsGLCompileCaps( iWellCapList , dWellRadius ) ;
+			return true ;
+		}
+
+		// Caps of the given radius where the well passes the top and bottom faces
+		void CsGLCompileCaps( uint iList , double dRadius )
+		{
+			System.ValueType pNext ;
+			POLYGON pPolygon ;
+
+			OpenGL.glNewList( iList , OpenGL.GL_COMPILE ) ;
+			OpenGL.glPolygonMode( OpenGL.GL_FRONT_AND_BACK , OpenGL.GL_FILL ) ;
+			OpenGL.glDisable( OpenGL.GL_CULL_FACE ) ;
+			for( pNext = pPolygons ; pNext != null ; pNext = pPolygon.next )
+			{
+				pPolygon = (POLYGON)pNext ;
+				if( pPolygon.bWellInPoly )
+				{
+					OpenGL.glPushMatrix() ;
+					OpenGL.glTranslated( pPolygon.WellX , pPolygon.WellY , pPolygon.WellZ ) ;
+					OpenGL.glRotated( 90 , 1 , 0 , 0 ) ;
+					OpenGL.gluDisk( qObj , 0 , dRadius , 15 , 1 ) ;
+					OpenGL.glPopMatrix() ;
+				}
+			}
+			OpenGL.glEndList() ;
+		}
+
+		void CsGLRemovePolygons()
+		{
+			pPolygons = null ;
+			count = 0 ;
+		}
+
+		// Rebuilds the scene from the model CFrmMain has handed over
+		public void InitGLContext()
+		{
+			CsGLDelete() ;
+			CsGLInitializeScene() ;
 		}
 
 public bool CsGLDelete()

@@ -1,9 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Microsoft.ApplicationBlocks.Data;//for sql
-using Iocomp.Instrumentation.WF2005.Common;
-using Iocomp.Instrumentation.WF2005.Std;
 
 namespace PMNumDataPrep
 {
@@ -36,7 +33,7 @@ namespace PMNumDataPrep
 			else
 			{	
 				RTData.bBatchMode=Module1.dw;
-				szBatchName=szTemp;
+				RTData.iBatchNum=Module1.dz;
 			}
 		}
 		

@@ -85,6 +85,7 @@ namespace PMNumDataPrep
 			}
 			
 			for (i = 0; i < RTData.iCurrentMaxLines; i++ ) {
+				for (int iCount = 0; iCount < 12; iCount++) NewNoFlowCPs[i, iCount] = RTData.NoFlowCPs[i, iCount];
 			}
 			Array.Clear(RTData.NoFlowCPs, 0, i);
 			RTData.NoFlowCPs = NewNoFlowCPs;
@@ -148,7 +149,7 @@ namespace PMNumDataPrep
 			} else {					// Deviated well.
 				GetDipAndStrike(ref dDip, ref dStrike, iSubLayer);
 				dStrikeRadians = (180 + dStrike);
-				dStrikeRadians = (dStrikeRadians / 360) - (int)(dStrikeRadians / 360);
+				dStrikeRadians = dStrikeRadians % 360;
 				dStrikeRadians = (dStrikeRadians * 0.017453292519943295);
 				
 				dDip = dDip * 0.017453292519943295;
@@ -296,6 +297,59 @@ namespace PMNumDataPrep
 			}
 			return iCount;
 		}
+		/*****************************************************************************
+		* Computes the top plane from the selected nodes, then the depth of the top  *
+		* and the layer thicknesses of every node from the interface planes.         *
+		*****************************************************************************/
+		public void DetermineThicknesses(int iMode) {
+			double[] x = new double[3];
+			double[] y = new double[3];
+			double[] z = new double[3];
+			double[] zLevel = new double[32];
+			double dMAG;
+			int selected = 0;
+			int iNode, level;
+			
+			// top surface: the plane through the selected nodes at their own depth
+			for (iNode = 0; iNode < PMData.ResGeometry.iNumNodes && selected < 3; iNode++) {
+				if (PMData.ResGeometry.Area[iNode].selected) {
+					x[selected] = PMData.ResGeometry.Area[iNode].x;
+					y[selected] = PMData.ResGeometry.Area[iNode].y;
+					z[selected] = PMData.ResGeometry.Area[iNode].GetZ();
+					selected++;
+				}
+			}
+			if (selected < 3)
+				return;
+			PMData.IFPlanes[0].a = (y[1]-y[0])*(z[2]-z[0]) - (z[1]-z[0])*(y[2]-y[0]);
+			PMData.IFPlanes[0].b = (z[1]-z[0])*(x[2]-x[0]) - (x[1]-x[0])*(z[2]-z[0]);
+			PMData.IFPlanes[0].c = (x[1]-x[0])*(y[2]-y[0]) - (y[1]-y[0])*(x[2]-x[0]);
+			PMData.IFPlanes[0].d = PMData.IFPlanes[0].a*x[0] + PMData.IFPlanes[0].b*y[0] + PMData.IFPlanes[0].c*z[0];
+			dMAG = Math.Max(Math.Abs(PMData.IFPlanes[0].a), Math.Max(Math.Abs(PMData.IFPlanes[0].b), Math.Abs(PMData.IFPlanes[0].c)));
+			if (dMAG > 0) {
+				PMData.IFPlanes[0].a = PMData.IFPlanes[0].a/dMAG;
+				PMData.IFPlanes[0].b = PMData.IFPlanes[0].b/dMAG;
+				PMData.IFPlanes[0].c = PMData.IFPlanes[0].c/dMAG;
+				PMData.IFPlanes[0].d = PMData.IFPlanes[0].d/dMAG;
+			}
+			if (PMData.IFPlanes[0].c == 0)
+				return;
+			
+			for (iNode = 0; iNode < PMData.ResGeometry.iNumNodes; iNode++) {
+				for (level = 0; level <= PMData.ResGeometry.iNumSubLayers; level++) {
+					zLevel[level] = (PMData.IFPlanes[level].d - PMData.IFPlanes[level].a*PMData.ResGeometry.Area[iNode].x
+						- PMData.IFPlanes[level].b*PMData.ResGeometry.Area[iNode].y) / PMData.IFPlanes[level].c;
+					if (iMode == puConstants.CALCULATE_UPPER_PLANE_ONLY)
+						break;
+				}
+				PMData.ResGeometry.Area[iNode].SetZ(-zLevel[0]);
+				if (iMode == puConstants.CALCULATE_UPPER_PLANE_ONLY)
+					continue;
+				for (level = 0; level < PMData.ResGeometry.iNumSubLayers; level++) {
+					PMData.ResGeometry.Area[iNode].thickness[level] = zLevel[level] - zLevel[level+1];
+				}
+			}
+		}
 		
 		
 		public void CalculateSkin(double dDamageRadius, double dDamagePerm, int iSubLayer) {
@@ -341,7 +395,7 @@ namespace PMNumDataPrep
 			} else {					// Deviated well.
 				GetDipAndStrike(ref dDip, ref dStrike, iSubLayer);
 				dStrikeRadians = (180 + dStrike);
-				dStrikeRadians = (dStrikeRadians / 360) - (int)(dStrikeRadians / 360);
+				dStrikeRadians = dStrikeRadians % 360;
 				dStrikeRadians = (dStrikeRadians * 0.017453292519943295);
 				
 				dDip = dDip * 0.017453292519943295;
@@ -531,6 +585,15 @@ namespace PMNumDataPrep
             RTData.dYMin = -1000;
         }
 
+        public void ResetReservoirScaleNew() 
+        {
+            ResetReservoirScaleOld();
+            rCurrentZoomRectangle.left = RTData.dXMin;
+            rCurrentZoomRectangle.right = RTData.dXMax;
+            rCurrentZoomRectangle.bottom = RTData.dYMin;
+            rCurrentZoomRectangle.top = RTData.dYMax;
+        }
+
 
 		public bool bAllocateMaterialPropertiesDataArrays() {
 			RTData.iCurrentMaxRegions = 100;
@@ -589,6 +652,22 @@ namespace PMNumDataPrep
 				return false;
 			}
 			
+			// keep the existing regions and their materials, add empty ones
+			int iOldMaxRegions = PMData.MaterialProperties.Regional.GetLength(1);
+			for (int iSubLayer = 0; iSubLayer < 31; iSubLayer++) {
+				for (i = 0; i < iNewCurrentMaxRegions; i++) {
+					NewRegionalMaterialProperties[iSubLayer, i] = i < iOldMaxRegions ? PMData.MaterialProperties.Regional[iSubLayer, i] : new REGIONAL_MATERIAL_PROPS();
+				}
+			}
+			PMData.MaterialProperties.Regional = NewRegionalMaterialProperties;
+			
+			RESERVOIR_REGION[] NewRegions = new RESERVOIR_REGION[iNewCurrentMaxRegions];
+			for (i = 0; i < iNewCurrentMaxRegions; i++) {
+				NewRegions[i] = i < PMData.ReservoirAreal.Regions.Length ? PMData.ReservoirAreal.Regions[i] : new RESERVOIR_REGION();
+			}
+			PMData.ReservoirAreal.Regions = NewRegions;
+			RTData.iCurrentMaxRegions = iNewCurrentMaxRegions;
+			
 			return true;
 		}
 		
@@ -636,6 +715,98 @@ namespace PMNumDataPrep
             if (bMovingNode || bMovingEdge || bMovingLine || bMovingWell || bMovingRes) {
                 DrawMovementArrow(objhDC);
             }
+		}
+
+		// Converts the node and well positions to screen pixels.
+		public void ReCalcScreenCoords() {
+			int i, iX = 0, iY = 0;
+			double dX = 0, dY = 0;
+			
+			RTData.no_external_bnds = PMData.ResGeometry.iNumNodes - PMData.ResGeometry.iNumInternalNodes - 1;
+			for (i = 0; i < PMData.ResGeometry.iNumNodes; i++) {
+				Trans2Screen(PMData.ResGeometry.Area[i].x, PMData.ResGeometry.Area[i].y, ref iX, ref iY);
+				PMData.ResGeometry.Area[i].ptScreen = new Point(iX, iY);
+			}
+			
+			// well entry point, and exit point (deviated well) or toe (horizontal well)
+			Trans2Screen(PMData.WellConfig.dXPosition, PMData.WellConfig.dYPosition, ref PMData.WellConfig.iXPosition, ref PMData.WellConfig.iYPosition);
+			dX = PMData.WellConfig.dXPosition;
+			dY = PMData.WellConfig.dYPosition;
+			if (PMData.WellConfig.iOrientation == 1) {
+				double dAngle = (90.0 - PMData.WellConfig.dAzimuth) * Math.PI / 180.0;
+				double dDist = PMData.WellConfig.perforations[PMData.WellConfig.iNumPerforations - 1].dEnd;
+				dX = dX + dDist * Math.Cos(dAngle);
+				dY = dY + dDist * Math.Sin(dAngle);
+			} else if (PMData.WellConfig.dDeviation != 0.0) {
+				bCheckVertWellSlant(ref dX, ref dY);
+			}
+			Trans2Screen(dX, dY, ref PMData.WellConfig.iXPositionEnd, ref PMData.WellConfig.iYPositionEnd);
+		}
+		
+		// Fills each areal region with its colour for the current layer.
+		public void DrawRegions(Graphics objhDC) {
+			int k, j, iNode, iColour;
+			uint uColour;
+			
+			if (!PMData.ResGeometry.bDrawn)
+				return;
+			
+			for (k = 0; k < PMData.ReservoirAreal.iNumRegions; k++) {
+				System.Collections.Generic.List<Point> Points = new System.Collections.Generic.List<Point>();
+				for (j = 0; j < PMData.ReservoirAreal.Regions[k].iNumNodes; j++) {
+					iNode = PMData.ReservoirAreal.Regions[k].Nodes[j];
+					if (iNode < PMData.ResGeometry.iNumNodes)
+						Points.Add((Point)PMData.ResGeometry.Area[iNode].ptScreen);
+				}
+				if (Points.Count < 3)
+					continue;
+				
+				if (RTData.bShowRegionColours) {
+					// SetROP2 has no effect on GDI+, so blend/overwrite is the alpha of the brush
+					iColour = PMData.ReservoirAreal.Regions[k].iColourIndex[RTData.iCurrentSubLayer];
+					uColour = RTData.ColorArray[Math.Min(Math.Max(iColour, 0), RTData.ColorArray.Length - 1)];
+					using (SolidBrush objBrush = new SolidBrush(Color.FromArgb(RTData.iAlphaBlending, (int)((uColour >> 16) & 0xFF), (int)((uColour >> 8) & 0xFF), (int)(uColour & 0xFF)))) {
+						objhDC.FillPolygon(objBrush, Points.ToArray());
+					}
+				} else {
+					objhDC.DrawPolygon(DrawingTools.objRegionsOFFOutlinePen, Points.ToArray());
+				}
+			}
+		}
+		
+		// Draws the reservoir outline, the internal lines and the nodes.
+		public void DrawReservoirOutline(Graphics objhDC) {
+			int i, iNumBoundaryNodes;
+			Pen objPen;
+			Point pt;
+			
+			iNumBoundaryNodes = PMData.ResGeometry.iNumNodes - PMData.ResGeometry.iNumInternalNodes;
+			if (bHighlightAllEdges || bMovingRes)
+				objPen = DrawingTools.objForeGroundPen_5;
+			else
+				objPen = DrawingTools.objForeGroundPen_2;
+			
+			Point[] Outline = new Point[iNumBoundaryNodes];
+			for (i = 0; i < iNumBoundaryNodes; i++) {
+				Outline[i] = (Point)PMData.ResGeometry.Area[i].ptScreen;
+			}
+			if (iNumBoundaryNodes > 1) {
+				if (PMData.ResGeometry.bDrawn)
+					objhDC.DrawPolygon(objPen, Outline);
+				else
+					objhDC.DrawLines(objPen, Outline);
+			}
+			
+			for (i = 0; i < PMData.ResGeometry.ArealConfig.iNoLines; i++) {
+				objhDC.DrawLine(DrawingTools.objForeGroundPen_1,
+					(Point)PMData.ResGeometry.Area[PMData.ResGeometry.ArealConfig.Lines[i].pt1].ptScreen,
+					(Point)PMData.ResGeometry.Area[PMData.ResGeometry.ArealConfig.Lines[i].pt2].ptScreen);
+			}
+			
+			for (i = 0; i < PMData.ResGeometry.iNumNodes; i++) {
+				pt = (Point)PMData.ResGeometry.Area[i].ptScreen;
+				objhDC.FillRectangle(DrawingTools.objForegroundBrush, pt.X - 3, pt.Y - 3, 6, 6);
+			}
 		}
 
 
@@ -724,6 +895,47 @@ namespace PMNumDataPrep
 				iNextNode = iLine + 1;
 			}
 			HighlightNode(objhDC, iNextNode);
+		}
+		public void DrawEdge(Graphics objhDC, int iEdge, Pen objPen) {
+			int x1 = 0, y1 = 0, x2 = 0, y2 = 0;
+			int iNextNode = GetEdgeSecondNode(iEdge);
+			
+			Trans2Screen(PMData.ResGeometry.Area[iEdge].x, PMData.ResGeometry.Area[iEdge].y, ref x1, ref y1);
+			Trans2Screen(PMData.ResGeometry.Area[iNextNode].x, PMData.ResGeometry.Area[iNextNode].y, ref x2, ref y2);
+			objhDC.DrawLine(objPen, x1, y1, x2, y2);
+		}
+		
+		public void AnnotateNode(Graphics objhDC, int iNode) {
+			int iX = 0, iY = 0;
+			
+			Trans2Screen(PMData.ResGeometry.Area[iNode].x, PMData.ResGeometry.Area[iNode].y, ref iX, ref iY);
+			objhDC.DrawString((iNode + 1).ToString(), DrawingTools.objNodeFont, DrawingTools.objForegroundBrush, iX + 4, iY + 4);
+		}
+		
+		public void HighlightNode(Graphics objhDC, int iNode) {
+			int iX = 0, iY = 0;
+			
+			Trans2Screen(PMData.ResGeometry.Area[iNode].x, PMData.ResGeometry.Area[iNode].y, ref iX, ref iY);
+			objhDC.DrawRectangle(DrawingTools.objThickBlackPen, iX - 6, iY - 6, 12, 12);
+			objhDC.DrawRectangle(DrawingTools.objWhitePenThick, iX - 4, iY - 4, 8, 8);
+		}
+		
+		public void HighlightLine(Graphics objhDC, int iLine) {
+			int x1 = 0, y1 = 0, x2 = 0, y2 = 0;
+			AREAL_LINE Line = PMData.ResGeometry.ArealConfig.Lines[iLine];
+			
+			Trans2Screen(PMData.ResGeometry.Area[Line.pt1].x, PMData.ResGeometry.Area[Line.pt1].y, ref x1, ref y1);
+			for (int iControlPoint = 0; iControlPoint <= Line.iNumControlPoints; iControlPoint++) {
+				if (iControlPoint < Line.iNumControlPoints)
+					Trans2Screen(Line.ControlPoints[iControlPoint].x, Line.ControlPoints[iControlPoint].y, ref x2, ref y2);
+				else
+					Trans2Screen(PMData.ResGeometry.Area[Line.pt2].x, PMData.ResGeometry.Area[Line.pt2].y, ref x2, ref y2);
+				objhDC.DrawLine(DrawingTools.objForeGroundPen_5, x1, y1, x2, y2);
+				x1 = x2;
+				y1 = y2;
+			}
+			HighlightNode(objhDC, Line.pt1);
+			HighlightNode(objhDC, Line.pt2);
 		}
 
         public void DrawConstantPressureEdges(Graphics objhDC)

@@ -1,12 +1,7 @@
 using System;
 using System.Windows.Forms;
-using ePMathLib;
 using System.Data.SqlClient;
 using System.Data;
-using VFPFileReader;
-using iP = iPlotLibrary;
-using AxiP = AxiPlotLibrary;
-using Microsoft.ApplicationBlocks.Data;
 
 namespace PMNumDataPrep
 {
@@ -66,7 +61,7 @@ namespace PMNumDataPrep
             int iLay;                           // auxiliary variable: sublayer index
 
             dYVal = PMData.WellConfig.dXPosition;
-            dXVal = PMData.WellConfig.dXPosition;
+            dXVal = PMData.WellConfig.dYPosition;
             dInvSign = -1;
 
             dUpperZVal = (PMData.IFPlanes[0].d -

@@ -2,19 +2,12 @@ using System;
 using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
-using CommonDialogEx;
 using System.IO;
 using System.Reflection;
 using System.Globalization;
 using System.Resources;
 using Microsoft.Win32;
-using PMTECHMATHClass3;
-using UnitSystemEditor;
-using CMapWrapper;
 using System.IO.Ports;
-using WM_NUMDATAPREP_Wrapper;
-using VFPFileReader;
-using DataPrep;
 using PanSysData;
 
 
@@ -28,7 +21,7 @@ namespace PMNumDataPrep
 		private CReservoirData RTData;
 		private PMResData PMData;
 		private double dSTDAngle;
-		private int[,] iNodeMap;
+		private static int[,] iNodeMap = new int[10, 2];
 		private bool bV2_5PanMesh;
 
 		public string strTemplateFileName;
@@ -108,6 +101,97 @@ namespace PMNumDataPrep
 			} //EOF if
 			return true;
 		} //EOF InVersion_PanMeshIniFile
+
+		public void ReadPanMeshIniFile()
+		{
+			string szFileName = CFrmMain.m_strPagePath + "panmesh.set";
+			StreamReader reader = null;
+			int iOriginalXAxisShift = 0, iOriginalYAxisShift = 0;
+			bool bRewritePanMesh_set = false;
+			bool bFileRead = false;
+			if (File.Exists(szFileName) == false)
+			{
+				return;
+			} //EOF if
+			try
+			{
+				reader = new StreamReader(szFileName);
+				if (PMData.MaterialProperties.Regional == null)
+				{
+					objC2DCalculation.bAllocateMaterialPropertiesDataArrays();
+				} //EOF if
+				if (InVersion_PanMeshIniFile(reader))
+				{
+					InNodes_PanMeshIniFile(reader);
+					InDamageAndRadialMaterials_PanMeshIniFile(reader);
+					InWellConfiguration_PanMeshIniFile(reader);
+					InLegacyData1_PanMeshIniFile(reader, ref iOriginalXAxisShift, ref iOriginalYAxisShift);
+					InAdditionalLayerDepths_PanMeshIniFile(reader);
+					InTopAndBottomBCs_PanMeshIniFile(reader);
+					if (RTData.iPanMeshVersion >= (int)PanMesh.PINICOND_MAJOR_VERSION_4_0)
+					{
+						ReadInMapDataV4_0_PanMeshIniFile(reader, ref bRewritePanMesh_set);
+					}
+					else
+					{
+						ReadInMapDataPreV4_0_PanMeshIniFile(reader, ref bRewritePanMesh_set);
+					} //EOF if
+					if (InRestOfMaterials_PanMeshIniFile(reader))
+					{
+						InRegionTopology_PanMeshIniFile(reader);
+						if (InInternalBoundaries_PanMeshIniFile(reader))
+						{
+							InActiveRegionFlags_PanMeshIniFile(reader);
+							InDamageRegionPerms_PanMeshIniFile(reader);
+							InMiscellaneousInfo_PanMeshIniFile(reader, iOriginalXAxisShift, iOriginalYAxisShift);
+							bFileRead = true;
+						} //EOF if
+					} //EOF if
+				} //EOF if
+			}
+			catch (Exception)
+			{
+				// a malformed or truncated file
+				bFileRead = false;
+			}
+			TidyUpAfterReadTemplateFileError(reader, true, bFileRead);
+			for (int iLine = 0; iLine < PMData.ResGeometry.ArealConfig.iNoLines; iLine++)
+			{
+				RTData.iNumControlPoints[iLine] = PMData.ResGeometry.ArealConfig.Lines[iLine].iNumControlPoints;
+			} //EOF for
+			PMData.ResGeometry.bDrawn = (PMData.ResGeometry.iNumNodes > 2);
+			RTData.bPanMeshDataInit = true;
+			RTData.bPanMeshDataValid = bFileRead && PMData.ResGeometry.bDrawn;
+			if (bFileRead && bRewritePanMesh_set)
+			{
+				WritePanMeshIniFile();
+			} //EOF if
+		} //EOF ReadPanMeshIniFile
+
+		// one line per node: x y z selected thickness0 thickness1 iType flow
+		public void InNodes_PanMeshIniFile(StreamReader reader)
+		{
+			int length = default(int);
+			double YSign = default(double), ZSign = default(double);
+			string[] parms;	parms = null;
+			GetSignConvention(ref YSign, ref ZSign);
+			for (int iNode = 0; iNode < PMData.ResGeometry.iNumNodes; iNode++)
+			{
+				string szStrLine = reader.ReadLine();
+				parms = bfScan(szStrLine, ref length);
+				if ((parms != null) && (length == 8))
+				{
+					PMData.ResGeometry.Area[iNode].x = CUnitConversion.ConvertStringToDouble(parms[0]);
+					PMData.ResGeometry.Area[iNode].y = YSign * CUnitConversion.ConvertStringToDouble(parms[1]);
+					PMData.ResGeometry.Area[iNode].z = CUnitConversion.ConvertStringToDouble(parms[2]);
+					PMData.ResGeometry.Area[iNode].selected = Convert.ToBoolean(CUnitConversion.ConvertStringToInt(parms[3]));
+					PMData.ResGeometry.Area[iNode].thickness[0] = CUnitConversion.ConvertStringToDouble(parms[4]);
+					PMData.ResGeometry.Area[iNode].thickness[1] = CUnitConversion.ConvertStringToDouble(parms[5]);
+					PMData.ResGeometry.Area[iNode].iType = CUnitConversion.ConvertStringToInt(parms[6]);
+					PMData.ResGeometry.Area[iNode].flow = Convert.ToBoolean(CUnitConversion.ConvertStringToInt(parms[7]));
+				} //EOF if
+			} //EOF for
+		} //EOF InNodes_PanMeshIniFile
 
 		public void InDamageAndRadialMaterials_PanMeshIniFile(StreamReader reader)
 		{
@@ -593,9 +677,9 @@ namespace PMNumDataPrep
 					for (int iRegion = PMData.ResGeometry.iNumRadialRegions - 1; iRegion < area; iRegion++) //Case 4526
 					{
 						PMData.MaterialProperties.Regional[iSub, iRegion].bActive = true;
-						if (iRegion < parms.Length)
+						if (iRegion - (PMData.ResGeometry.iNumRadialRegions - 1) < parms.Length)
 						{
-							if ((parms[iRegion] == "1"))
+							if ((parms[iRegion - (PMData.ResGeometry.iNumRadialRegions - 1)] == "1"))
 							{
 								PMData.MaterialProperties.Regional[iSub, iRegion].bActive = true;
 							}
@@ -728,7 +812,47 @@ namespace PMNumDataPrep
 			return writer;
 		} //EOF GetPanMeshSetFile
 
+		public void WritePanMeshIniFile()
+		{
+			NumberFormatInfo provider = null;
+			CultureInfo MyCultureInfo = new CultureInfo("en-US");
+			provider = MyCultureInfo.NumberFormat;
+			StreamWriter writer = GetPanMeshSetFile();
+			writer.Write("V4.0\r\n");
+			writer.Write(String.Format(provider,"{0}\r\n", PMData.ResGeometry.iNumNodes));
+			OutNodes_PanMeshIniFile(writer, provider);
+			OutDamageAndRadialMaterials_PanMeshIniFile(writer, provider);
+			OutWellConfiguration_PanMeshIniFile(writer, provider);
+			OutLegacyData1_PanMeshIniFile(writer, provider);
+			OutAdditionalLayerDepths_PanMeshIniFile(writer, provider);
+			OutTopAndBottomBCs_PanMeshIniFile(writer, provider);
+			OutPutMapData(writer);
+			OutRestOfMaterials_PanMeshIniFile(writer, provider);
+			OutRegionTopology_PanMeshIniFile(writer, provider);
+			OutInternalBoundaries_PanMeshIniFile(writer, provider);
+			OutActiveRegionFlags_PanMeshIniFile(writer, provider);
+			OutDamageRegionPerms_PanMeshIniFile(writer, provider);
+			OutMiscellaneousInfo_PanMeshIniFile(writer, provider);
+			writer.Close();
+		} //EOF WritePanMeshIniFile
+
 		#region PanMeshIniFile
+		public void OutNodes_PanMeshIniFile(StreamWriter writer, NumberFormatInfo provider)
+		{
+			for (int iNode = 0; iNode < PMData.ResGeometry.iNumNodes; iNode++)
+			{
+				writer.Write(String.Format(provider,"{0:F6} {1:F6} {2:F6} {3} {4:F6} {5:F6} {6} {7}\r\n",
+					PMData.ResGeometry.Area[iNode].x,
+					PMData.ResGeometry.Area[iNode].y,
+					PMData.ResGeometry.Area[iNode].z,
+					(PMData.ResGeometry.Area[iNode].selected == true) ? 1 : 0,
+					PMData.ResGeometry.Area[iNode].thickness[0],
+					PMData.ResGeometry.Area[iNode].thickness[1],
+					PMData.ResGeometry.Area[iNode].iType,
+					(PMData.ResGeometry.Area[iNode].flow == true) ? 1 : 0));
+			} //EOF for
+		} //EOF OutNodes_PanMeshIniFile
+
 		public void OutDamageAndRadialMaterials_PanMeshIniFile(StreamWriter writer, NumberFormatInfo provider)
 		{
 			writer.Write(String.Format(provider,"{0}\r\n", PMData.ResGeometry.iNumSubLayers)); //Case 4526
@@ -1099,18 +1223,18 @@ namespace PMNumDataPrep
 				{
 					return TidyUpAfterReadTemplateFileError(reader, bFileOpened, bFileRead);
 				} //EOF if
-				strLineTokens = szStrLine.Split(new char[] { ' ' });
+				strLineTokens = szStrLine.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 				iIndex = CUnitConversion.ConvertStringToInt(strLineTokens[0]) - 1;
 				x2 = PMData.ResGeometry.Area[PMData.ResGeometry.ArealConfig.Lines[iIndex].pt1].x;
 				y2 = PMData.ResGeometry.Area[PMData.ResGeometry.ArealConfig.Lines[iIndex].pt1].y;
 				x1 = PMData.ResGeometry.Area[PMData.ResGeometry.ArealConfig.Lines[iIndex].pt2].x;
 				y1 = PMData.ResGeometry.Area[PMData.ResGeometry.ArealConfig.Lines[iIndex].pt2].y;
 				CPLength = Math.Sqrt((x1 - x2) * (x1 - x2) + (y1 - y2) * (y1 - y2));
-				iNumControlPts = CUnitConversion.ConvertStringToInt(strLineTokens[0]);
+				iNumControlPts = CUnitConversion.ConvertStringToInt(strLineTokens[1]);
 				for (int jCounter = 0; jCounter < iNumControlPts; jCounter++)
 				{
-					tlx = CUnitConversion.ConvertStringToDouble(strLineTokens[0]);
-					tly = CUnitConversion.ConvertStringToDouble(strLineTokens[0]);
+					tlx = CUnitConversion.ConvertStringToDouble(strLineTokens[2 + 2 * jCounter]);
+					tly = CUnitConversion.ConvertStringToDouble(strLineTokens[3 + 2 * jCounter]);
 					objC2DCalculation.ConvertFromNEtoSE(tlx, tly, ref tlx, ref tly);
 					PMData.ResGeometry.ArealConfig.Lines[iIndex].ControlPoints[jCounter].x = tlx;
 					PMData.ResGeometry.ArealConfig.Lines[iIndex].ControlPoints[jCounter].y = tly;
@@ -1124,9 +1248,9 @@ namespace PMNumDataPrep
 				for (int jCounter = 0; jCounter <= iNumControlPts; jCounter++)
 				{
 					PMData.ResGeometry.ArealConfig.Lines[iIndex].Flags[jCounter] = false;
-					if (strLineTokens[0] != null)
+					if (strLineTokens[2 + 2 * iNumControlPts + jCounter] != null)
 					{
-						if (CUnitConversion.ConvertStringToInt(strLineTokens[0]) != 0)
+						if (CUnitConversion.ConvertStringToInt(strLineTokens[2 + 2 * iNumControlPts + jCounter]) != 0)
 						{
 							PMData.ResGeometry.ArealConfig.Lines[iIndex].Flags[jCounter] = true;
 						} //EOF if
@@ -1610,7 +1734,7 @@ namespace PMNumDataPrep
 				{
 					return false;
 				} //EOF if
-				strLineTokens = bfScan(szStrLine,ref length);
+				strLineTokens = bfScan(szStrLine.Trim(),ref length);
 				if (strLineTokens != null)
 				{
 					for (iCounter = 0; iCounter < PMData.ResGeometry.iNumNodes; iCounter++) //Case 4526
@@ -1661,6 +1785,110 @@ namespace PMNumDataPrep
 				} //EOF if
 			} //EOF for
 		} //EOF FinishProcessingTemplateDefinition
+
+		public bool ReadTemplateFile(string szFileName, int iMode)
+		{
+			// iMode 2: the file is named by the caller, no dialog
+			int iMajorVersion = 0;
+			bool bFileOpened = false;
+			bool bFileRead = false;
+			StreamReader reader = null;
+			if (File.Exists(szFileName) == false)
+			{
+				return false;
+			} //EOF if
+			reader = new StreamReader(szFileName);
+			bFileOpened = true;
+			objC2DCalculation.InitialiseReservoir();
+			RTData.iEliminatedNodes = 0;
+			RTData.bUsingTemplate = true;
+			bFileRead = InHeader_Template(reader, ref iMajorVersion, bFileOpened)
+				&& InGeometry_Template(reader, bFileOpened)
+				&& InPolygons_Template(reader, bFileOpened)
+				&& InInternalBoundaries_Template(reader, bFileOpened)
+				&& InCoincidentNodes_Template(reader, bFileOpened, iMajorVersion)
+				&& InWellConfiguration_Template(reader, bFileOpened)
+				&& InPlaneCoefficients_Template(reader, bFileOpened, iMajorVersion)
+				&& InActiveLayerFlags_Template(reader, iMajorVersion)
+				&& InMaterials_Template(reader, bFileOpened, iMajorVersion)
+				&& InLayerRefinementFlags_Template(reader, iMajorVersion)
+				&& InConstantPressureBCs_Template(reader, bFileOpened, iMajorVersion);
+			// a read error closes the reader and resets the model; a truncated file keeps what was read
+			if ((bFileRead == false) && (reader.BaseStream == null))
+			{
+				return false;
+			} //EOF if
+			reader.Close();
+			FinishProcessingTemplateDefinition(iMajorVersion);
+			for (int iLine = 0; iLine < PMData.ResGeometry.ArealConfig.iNoLines; iLine++)
+			{
+				RTData.iNumControlPoints[iLine] = PMData.ResGeometry.ArealConfig.Lines[iLine].iNumControlPoints;
+			} //EOF for
+			PMData.ResGeometry.bDrawn = true;
+			return true;
+		} //EOF ReadTemplateFile
+
+		public bool InGeometry_Template(StreamReader reader, bool bFileOpened)
+		{
+			int length = default(int);
+			string szStrLine = null;
+			string[] strLineTokens = null;
+			bool bFileRead = false;
+			szStrLine = GetValidLine(reader);
+			if (szStrLine == null)
+			{
+				return TidyUpAfterReadTemplateFileError(reader, bFileOpened, bFileRead);
+			} //EOF if
+			PMData.ResGeometry.iNumNodes = CUnitConversion.ConvertStringToInt(szStrLine);
+			for (int iCounter = 0; iCounter < PMData.ResGeometry.iNumNodes; iCounter++)
+			{
+				szStrLine = GetValidLine(reader);
+				if (szStrLine == null)
+				{
+					return TidyUpAfterReadTemplateFileError(reader, bFileOpened, bFileRead);
+				} //EOF if
+				strLineTokens = bfScan(szStrLine, ref length);
+				if ((strLineTokens != null) && (length == 37))
+				{
+					PMData.ResGeometry.Area[iCounter].x = CUnitConversion.ConvertStringToDouble(strLineTokens[1]);
+					PMData.ResGeometry.Area[iCounter].y = CUnitConversion.ConvertStringToDouble(strLineTokens[2]);
+					PMData.ResGeometry.Area[iCounter].z = CUnitConversion.ConvertStringToDouble(strLineTokens[3]);
+					PMData.ResGeometry.Area[iCounter].selected = (strLineTokens[4] != "0");
+					for (int iLayer = 0; iLayer < 31; iLayer++)
+					{
+						PMData.ResGeometry.Area[iCounter].thickness[iLayer] = CUnitConversion.ConvertStringToDouble(strLineTokens[5 + iLayer]);
+					} //EOF for
+					PMData.ResGeometry.Area[iCounter].iType = CUnitConversion.ConvertStringToInt(strLineTokens[36]);
+				} //EOF if
+				objC2DCalculation.ConvertFromNEtoSE(PMData.ResGeometry.Area[iCounter].x, PMData.ResGeometry.Area[iCounter].y, ref PMData.ResGeometry.Area[iCounter].x, ref PMData.ResGeometry.Area[iCounter].y);
+			} //EOF for
+			return true;
+		} //EOF InGeometry_Template
+
+		// one line per layer: 0/1 for each polygonal region
+		public bool InActiveLayerFlags_Template(StreamReader reader, int iMajorVersion)
+		{
+			int length = default(int);
+			string szStrLine = null;
+			string[] strLineTokens = null;
+			if (iMajorVersion >= 2)
+			{
+				for (int iCounter = 0; iCounter < PMData.ResGeometry.iNumSubLayers; iCounter++)
+				{
+					szStrLine = GetValidLine(reader);
+					if (szStrLine == null)
+					{
+						return false;
+					} //EOF if
+					strLineTokens = bfScan(szStrLine.Trim(), ref length);
+					for (int iCounter0 = 0; (iCounter0 < PMData.ReservoirAreal.iNumRegions) && (iCounter0 < length); iCounter0++)
+					{
+						PMData.MaterialProperties.Regional[iCounter, iCounter0].bActive = (strLineTokens[iCounter0] != "0");
+					} //EOF for
+				} //EOF for
+			} //EOF if
+			return true;
+		} //EOF InActiveLayerFlags_Template
 		#endregion Template Methods	
 	
 		public bool GetTemplateFile(ref StreamWriter writer, bool bSaveDialog)
@@ -1684,6 +1912,35 @@ namespace PMNumDataPrep
 			} //EOF if
 			return true;
 		} //EOM GetTemplateFIle		
+
+		public bool SaveTemplateFile(WELL_CONFIG XWellConfig, PANMESH_GEOMETRY XResGeometry, MATERIAL_PROPERTIES XMaterialProperties, RESERVOIR_AREAL_REGIONS XReservoirAreal, PLANE[] XIFPlanes, bool bSaveDialog)
+		{
+			StreamWriter writer = null;
+			if (!GetTemplateFile(ref writer, bSaveDialog))
+			{
+				return false;
+			} //EOF if
+			// the template readers parse en-US numbers
+			CultureInfo OldCultureInfo = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+			try
+			{
+				OutHeader_Template(writer);
+				OutGeometry_Template(writer, XResGeometry);
+				OutPolygons_Template(writer, XReservoirAreal);
+				OutInternalBoundaries_Template(writer, XResGeometry);
+				OutCoincidentNodes_Template(writer);
+				OutWellConfiguration_Template(writer, XWellConfig);
+				OutLayers_Template(writer, XIFPlanes, XResGeometry, XMaterialProperties, XReservoirAreal);
+				OutConstantPressureBCs_Template(writer, XResGeometry);
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = OldCultureInfo;
+				writer.Close();
+			}
+			return true;
+		} //EOF SaveTemplateFile
 		
 		#region Template Methods
 		public void OutHeader_Template(StreamWriter writer)
@@ -1881,11 +2138,12 @@ namespace PMNumDataPrep
 			szStrLine = String.Format("{0:G} {1:G} {2:G}\r\n",XWellConfig.dXPosition,XWellConfig.dYPosition,XWellConfig.dZPosition);
 			writer.Write(szStrLine);
 			objC2DCalculation.ConvertFromNEtoSE(XWellConfig.dXPosition, XWellConfig.dYPosition, ref XWellConfig.dXPosition, ref XWellConfig.dYPosition);
+			double dDeviation = XWellConfig.dDeviation;
 			if (XWellConfig.iOrientation == 1)
 			{
-				XWellConfig.dDeviation = 90.0;
+				dDeviation = 90.0;
 			} //EOF if
-			szStrLine = String.Format("{0:G} {1}\r\n",XWellConfig.dDeviation,RTData.iFlip);
+			szStrLine = String.Format("{0:G} {1}\r\n",dDeviation,RTData.iFlip);
 			writer.Write(szStrLine);
 			szStrLine = String.Format("{0:G}\r\n",XWellConfig.dAzimuth);
 			writer.Write(szStrLine);
@@ -2012,7 +2270,7 @@ namespace PMNumDataPrep
 				{
 					XResGeometry.iNumRadialRegions = 2;
 				} //EOF if
-				for (int iCounter0 = iMin_Region; iCounter0 < Max_Region; iCounter0++) //Case 4526
+				for (int iCounter0 = iMin_Region; iCounter0 < Max_Region + XResGeometry.iNumRadialRegions - 1; iCounter0++) //Case 4526
 				{
 					szStrLine = String.Format("#\r\n");
 					writer.Write(szStrLine);
@@ -2098,6 +2356,66 @@ namespace PMNumDataPrep
 			writer = new StreamWriter(szFileName);
 			return writer;
 		} //EOF OpenDataSetFile
+
+		public void WriteInterfaceFile(int iMode)
+		{
+			// iMode 0: the data set of the model on screen (the name comes from RTData.iBatchNum)
+			NumberFormatInfo provider = null;
+			CultureInfo MyCultureInfo = new CultureInfo("en-US");
+			provider = MyCultureInfo.NumberFormat;
+			TITLE_DATA TitleData = new TITLE_DATA();
+			double YSign = default(double), ZSign = default(double);
+			GetSignConvention(ref YSign, ref ZSign);
+			StreamWriter writer = OpenDataSetFile();
+			OutInitialFlags_PanMesh(writer);
+			OutNodes_PanMesh(writer, provider, YSign);
+			OutPolygons_PanMesh(writer, provider);
+			OutLayers_PanMesh(writer, TitleData, provider);
+			OutWellConfig_PanMesh(writer, TitleData, provider, YSign, ZSign);
+			OutBoundaryConditions_PanMesh(writer, provider);
+			OutRestOfData_PanMesh(writer, provider, ZSign);
+			writer.Close();
+		} //EOM WriteInterfaceFile
+
+		// adds a run to the batch: its data<N>.set, and the master data.set listing the runs
+		public void SavePanFile()
+		{
+			RTData.iBatchNum = RTData.iBatchNum + 1;
+			WriteInterfaceFile(0);
+			objC2DCalculation.SetupBatchRun(RTData.iBatchNum);
+		} //EOM SavePanFile
+
+		// the mesh nodes, then the control points of each internal line (the order of the boundary flags);
+		// numbers the chain pt1, CP1..CPn, pt2 of each line for the no flow internal boundaries
+		public void OutNodes_PanMesh(StreamWriter writer, NumberFormatInfo provider, double YSign)
+		{
+			int iNumNodes = PMData.ResGeometry.iNumNodes;
+			for (int iLine = 0; iLine < PMData.ResGeometry.ArealConfig.iNoLines; iLine++) //Case 4526
+			{
+				iNumNodes = iNumNodes + PMData.ResGeometry.ArealConfig.Lines[iLine].iNumControlPoints;
+			} //EOF for
+			writer.Write(String.Format("(Nodes)\r\n"));
+			writer.Write(String.Format(provider, "{0}\r\n", iNumNodes));
+			for (int iNode = 0; iNode < PMData.ResGeometry.iNumNodes; iNode++) //Case 4526
+			{
+				writer.Write(String.Format(provider, "{0} {1:F6} {2:F6}\r\n", iNode + 1,
+					PMData.ResGeometry.Area[iNode].x, YSign * PMData.ResGeometry.Area[iNode].y));
+			} //EOF for
+			iNumNodes = PMData.ResGeometry.iNumNodes;
+			for (int iLine = 0; iLine < PMData.ResGeometry.ArealConfig.iNoLines; iLine++) //Case 4526
+			{
+				AREAL_LINE Line = PMData.ResGeometry.ArealConfig.Lines[iLine];
+				RTData.NoFlowCPs[iLine, 0] = Line.pt1 + 1;
+				for (int iCPs = 0; iCPs < Line.iNumControlPoints; iCPs++) //Case 4526
+				{
+					iNumNodes = iNumNodes + 1;
+					writer.Write(String.Format(provider, "{0} {1:F6} {2:F6}\r\n", iNumNodes,
+						Line.ControlPoints[iCPs].x, YSign * Line.ControlPoints[iCPs].y));
+					RTData.NoFlowCPs[iLine, iCPs + 1] = iNumNodes;
+				} //EOF for
+				RTData.NoFlowCPs[iLine, Line.iNumControlPoints + 1] = Line.pt2 + 1;
+			} //EOF for
+		} //EOM OutNodes_PanMesh
 
 		public void OutInitialFlags_PanMesh(StreamWriter writer)
 		{
@@ -2200,6 +2518,23 @@ namespace PMNumDataPrep
 			writer.Write(String.Format("\r\n"));
 		} //EOM OutActiveLayers_PanMesh
 
+		public void OutPlane_PanMesh(int iPlane, StreamWriter writer, TITLE_DATA TitleData, NumberFormatInfo provider)
+		{
+			writer.Write(String.Format(provider, "{0:F10} {1:F10} {2:F10} {3:F10}\r\n",
+				PMData.IFPlanes[iPlane].a,
+				PMData.IFPlanes[iPlane].b,
+				PMData.IFPlanes[iPlane].c,
+				PMData.IFPlanes[iPlane].d));
+		} //EOM OutPlane_PanMesh
+
+		public bool OutDamageAndComposite_PanMesh(int iLayer, StreamWriter writer, TITLE_DATA TitleData, NumberFormatInfo provider)
+		{
+			writer.Write(String.Format(provider, "{0:F6} {1:F6}\r\n",
+				PMData.MaterialProperties.Well[iLayer].dDamageRadius,
+				PMData.ResGeometry.dRegionWidths[iLayer]));
+			return (PMData.MaterialProperties.Well[iLayer].dDamageRadius != 0);
+		} //EOM OutDamageAndComposite_PanMesh
+
 		public void OutDamageZoneMaterial_PanMesh(int iLayer, StreamWriter writer, TITLE_DATA TitleData, NumberFormatInfo provider)
 		{
 			int iReservoirRegion;
@@ -2216,6 +2551,22 @@ namespace PMNumDataPrep
 			} //EOF if
 			OutOtherDamageMaterialProperties_PanMesh(iLayer, iReservoirRegion, writer, TitleData, provider);
 		} //EOM OutDamageZoneMaterial_PanMesh
+
+		public void OutDamagePermeability_PanMesh(int iLayer, StreamWriter writer, TITLE_DATA TitleData, NumberFormatInfo provider)
+		{
+			writer.Write(String.Format(provider, "{0:F6} {1:F6} {2:F6}\r\n",
+				PMData.MaterialProperties.Well[iLayer].dDamagePermX,
+				PMData.MaterialProperties.Well[iLayer].dDamagePermY,
+				PMData.MaterialProperties.Well[iLayer].dDamagePermZ));
+		} //EOM OutDamagePermeability_PanMesh
+
+		public void OutOtherDamageMaterialProperties_PanMesh(int iLayer, int iRegion, StreamWriter writer, TITLE_DATA TitleData, NumberFormatInfo provider)
+		{
+			writer.Write(String.Format(provider, "{0:F6} {1:F6} {2:e6}\r\n",
+				PMData.MaterialProperties.Regional[iLayer, iRegion].dPorosity,
+				PMData.MaterialProperties.Regional[iLayer, iRegion].dViscosity,
+				PMData.MaterialProperties.Regional[iLayer, iRegion].dCompressibility));
+		} //EOM OutOtherDamageMaterialProperties_PanMesh
 
 		public void OutPrincipalAxes_PanMesh(int iLayer, StreamWriter writer, TITLE_DATA TitleData, NumberFormatInfo provider)
 		{
@@ -2243,12 +2594,53 @@ namespace PMNumDataPrep
 			OutOtherMaterialProperties_PanMesh(iLayer, iRegion, writer, TitleData, provider);
 		} //EOM OutRegionMaterial_PanMesh
 
+		public void OutPermeability_PanMesh(int iLayer, int iRegion, StreamWriter writer, TITLE_DATA TitleData, NumberFormatInfo provider)
+		{
+			writer.Write(String.Format(provider, "{0:F6} {1:F6} {2:F6}\r\n",
+				PMData.MaterialProperties.Regional[iLayer, iRegion].dXPerm,
+				PMData.MaterialProperties.Regional[iLayer, iRegion].dYPerm,
+				PMData.MaterialProperties.Regional[iLayer, iRegion].dZPerm));
+		} //EOM OutPermeability_PanMesh
+
+		public void OutOtherMaterialProperties_PanMesh(int iLayer, int iRegion, StreamWriter writer, TITLE_DATA TitleData, NumberFormatInfo provider)
+		{
+			writer.Write(String.Format(provider, "{0:F6} {1:F6} {2:e6}\r\n",
+				PMData.MaterialProperties.Regional[iLayer, iRegion].dPorosity,
+				PMData.MaterialProperties.Regional[iLayer, iRegion].dViscosity,
+				PMData.MaterialProperties.Regional[iLayer, iRegion].dCompressibility));
+		} //EOM OutOtherMaterialProperties_PanMesh
+
 		public void OutWellConfig_PanMesh(StreamWriter writer, TITLE_DATA TitleData, NumberFormatInfo provider, double YSign, double ZSign)
 		{
 			writer.Write(String.Format("(Well Bore data)\r\n"));
 			OutWellGeometry_PanMesh(writer, TitleData, provider, YSign, ZSign);
 			OutCompletionInfo_PanMesh(writer, TitleData, provider);
 		} //EOM OutWellConfig_PanMesh
+
+		public void OutWellGeometry_PanMesh(StreamWriter writer, TITLE_DATA TitleData, NumberFormatInfo provider, double YSign, double ZSign)
+		{
+			writer.Write(String.Format(provider, "{0:F6}\r\n", PMData.WellConfig.dWellBoreRadius));
+			writer.Write(String.Format(provider, "{0:F6} {1:F6} {2:F6}\r\n",
+				PMData.WellConfig.dXPosition,
+				YSign * PMData.WellConfig.dYPosition,
+				ZSign * PMData.WellConfig.dZPosition));
+			writer.Write(String.Format(provider, "{0:F6} {1:F6} {2:F6}\r\n",
+				PMData.WellConfig.dAzimuth,
+				PMData.WellConfig.dDeviation,
+				PMData.WellConfig.dDip));
+			writer.Write(String.Format(provider, "{0}\r\n", PMData.WellConfig.iOrientation));
+		} //EOM OutWellGeometry_PanMesh
+
+		public void OutCompletionInfo_PanMesh(StreamWriter writer, TITLE_DATA TitleData, NumberFormatInfo provider)
+		{
+			writer.Write(String.Format(provider, "{0}\r\n", PMData.WellConfig.iNumPerforations));
+			for (int iCount = 0; iCount < PMData.WellConfig.iNumPerforations; iCount++) //Case 4526
+			{
+				writer.Write(String.Format(provider, "{0:F6} {1:F6}\r\n",
+					PMData.WellConfig.perforations[iCount].dStart,
+					PMData.WellConfig.perforations[iCount].dEnd));
+			} //EOF for
+		} //EOM OutCompletionInfo_PanMesh
 
 		public void OutBoundaryConditions_PanMesh(StreamWriter writer, NumberFormatInfo provider)
 		{
@@ -2343,7 +2735,7 @@ namespace PMNumDataPrep
 							{
 								iEliminatedEnd = iNodeMap[iCounter1, 1];
 							} //EOF if
-							if (iNodeMap[iCounter1, 0] == RTData.NoFlowCPs[iCounter, iCounter0 + 2])
+							if (iNodeMap[iCounter1, 0] == RTData.NoFlowCPs[iCounter, iCounter0 + 1])
 							{
 								iEliminatedCounter = iNodeMap[iCounter1, 1];
 							} //EOF if

@@ -2,10 +2,6 @@ using System;
 using System.Text;
 using System.Drawing;
 using System.Windows.Forms;
-using WMFileManagerCPP;
-using PanSystem.Data;
-using PanSysData.Data;
-using MFI;
 
 namespace PMNumDataPrep
 {
@@ -198,11 +194,6 @@ namespace PMNumDataPrep
 			DrawingTools = new CDrawingTools(RTData); 
 		}
 
-		public void Dispose()
-		{
-			ClearBufferedBitmap();
-		}
-
 		public void Trans2World(int iX, int iY, ref double dX, ref double dY)
 		{
 			if(UseNewMapping)
@@ -224,7 +215,7 @@ namespace PMNumDataPrep
 
 		public void DPtoWPY(int iY, ref double dY)
 		{
-			dY = (double)iY*CurrentScaleY + WOriginY;
+			dY = WOriginY - (double)iY*CurrentScaleY;
 		}
 
 		public double DLength2WLengthX(int iX)
@@ -425,6 +416,116 @@ namespace PMNumDataPrep
 				iY = (int)dTempY;
 		}
 
+		public void SetRealWorldCoords(int iX, int iY, ref double dX, ref double dY)
+		{
+			// old mapping: the window spans dXMin..dXMax and dYMin..dYMax (south-east, y down)
+			System.Drawing.Rectangle rect = (System.Drawing.Rectangle)rScreen;
+
+			dX = RTData.dXMin + (double)iX*RTData.dXDistance/Math.Max(rect.Width, 1);
+			dY = RTData.dYMin + (double)iY*RTData.dYDistance/Math.Max(rect.Height, 1);
+		}
+
+		public void TransformToScreenCoords(double dX, double dY, ref int iX, ref int iY)
+		{
+			System.Drawing.Rectangle rect = (System.Drawing.Rectangle)rScreen;
+
+			iX = (int)((dX - RTData.dXMin)*Math.Max(rect.Width, 1)/RTData.dXDistance);
+			iY = (int)((dY - RTData.dYMin)*Math.Max(rect.Height, 1)/RTData.dYDistance);
+		}
+
+		public void SetZoomWindow()
+		{
+			System.Drawing.Rectangle rect = (System.Drawing.Rectangle)rScreen;
+			int iWidth = Math.Max(rect.Width, 1);
+			int iHeight = Math.Max(rect.Height, 1);
+			double dXCentre, dYCentre;
+
+			// world units per pixel of the zoom rectangle
+			CurrentScaleX = (rCurrentZoomRectangle.right - rCurrentZoomRectangle.left)/iWidth;
+			CurrentScaleY = (rCurrentZoomRectangle.top - rCurrentZoomRectangle.bottom)/iHeight;
+
+			if(bLockXYScales)
+			{
+				// one scale for both axes, the whole rectangle stays in view
+				CurrentScaleX = Math.Max(CurrentScaleX, CurrentScaleY);
+				CurrentScaleY = CurrentScaleX;
+			}
+			else if(CurrentScaleX != 0)
+				YX_ratio = CurrentScaleY/CurrentScaleX;
+
+			// centre the rectangle in the window
+			dXCentre = (rCurrentZoomRectangle.left + rCurrentZoomRectangle.right)/2;
+			dYCentre = (rCurrentZoomRectangle.bottom + rCurrentZoomRectangle.top)/2;
+			WOriginX = dXCentre - CurrentScaleX*iWidth/2;
+			WOriginY = dYCentre + CurrentScaleY*iHeight/2;
+
+			RTData.dXMin = WOriginX;
+			RTData.dXMax = WOriginX + CurrentScaleX*iWidth;
+			RTData.dYMax = WOriginY;
+			RTData.dYMin = WOriginY - CurrentScaleY*iHeight;
+			RTData.dXDistance = RTData.dXMax-RTData.dXMin;
+			RTData.dYDistance = RTData.dYMax-RTData.dYMin;
+
+			NeedNewGridSpacing = true;
+		}
+
+		public void AlterScaleX(double dScale)
+		{
+			System.Drawing.Rectangle rect = (System.Drawing.Rectangle)rScreen;
+			double dCentre = (rCurrentZoomRectangle.left + rCurrentZoomRectangle.right)/2;
+
+			// keep the centre of the view, the next SetZoomWindow uses the new rectangle
+			rCurrentZoomRectangle.left = dCentre - dScale*rect.Width/2;
+			rCurrentZoomRectangle.right = dCentre + dScale*rect.Width/2;
+			CurrentScaleX = dScale;
+		}
+
+		public void AlterScaleY(double dScale)
+		{
+			System.Drawing.Rectangle rect = (System.Drawing.Rectangle)rScreen;
+			double dCentre = (rCurrentZoomRectangle.bottom + rCurrentZoomRectangle.top)/2;
+
+			rCurrentZoomRectangle.bottom = dCentre - dScale*rect.Height/2;
+			rCurrentZoomRectangle.top = dCentre + dScale*rect.Height/2;
+			CurrentScaleY = dScale;
+		}
+
+		public void SetMapPosition()
+		{
+			System.Drawing.Rectangle rect = (System.Drawing.Rectangle)rScreen;
+			int iLeft = 0, iTop = 0, iRight = 0, iBottom = 0;
+			double dX = 0, dY = 0;
+
+			if(RTData.objMapBitmap == null)
+			{
+				MapNotInDrawingWindow = true;
+				return;
+			}
+
+			// screen position of the whole map
+			BMPtoWP(0, 0, ref dX, ref dY);
+			WPtoDP(dX, dY, ref iLeft, ref iTop);
+			BMPtoWP(RTData.objMapBitmap.Width, RTData.objMapBitmap.Height, ref dX, ref dY);
+			WPtoDP(dX, dY, ref iRight, ref iBottom);
+
+			// the part of it inside the drawing window
+			rScreenBMP_Position.left = Math.Max(iLeft, 0);
+			rScreenBMP_Position.top = Math.Max(iTop, 0);
+			rScreenBMP_Position.right = Math.Min(iRight, rect.Width);
+			rScreenBMP_Position.bottom = Math.Min(iBottom, rect.Height);
+
+			MapNotInDrawingWindow = rScreenBMP_Position.left >= rScreenBMP_Position.right || rScreenBMP_Position.top >= rScreenBMP_Position.bottom;
+			if(MapNotInDrawingWindow)
+				return;
+
+			// and the bitmap pixels that fill it
+			DPtoWP(rScreenBMP_Position.left, rScreenBMP_Position.top, ref dX, ref dY);
+			WPtoBMP(dX, dY, ref rBMP_Portion.left, ref rBMP_Portion.top);
+			DPtoWP(rScreenBMP_Position.right, rScreenBMP_Position.bottom, ref dX, ref dY);
+			WPtoBMP(dX, dY, ref rBMP_Portion.right, ref rBMP_Portion.bottom);
+			RTData.bMapRedo = false;
+		}
+
 		public void ZoomMapExtents()
 		{
 			double dTemp1 = new double();
@@ -601,9 +702,12 @@ namespace PMNumDataPrep
                 if (RTData.bShowMap)
                     SetMapPosition();
 
-                dc = ReservoirPanel.CreateGraphics().GetHdc();
+                Graphics objPanelDC = ReservoirPanel.CreateGraphics();
+                dc = objPanelDC.GetHdc();
                 hWnd = ReservoirPanel.Handle;
                 DrawStandardPicture(hWnd, dc);
+                objPanelDC.ReleaseHdc(dc);
+                objPanelDC.Dispose();
                 
                 if (RTData.bUsingDirectDraw && !RTData.bElevation)
                 {
@@ -906,9 +1010,9 @@ namespace PMNumDataPrep
 					PMData.ResGeometry.Area[j].thickness[i] = PMData.ResGeometry.Area[j].thickness[i-1];
 			for(j=0; j<PMData.ResGeometry.iNumNodes; j++)
 				PMData.ResGeometry.Area[j].thickness[jLayer] = 0;
-			for(i=PMData.ResGeometry.iNumSubLayers; i>jLayer; i--)
-				CopyAllPropertiesToLayer(i-1, i);
 			PMData.ResGeometry.iNumSubLayers = PMData.ResGeometry.iNumSubLayers + 1;
+			for(i=PMData.ResGeometry.iNumSubLayers-1; i>jLayer; i--)
+				CopyAllPropertiesToLayer(i-1, i);
 			return true;
 		}
 

@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Reflection;
 using System.Windows.Forms;
-using EPSLib;
-using DataPrep;
 
 namespace PMNumDataPrep
 {
@@ -39,6 +37,7 @@ namespace PMNumDataPrep
 
 		private void ReservoirPanel_RightMouseDown(System.Object sender, System.Windows.Forms.MouseEventArgs e)
 		{
+			RTData.ptStart = e.Location;
 			// under select mode, toggle region activity
 			if (objC2DCalculation.iMouseMode == CPublic.Mouse_Select && objC2DCalculation.bCheckIfInRegion())
 			{
@@ -86,6 +85,13 @@ namespace PMNumDataPrep
 			RTData.ptEnd.X = e.X;
 			RTData.ptEnd.Y = e.Y;
 			bool bZoomKey = (Control.ModifierKeys == Keys.ControlKey) | ((Control.ModifierKeys == Keys.Control) & (objC2DCalculation.iMouseMode == 0));
+			// Until the map coordinates are set, a click picks a reference point of the map
+			if (RTData.bMapPorted && !RTData.bMapCoordsInit && !RTData.bElevation && !bZoomKey &&
+				objC2DCalculation.iMouseMode != CPublic.Mouse_Zoom && objC2DCalculation.iMouseMode != CPublic.Mouse_Pan)
+			{
+				SetMapReferencePoint(e);
+				return;
+			}
 			if (!RTData.bElevation)
 			{
 				if ((objC2DCalculation.iMouseMode == CPublic.Mouse_Zoom) | bZoomKey)
@@ -118,6 +124,35 @@ namespace PMNumDataPrep
 			objC2DCalculation.DoPaint();
 			objKeyWindow.DrawAnnotWnd();
 			ctrl.Focus();
+		}
+
+		private void SetMapReferencePoint(System.Windows.Forms.MouseEventArgs e)
+		{
+			double dWX = 0, dWY = 0;
+			int iPoint;
+
+			// A new calibration starts with a new form
+			if (objCFrmMapCoordinates == null || objCFrmMapCoordinates.iCount > 1)
+			{
+				objCFrmMapCoordinates = new CFrmMapCoordinates(objC2DCalculation, RTData, PMData);
+			}
+
+			// Screen and bitmap position of the point; the form asks for its map coordinates
+			iPoint = objCFrmMapCoordinates.iCount;
+			objCFrmMapCoordinates.ix[iPoint] = e.X;
+			objCFrmMapCoordinates.iy[iPoint] = e.Y;
+			objC2DCalculation.Trans2World(e.X, e.Y, ref dWX, ref dWY);
+			objC2DCalculation.WPtoBMPX(dWX, ref objCFrmMapCoordinates.ibmpx[iPoint]);
+			objC2DCalculation.WPtoBMPY(dWY, ref objCFrmMapCoordinates.ibmpy[iPoint]);
+			objCFrmMapCoordinates.ShowDialog(this);
+
+			// Both points set: show the map in its own coordinates
+			if (RTData.bMapCoordsInit)
+			{
+				objC2DCalculation.ZoomMapExtents();
+				SetCheckCursorHint();
+			}
+			objC2DCalculation.DoPaint();
 		}
 
 		private void DoDraw()

@@ -4,10 +4,6 @@ using System.Data;
 using System.Resources;
 using System.Text;
 using Microsoft.Win32;
-using ePMPlot;
-using PanGraphFluid;
-using WFCompMap;
-using WFTDataPreview;
 namespace PMNumDataPrep
 {
 	public partial class CFrmMain :System.Windows.Forms.Form
@@ -288,6 +284,11 @@ namespace PMNumDataPrep
         {
                 int iOne=1;
                 int iZero=0;
+                if (RTData.iCurrentSubLayer >= PMData.ResGeometry.iNumSubLayers)
+                {
+                    RTData.iCurrentSubLayer = PMData.ResGeometry.iNumSubLayers - 1;
+                    objC2DCalculation.DoPaint();
+                }
                 if ( PMData.ResGeometry.iNumNodes > 0 )
                 {
                     if ( PMData.ResGeometry.iNumSubLayers >0 )
@@ -315,14 +316,59 @@ namespace PMNumDataPrep
                         RTData.iCurrentSubLayer = 0;
                     numLayerView.Value = (decimal)(iOne);
                 }
-                if (RTData.iCurrentSubLayer >= PMData.ResGeometry.iNumSubLayers)
-                {
-                    RTData.iCurrentSubLayer = PMData.ResGeometry.iNumSubLayers - 1;
-                    objC2DCalculation.DoPaint();
-                }
         }
         #endregion
 
+
+        private void CFrmMain_Resize(object sender, System.EventArgs e)
+        {
+            // Nothing to lay out while minimised, too small, in 3D or already laying out
+            if (bResizing || WindowState == FormWindowState.Minimized || RTData.bElevation)
+                return;
+            if (ResBackPanel.Width <= 100 || ResBackPanel.Height <= 75)
+                return;
+            bResizing = true;
+
+            ReservoirPanel.Size = new System.Drawing.Size(CheckWidth(), CheckEvenOddNumber());
+            objC2DCalculation.rScreen = ReservoirPanel.Bounds;
+            objC2DCalculation.NeedNewGridSpacing = true;
+
+            if (Visible)
+            {
+                objC2DCalculation.DoPaint();
+                objKeyWindow.DrawAnnotWnd();
+            }
+            bResizing = false;
+        }
+
+        private void btnOK_Click(object sender, System.EventArgs e)
+        {
+            string szTmp = null;
+
+            // Keep the edits of the open tab
+            GetMaterialParameters();
+            GetWellParameters();
+
+            // Check the model and write the files; on a fault the model check stays in view
+            if (!CheckAllParameters())
+                return;
+
+            if (RTData.bSettingUpBatch)
+            {
+                // Add this run to the batch
+                SetupComplexParameters(RTData.iBatchNum);
+                RTData.iBatchNum++;
+                szTmp = RTData.resManager.GetString("ST_PANMESH_GEN_23") + System.Convert.ToString(RTData.iBatchNum);
+                txtRunsInBatch.Text = szTmp;
+                return;
+            }
+
+            SaveRestoreBatchSetting((int)(RDPConstants.ACTION_SAVE));
+            iFormClosing = 1;
+            this.DialogResult = DialogResult.OK;
+            this.objKeyWindow.bMainFormClosed = true;
+            this.Close();
+        }
 
         public void btnCancel_Click( object sender,System.EventArgs e)
 		{

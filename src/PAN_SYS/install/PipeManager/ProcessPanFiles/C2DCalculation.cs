@@ -1,10 +1,6 @@
 using System;
 
-using DataPrep;
 using PanSysData;
-using UtilSub;
-using WELLPERFORMANCESERVERLib;
-using CReservoirData = DataPrep.CReservoirData;
 
 /*
  * This class takes the reservoir areal data from PanSystem and converts
@@ -225,6 +221,24 @@ namespace PMNumDataPrep
 				}
 			}
 			return iLayer;
+		}
+
+		void GetWellReferencePosition(ref double dX, ref double dY, ref double dZ)
+		{
+			double dDeviation, dAzimuth, dTopZ, dMD;
+			int iLast = PMData.WellConfig.iNumPerforations - 1;
+
+			// middle of the open interval, measured along the well from its entry point
+			dMD = 0.5 * (PMData.WellConfig.perforations[0].dStart + PMData.WellConfig.perforations[iLast].dEnd);
+			dDeviation = PMData.WellConfig.dDeviation * Math.PI / 180.0;
+			dAzimuth = PMData.WellConfig.dAzimuth * Math.PI / 180.0;
+
+			// entry point on the top of the reservoir
+			dTopZ = (PMData.IFPlanes[0].d - (PMData.IFPlanes[0].a * PMData.WellConfig.dXPosition + PMData.IFPlanes[0].b * PMData.WellConfig.dYPosition)) / PMData.IFPlanes[0].c;
+
+			dX = PMData.WellConfig.dXPosition + dMD * Math.Sin(dDeviation) * Math.Sin(dAzimuth);
+			dY = PMData.WellConfig.dYPosition + dMD * Math.Sin(dDeviation) * Math.Cos(dAzimuth);
+			dZ = dTopZ - dMD * Math.Cos(dDeviation);
 		}
 
 		public int GetReferenceRegion()
@@ -788,6 +802,191 @@ namespace PMNumDataPrep
 			return true;
 		}
 
+
+		public bool AddArealDefinition(System.Drawing.Point ptStart, System.Drawing.Point ptEnd)
+		{
+			double dXA = 0, dYA = 0, dXB = 0, dYB = 0, dXS, dYS, dXE, dYE, dX, dY, dr = 0, dS, dTolerance;
+			int iRegion, iNewRegion, iLayer, j, k, m, n, p, iFound = 0, iPosCut, iLine = 0;
+			int iNode1, iNode2, iFirstNode;
+			bool bNew, bBoundary, bSame;
+			NODE C, D;
+			int[] iPos = new int[2];
+			int[] iEdge = new int[2];
+			bool[] bNewNodes = new bool[2];
+			int[] iNewNodes = new int[2];
+			int[] iInternalLine = new int[] { -1, -1 };
+			double[] dXCut = new double[2];
+			double[] dYCut = new double[2];
+
+			// the new line in world coordinates
+			Trans2World(ptStart.X, ptStart.Y, ref dXA, ref dYA);
+			Trans2World(ptEnd.X, ptEnd.Y, ref dXB, ref dYB);
+			if (bSnapToGrid)
+			{
+				SnapToGrid(ref dXA, ref dYA);
+				SnapToGrid(ref dXB, ref dYB);
+			}
+			if (dXA == dXB && dYA == dYB)
+				return false;
+
+			// stretched a little, so that an end lying on an edge or a node still cuts it
+			dXS = dXA - 0.001 * (dXB - dXA);
+			dYS = dYA - 0.001 * (dYB - dYA);
+			dXE = dXB + 0.001 * (dXB - dXA);
+			dYE = dYB + 0.001 * (dYB - dYA);
+			// a cut this close to a node uses the node
+			dTolerance = 6 * CurrentScaleX;
+			RTData.no_external_bnds = PMData.ResGeometry.iNumNodes - PMData.ResGeometry.iNumInternalNodes - 1;
+
+			// find the region whose edges the line cuts twice
+			for (iRegion = 0; iRegion < PMData.ReservoirAreal.iNumRegions; iRegion++)
+			{
+				n = PMData.ReservoirAreal.Regions[iRegion].iNumNodes;
+				iFound = 0;
+				for (j = 0; j < n && iFound < 3; j++)
+				{
+					iNode1 = PMData.ReservoirAreal.Regions[iRegion].Nodes[j];
+					iNode2 = PMData.ReservoirAreal.Regions[iRegion].Nodes[(j + 1) % n];
+					if (iNode1 >= PMData.ResGeometry.iNumNodes || iNode2 >= PMData.ResGeometry.iNumNodes)
+						continue;
+					C = PMData.ResGeometry.Area[iNode1];
+					D = PMData.ResGeometry.Area[iNode2];
+					if (!bCheckCutsEdge(dXS, dYS, dXE, dYE, C.x, C.y, D.x, D.y, ref dr))
+						continue;
+
+					dX = dXS + dr * (dXE - dXS);
+					dY = dYS + dr * (dYE - dYS);
+					bNew = false;
+					if (Math.Sqrt((dX - C.x) * (dX - C.x) + (dY - C.y) * (dY - C.y)) < dTolerance)
+						iPosCut = j;
+					else if (Math.Sqrt((dX - D.x) * (dX - D.x) + (dY - D.y) * (dY - D.y)) < dTolerance)
+						iPosCut = (j + 1) % n;
+					else
+					{
+						iPosCut = (j + 1) % n;
+						bNew = true;
+					}
+
+					// a node is reached through both of its edges
+					bSame = false;
+					for (m = 0; m < iFound && m < 2; m++)
+					{
+						if (!bNew && !bNewNodes[m] && iPos[m] == iPosCut)
+							bSame = true;
+					}
+					if (bSame)
+						continue;
+					if (iFound < 2)
+					{
+						iPos[iFound] = iPosCut;
+						iEdge[iFound] = j;
+						bNewNodes[iFound] = bNew;
+						dXCut[iFound] = dX;
+						dYCut[iFound] = dY;
+					}
+					iFound++;
+				}
+				if (iFound == 2)
+					break;
+			}
+			if (iFound != 2)
+				return false;
+
+			n = PMData.ReservoirAreal.Regions[iRegion].iNumNodes;
+			// the line must not run along an edge of the region
+			if (!bNewNodes[0] && !bNewNodes[1] && (Math.Abs(iPos[0] - iPos[1]) == 1 || Math.Abs(iPos[0] - iPos[1]) == n - 1))
+				return false;
+			if (bNewNodes[0] && bNewNodes[1] && iEdge[0] == iEdge[1])
+				return false;
+
+			// create the nodes where the line cuts the edges
+			for (k = 0; k < 2; k++)
+			{
+				if (!bNewNodes[k])
+					continue;
+
+				iNode1 = PMData.ReservoirAreal.Regions[iRegion].Nodes[iEdge[k]];
+				iNode2 = PMData.ReservoirAreal.Regions[iRegion].Nodes[(iEdge[k] + 1) % n];
+				C = PMData.ResGeometry.Area[iNode1];
+				D = PMData.ResGeometry.Area[iNode2];
+				dS = Math.Sqrt((dXCut[k] - C.x) * (dXCut[k] - C.x) + (dYCut[k] - C.y) * (dYCut[k] - C.y)) /
+					Math.Sqrt((D.x - C.x) * (D.x - C.x) + (D.y - C.y) * (D.y - C.y));
+				bBoundary = C.iType == puConstants.BOUNDARY_NODE && D.iType == puConstants.BOUNDARY_NODE &&
+					(GetEdgeSecondNode(iNode1) == iNode2 || GetEdgeSecondNode(iNode2) == iNode1);
+
+				if (bBoundary)
+				{
+					// a boundary node goes into the outline between the edge's nodes
+					iFirstNode = (GetEdgeSecondNode(iNode1) == iNode2) ? iNode1 : iNode2;
+					p = iFirstNode + 1;
+					for (j = PMData.ResGeometry.iNumNodes; j > p; j--)
+					{
+						PMData.ResGeometry.Area[j] = PMData.ResGeometry.Area[j - 1];
+						PMData.ResGeometry.Area[j].id = j;
+					}
+					for (m = 0; m < PMData.ReservoirAreal.iNumRegions; m++)
+					{
+						for (j = 0; j < PMData.ReservoirAreal.Regions[m].iNumNodes; j++)
+						{
+							if (PMData.ReservoirAreal.Regions[m].Nodes[j] >= p)
+								PMData.ReservoirAreal.Regions[m].Nodes[j]++;
+						}
+					}
+					for (j = 0; j < PMData.ResGeometry.ArealConfig.iNoLines; j++)
+					{
+						if (PMData.ResGeometry.ArealConfig.Lines[j].pt1 >= p)
+							PMData.ResGeometry.ArealConfig.Lines[j].pt1++;
+						if (PMData.ResGeometry.ArealConfig.Lines[j].pt2 >= p)
+							PMData.ResGeometry.ArealConfig.Lines[j].pt2++;
+					}
+					for (m = 0; m < k; m++)
+					{
+						if (bNewNodes[m] && iNewNodes[m] >= p)
+							iNewNodes[m]++;
+					}
+					RTData.no_external_bnds++;
+				}
+				else
+				{
+					// an internal node goes at the end, on the internal line it splits
+					p = PMData.ResGeometry.iNumNodes;
+					PMData.ResGeometry.iNumInternalNodes++;
+					if (AreNodesPointsOfLine(iNode1, iNode2, ref iLine))
+						iInternalLine[k] = iLine;
+				}
+				PMData.ResGeometry.iNumNodes++;
+
+				PMData.ResGeometry.Area[p] = new NODE();
+				PMData.ResGeometry.Area[p].id = p;
+				PMData.ResGeometry.Area[p].iType = bBoundary ? puConstants.BOUNDARY_NODE : puConstants.INTERNAL_NODE;
+				PMData.ResGeometry.Area[p].flow = bBoundary && PMData.ResGeometry.Area[p - 1].flow;
+				PMData.ResGeometry.Area[p].x = dXCut[k];
+				PMData.ResGeometry.Area[p].y = dYCut[k];
+				PMData.ResGeometry.Area[p].z = C.z + dS * (D.z - C.z);
+				for (iLayer = 0; iLayer < 31; iLayer++)
+					PMData.ResGeometry.Area[p].thickness[iLayer] = C.thickness[iLayer] + dS * (D.thickness[iLayer] - C.thickness[iLayer]);
+				iNewNodes[k] = p;
+			}
+
+			// the neighbouring regions get the nodes that split their internal lines
+			bUpdateNoSplitRegions(iRegion, iInternalLine, iNewNodes);
+
+			// split the region along the line, and add the line
+			if (!bSplitRegion(iRegion, iPos, bNewNodes, iNewNodes))
+				return false;
+			if (!bAddNewLines(iInternalLine, iNewNodes))
+				return false;
+
+			// the new region starts with the materials of the one it came from
+			iNewRegion = PMData.ReservoirAreal.iNumRegions - 1;
+			PMData.ReservoirAreal.Regions[iNewRegion].id = iNewRegion + PMData.ResGeometry.iNumRadialRegions;
+			for (iLayer = 0; iLayer < 31; iLayer++)
+				CopyRegionMaterials(iLayer, iRegion + PMData.ResGeometry.iNumRadialRegions - 1, iNewRegion + PMData.ResGeometry.iNumRadialRegions - 1);
+			UpdateArealRegionsID(PMData.ResGeometry.iNumRadialRegions);
+
+			RTData.no_external_bnds = PMData.ResGeometry.iNumNodes - PMData.ResGeometry.iNumInternalNodes - 1;
+			return true;
+		}
 
 		private bool bRegionHasLinesWithControlPoints(int iRegion)
 		{

@@ -6,25 +6,9 @@ using System.Data;
 using System.Resources;
 using System.Windows.Forms;
 
-using DataPrep;
-using oPanMesh = WellPerformance;
-using RVBuilder;
-using TSPane;
-using VFPTables;
 
-using FluidParams = SharedServices.FluidParameters;
-using FluidPanels = SharedServices.FluidPanels;
-using NumDataFileManager_NS;
-using ReservoirModel;
-using WFPanMeshUtilities;
-using BELRENODataPreview;
-using BELRENOFluidParam;
 
-using WEINames = WellPerformance.DE.Names;
 
-using Plotter;
-using SharedServices;
-using WMFileManagerCPP;
 
 
 namespace PMNumDataPrep
@@ -238,6 +222,8 @@ namespace PMNumDataPrep
                 if (RTData.bElevation == OK)
                 {
                     RTData.bElevation = false;
+                    TurnOff3DView();
+                    Switch2DControls();
                     PM3DViewer.Parent.Parent.Parent.Controls[0].Visible = false;
                     PM3DViewer.Parent.Parent.Parent.Controls[1].Visible = true;
                     PM3DViewer.Hide();
@@ -473,6 +459,37 @@ namespace PMNumDataPrep
             }
 
             bWellConfigurationChanged = true;
+            SetWellParametersColours();
+        }
+
+        private void GetWellParameters()
+        {
+            // Only when the well tab shows the current values (DisplayWellParameters)
+            if (!bWellConfigurationChanged)
+                return;
+            bWellConfigurationChanged = false;
+
+            PMData.WellConfig.dXPosition = CUnitConversion.fGetDialogValue(txtXCoordinate, 5);
+            PMData.WellConfig.dYPosition = CUnitConversion.fGetDialogValue(txtYCoordinate, 6);
+            PMData.WellConfig.dZPosition = CUnitConversion.fGetDialogValue(txtZCoordinate, 5);
+            PMData.WellConfig.dCompletionsOffset = CUnitConversion.fGetDialogValue(txtMDTopOfReservoir, 5);
+            PMData.WellConfig.dDeviation = CUnitConversion.fGetDialogValue(txtDeviationFromVertical, 22);
+            PMData.WellConfig.dDip = CUnitConversion.fGetDialogValue(txtDipFromHorizontal, 22);
+            PMData.WellConfig.dAzimuth = CUnitConversion.fGetDialogValue(txtAzimunthCWNorth, 22);
+            PMData.WellConfig.dWellBoreRadius = CUnitConversion.fGetDialogValue(txtWellBoreRadius, 4);
+
+            // Open intervals are shown from the measured depth of the reservoir top
+            for (int i = 0; i < 6; i++)
+            {
+                PMData.WellConfig.perforations[i].dStart = CUnitConversion.fGetDialogValue(txtStart[i], 4) - PMData.WellConfig.dCompletionsOffset;
+                PMData.WellConfig.perforations[i].dEnd = CUnitConversion.fGetDialogValue(txtEnd[i], 4) - PMData.WellConfig.dCompletionsOffset;
+            }
+
+            if (RTData.bUsingUTM)
+            {
+                objC2DCalculation.ConvertFromSEtoNE(PMData.WellConfig.dXPosition, PMData.WellConfig.dYPosition, ref PMData.WellConfig.dXPosition, ref PMData.WellConfig.dYPosition);
+            }
+
             SetWellParametersColours();
         }
 
@@ -859,7 +876,7 @@ namespace PMNumDataPrep
             {
                 {
                     txtZCoordinate.Enabled = true;
-                    label5.Text = this.RTData.resManager.GetString("MESSAGE6");
+                    label5.Text = RTData.resManager.GetString("MESSAGE6");
                 }
 
                 txtDeviationFromVertical.Enabled = false; //and disable it

@@ -132,6 +132,119 @@ namespace PMNumDataPrep
             }
         }
 
+        public void DrawStandardShape(IntPtr hWnd)
+        {
+            int i, iNumVertices;
+            int[] iVertices = { 3, 4, 5, 6, 8 };
+            double dXCentre = 0.0, dYCentre = 0.0, dAngle, dStartAngle;
+            System.Drawing.Rectangle rect = (System.Drawing.Rectangle)rScreen;
+
+            if (PMData.ResGeometry.iStandardShape < 1 || PMData.ResGeometry.iStandardShape > 5)
+            {
+                return;
+            }
+            iNumVertices = iVertices[PMData.ResGeometry.iStandardShape - 1];
+
+            // centre of the drawing window unless one was read from the ini file
+            if (RTData.iSTDXCentre == 0 && RTData.iSTDYCentre == 0)
+            {
+                RTData.iSTDXCentre = rect.Width / 2;
+                RTData.iSTDYCentre = rect.Height / 2;
+            }
+            Trans2World(RTData.iSTDXCentre, RTData.iSTDYCentre, ref dXCentre, ref dYCentre);
+            if (dSTDRadius <= 0.0)
+            {
+                dSTDRadius = 0.4 * Math.Min(rect.Width * CurrentScaleX, rect.Height * CurrentScaleY);
+            }
+
+            // apex up for odd shapes, flat top for even ones
+            dStartAngle = Math.PI / 2.0;
+            if (iNumVertices % 2 == 0)
+            {
+                dStartAngle = dStartAngle + Math.PI / iNumVertices;
+            }
+
+            for (i = 0; i < iNumVertices; ++i)
+            {
+                dAngle = dStartAngle + 2.0 * Math.PI * i / iNumVertices;
+                PMData.ResGeometry.iNumNodes = i + 1;
+                SetStandardGeometry(i, dXCentre + dSTDRadius * Math.Cos(dAngle), dYCentre + dSTDRadius * Math.Sin(dAngle));
+            }
+            PMData.ResGeometry.bDrawn = true;
+            SetStandardThickness();
+        }
+
+        public void SetReservoirGeometry(int iNode, int iX, int iY)
+        {
+            double dX = 0.0, dY = 0.0;
+            int i;
+
+            Trans2World(iX, iY, ref dX, ref dY);
+            if (bSnapToGrid)
+            {
+                SnapToGrid(ref dX, ref dY);
+            }
+
+            PMData.ResGeometry.Area[iNode] = new NODE();
+            PMData.ResGeometry.Area[iNode].x = dX;
+            PMData.ResGeometry.Area[iNode].y = dY;
+            PMData.ResGeometry.Area[iNode].id = iNode;
+            PMData.ResGeometry.Area[iNode].iType = puConstants.BOUNDARY_NODE;
+            PMData.ResGeometry.Area[iNode].selected = false;
+            PMData.ResGeometry.Area[iNode].flow = false;
+            // a new outline node takes the depth and layers of the previous one
+            if (iNode > 0)
+            {
+                PMData.ResGeometry.Area[iNode].z = PMData.ResGeometry.Area[iNode - 1].z;
+                for (i = 0; i < 31; ++i)
+                {
+                    PMData.ResGeometry.Area[iNode].thickness[i] = PMData.ResGeometry.Area[iNode - 1].thickness[i];
+                }
+            }
+
+            // the outline is region 0 while it is drawn
+            PMData.ReservoirAreal.Regions[0].Nodes[PMData.ReservoirAreal.Regions[0].iNumNodes] = iNode;
+            PMData.ReservoirAreal.Regions[0].iNumNodes++;
+
+            RTData.no_external_bnds = PMData.ResGeometry.iNumNodes - PMData.ResGeometry.iNumInternalNodes - 1;
+        }
+
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public bool bCheckForContinuity()
+        {
+            int iX = 0, iY = 0;
+            NODE LastNode;
+
+            // the first node can go anywhere
+            if (PMData.ResGeometry.iNumNodes == 0)
+            {
+                return true;
+            }
+
+            // otherwise the outline goes on from its last node
+            LastNode = PMData.ResGeometry.Area[PMData.ResGeometry.iNumNodes - 1];
+            Trans2Screen(LastNode.x, LastNode.y, ref iX, ref iY);
+            return (Math.Abs(iX - RTData.ptStart.X) < 6) && (Math.Abs(iY - RTData.ptStart.Y) < 6);
+        }
+
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public bool bCheckForClosure()
+        {
+            int iX = 0, iY = 0, iX0 = 0, iY0 = 0;
+            NODE LastNode;
+
+            // three distinct nodes and a fourth back on the first
+            if (PMData.ResGeometry.iNumNodes < 4)
+            {
+                return false;
+            }
+
+            LastNode = PMData.ResGeometry.Area[PMData.ResGeometry.iNumNodes - 1];
+            Trans2Screen(LastNode.x, LastNode.y, ref iX, ref iY);
+            Trans2Screen(PMData.ResGeometry.Area[0].x, PMData.ResGeometry.Area[0].y, ref iX0, ref iY0);
+            return (Math.Abs(iX - iX0) < 6) && (Math.Abs(iY - iY0) < 6);
+        }
+
         private DPOINT RotPoint(DPOINT i, DPOINT a)
         {
             DPOINT op=null;
@@ -169,6 +282,72 @@ namespace PMNumDataPrep
                 hDC = Graphics.FromHwnd(hWnd);
             }
             return hDC;
+        }
+
+        public void ClearScreen(IntPtr hWnd)
+        {
+            System.Drawing.Rectangle rect = (System.Drawing.Rectangle)rScreen;
+            int iWidth = Math.Max(rect.Width, 1);
+            int iHeight = Math.Max(rect.Height, 1);
+
+            // (re)create the back buffer at the size of the drawing window
+            if (objBitmap == null || objBitmap.Width != iWidth || objBitmap.Height != iHeight)
+            {
+                if (objBitmapHdc != null)
+                {
+                    objBitmapHdc.Dispose();
+                }
+                if (objBitmap != null)
+                {
+                    objBitmap.Dispose();
+                }
+                objBitmap = new Bitmap(iWidth, iHeight);
+                objBitmapHdc = Graphics.FromImage(objBitmap);
+            }
+            objBitmapHdc.Clear(DrawingTools.BackGround);
+
+            // from now on the picture (and a print) is drawn into the back buffer and FlipBuffers shows it;
+            // the template preview draws straight into its picture box
+            if (!RTData.bTemplatePreview)
+            {
+                RTData.bUsingDirectDraw = true;
+            }
+            else if (!RTData.bUsingDirectDraw)
+            {
+                using (Graphics hDC = Graphics.FromHwnd(hWnd))
+                {
+                    hDC.Clear(DrawingTools.BackGround);
+                }
+            }
+        }
+
+        private void ClearBufferedBitmap()
+        {
+            if (objBitmapHdc != null)
+            {
+                objBitmapHdc.Dispose();
+                objBitmapHdc = null;
+            }
+            if (objBitmap != null)
+            {
+                objBitmap.Dispose();
+                objBitmap = null;
+            }
+            if (objTempHdc != null)
+            {
+                objTempHdc.Dispose();
+                objTempHdc = null;
+            }
+            if (objTempBitmap != null)
+            {
+                objTempBitmap.Dispose();
+                objTempBitmap = null;
+            }
+        }
+
+        private void Cleanup()
+        {
+            ClearBufferedBitmap();
         }
 
         private void FlipBuffers(IntPtr hWnd)
@@ -214,6 +393,71 @@ namespace PMNumDataPrep
             }        
            
             DrawWellEntryPointDC(hWnd, hDC, iWellDrawingDiameter,bDrawToScale,minwell);                   
+        }
+
+        private void DrawCompletionsDC(IntPtr hWnd, Graphics hDC, bool bDrawToScale, ref double inc, ref double azi)
+        {
+            int i, x1 = 0, y1 = 0, x2 = 0, y2 = 0;
+            double dXEnd = 0.0, dYEnd = 0.0, dLength, dDirX, dDirY;
+            Pen objPen;
+
+            // inclination (radians) and plan direction of the well path (degrees from x)
+            inc = (90.0 - PMData.WellConfig.dDeviation) * Math.PI / 180.0;
+            azi = 90.0 - PMData.WellConfig.dAzimuth;
+
+            if (bMovingWell || bHighlightWell || iSelectedWell > -1)
+            {
+                objPen = DrawingTools.objForeGroundPen_5;
+            }
+            else
+            {
+                objPen = DrawingTools.objForeGroundPen_3;
+            }
+
+            Trans2Screen(PMData.WellConfig.dXPosition, PMData.WellConfig.dYPosition, ref x1, ref y1);
+            PMData.WellConfig.iXPosition = x1;
+            PMData.WellConfig.iYPosition = y1;
+
+            if (PMData.WellConfig.iOrientation == 0)
+            {
+                if (PMData.WellConfig.dDeviation == 0.0)
+                {
+                    // vertical well: seen from above the completions are the well itself
+                    PMData.WellConfig.iXPositionEnd = x1;
+                    PMData.WellConfig.iYPositionEnd = y1;
+                    return;
+                }
+                bCheckVertWellSlant(ref dXEnd, ref dYEnd);
+                dLength = PMData.WellConfig.dPenetrationLength;
+            }
+            else
+            {
+                inc = Math.PI / 2.0;
+                dLength = PMData.WellConfig.perforations[PMData.WellConfig.iNumPerforations - 1].dEnd;
+                dXEnd = PMData.WellConfig.dXPosition + dLength * Math.Cos(azi * Math.PI / 180.0);
+                dYEnd = PMData.WellConfig.dYPosition + dLength * Math.Sin(azi * Math.PI / 180.0);
+            }
+
+            // the well path
+            Trans2Screen(dXEnd, dYEnd, ref x2, ref y2);
+            PMData.WellConfig.iXPositionEnd = x2;
+            PMData.WellConfig.iYPositionEnd = y2;
+            hDC.DrawLine(DrawingTools.objGreyThinPen, x1, y1, x2, y2);
+
+            if (dLength <= 0.0)
+            {
+                return;
+            }
+
+            // the open intervals along it
+            dDirX = (dXEnd - PMData.WellConfig.dXPosition) / dLength;
+            dDirY = (dYEnd - PMData.WellConfig.dYPosition) / dLength;
+            for (i = 0; i < PMData.WellConfig.iNumPerforations; ++i)
+            {
+                Trans2Screen(PMData.WellConfig.dXPosition + dDirX * PMData.WellConfig.perforations[i].dStart, PMData.WellConfig.dYPosition + dDirY * PMData.WellConfig.perforations[i].dStart, ref x1, ref y1);
+                Trans2Screen(PMData.WellConfig.dXPosition + dDirX * PMData.WellConfig.perforations[i].dEnd, PMData.WellConfig.dYPosition + dDirY * PMData.WellConfig.perforations[i].dEnd, ref x2, ref y2);
+                hDC.DrawLine(objPen, x1, y1, x2, y2);
+            }
         }
 
         private void DrawWellExitPointDC(IntPtr hWnd,Graphics hDC,int iWellDrawingDiameter,bool bDrawToScale, int min_welldimension)
@@ -349,6 +593,35 @@ namespace PMNumDataPrep
             }
         }
 
+        private void DrawRadialComposite(IntPtr hWnd)
+        {
+            Graphics hDC;
+            double dr, dMajor, dAngle;
+            int iSteps = 36;
+
+            if (PMData.ResGeometry.iNumRadialRegions != 2 || PMData.ResGeometry.bDrawn == false)
+            {
+                return;
+            }
+            dr = PMData.ResGeometry.dRegionWidths[RTData.iCurrentSubLayer];
+            if (dr <= 0.0)
+            {
+                return;
+            }
+
+            hDC = GetDeviceContext(hWnd);
+
+            // stretched along the plan direction of a deviated well
+            dMajor = dr / Math.Cos(PMData.WellConfig.dDeviation * Math.PI / 180.0);
+            dAngle = 90.0 - PMData.WellConfig.dAzimuth;
+            DrawEllipseDC(hWnd, hDC, DrawingTools.objGreyDottedPen, PMData.WellConfig.dXPosition, PMData.WellConfig.dYPosition, dMajor, dr, dAngle, iSteps);
+
+            if (PMData.WellConfig.iOrientation == 0 && PMData.WellConfig.dDeviation != 0.0)
+            {
+                DrawEllipseDC(hWnd, hDC, DrawingTools.objGreyDottedPen, PMData.WellConfig.dXPositionExit, PMData.WellConfig.dYPositionExit, dMajor, dr, dAngle, iSteps);
+            }
+        }
+
         private void DrawEllipseDC(IntPtr hWnd,Graphics hDC,Pen objPen,double dXc,double dYc,double dMajorDim,double dMinorDim,double dAngle,int iSteps)
         {
             int i, x1, y1, x0 = 0, y0 = 0;
@@ -381,6 +654,22 @@ namespace PMNumDataPrep
             hDC.DrawLine(objPen, x1, y1, iXc, iYc);
         }
   
+        public void MakeAReservoirRegion(PANMESH_GEOMETRY Geometry, int iRegion)
+        {
+            int i, iNode;
+
+            // copy the nodes of the region into the caller's geometry, at the same index
+            for (i = 0; i < PMData.ReservoirAreal.Regions[iRegion].iNumNodes; ++i)
+            {
+                iNode = PMData.ReservoirAreal.Regions[iRegion].Nodes[i];
+                if (iNode < 0 || iNode >= Geometry.Area.Length)
+                {
+                    continue;
+                }
+                Geometry.Area[iNode].op_Assign(PMData.ResGeometry.Area[iNode]);
+            }
+        }
+
         private double dGetMinDistance(double dTestX, double dTestY)
         {            
             double dDist,dRetVal;

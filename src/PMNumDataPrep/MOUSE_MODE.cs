@@ -1,0 +1,13 @@
+namespace PMNumDataPrep
+{
+	// Mouse modes of the 2D drawing panel (C2DCalculation.iMouseMode).
+	// Select is 1 (tested as a literal by CFrmMain), draw is 2 (the start-up mode).
+	public enum MOUSE_MODE
+	{
+		ZOOM = 0,
+		SELECT = 1,
+		DRAW = 2,
+		MOVE = 3,
+		PAN = 4
+	}
+}

@@ -1,0 +1,313 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using PanSysData;
+using PMNumDataPrep;
+using Xunit;
+
+namespace PMNumDataPrep.Tests
+{
+    // The jobs of the main window, run from its controls on CFrmMain as the host launcher
+    // (stubs/PanSystem/Program.cs) creates it.
+    public class CFrmMainTests : IDisposable
+    {
+        CFrmMain frmMain;
+        CPanSysGlobalData objPanSys;
+        string szPageFolder;
+
+        public unsafe CFrmMainTests()
+        {
+            PanSystem.UnitTitles.Install();
+            szPageFolder = Path.Combine(Path.GetTempPath(), "CFrmMainTests" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(szPageFolder);
+
+            objPanSys = new CPanSysGlobalData();
+            objPanSys.Reservoir.lpLayers[0].OilPVT.fOilFVF = 1.2;
+            objPanSys.Reservoir.lpLayers[0].OilPVT.fOilViscosity = 1.0;
+            objPanSys.Reservoir.lpLayers[0].OilPVT.fSystemCompress = 1.0e-5;
+            objPanSys.Reservoir.lpLayers[0].GasPVT.fGasFVF = 0.0035;
+            objPanSys.Reservoir.lpLayers[0].GasPVT.fGasViscosity = 0.02;
+            objPanSys.Reservoir.lpLayers[0].GasPVT.fSystemCompress = 2.0e-4;
+            objPanSys.Reservoir.lpLayers[0].RockProp.fAvPorosity = 0.2;
+            CFrmMain.SetPanSysGlobalData(objPanSys);
+            CFrmMain.SetPMRegData(new PMRegistryData { szKeyLocation = "SOFTWARE\\EPS", szIniFile = "PanSystem 3.5", szConf = "Config", szName = "RunTimeFolder" });
+            CFrmMain.m_strPagePath = szPageFolder;
+
+            // a fresh module: its data objects are static
+            CFrmMain.RTData = null;
+            CFrmMain.PMData = null;
+            CFrmMain.objC2DCalculation = null;
+            frmMain = new CFrmMain(new RESERVOIR_COPY1 { iNoOfLayers = 1, iNoOfWells = 1, bLayerActive = true, fRadialPerm = 100, fAbsPerm = 10,
+                fAvPorosity = 0.2, fLayerPressure = 5000, fLayerTemperature = 200, fLayerThickness = 100, fWellboreRadius = 0.354,
+                fFVF = 1.2, fViscosity = 1.0, fSystemCompress = 1.0e-5, fInitZFactor = 1.0 });
+            PANMESHVariables PMVars = new PANMESHVariables { bDoingPanMesh = true, dSimTime = 100 };
+            CopyStructures.InitialiseFromPMVars(&PMVars);
+            frmMain.Show();
+            Application.DoEvents();
+        }
+
+        public void Dispose()
+        {
+            frmMain.Dispose();
+            Directory.Delete(szPageFolder, true);
+        }
+
+        T Get<T>(string szName)
+        {
+            return (T)typeof(CFrmMain).GetField(szName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(frmMain);
+        }
+
+        static PMResData PMData { get { return CFrmMain.PMData; } }
+        static C2DCalculation Calc { get { return CFrmMain.objC2DCalculation; } }
+
+        // Raises a mouse event of the drawing panel as Windows does
+        void Mouse(string szEvent, int iX, int iY, MouseButtons Button = MouseButtons.Left, int iClicks = 1)
+        {
+            typeof(Control).GetMethod("On" + szEvent, BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(Get<Panel>("ReservoirPanel"), new object[] { new MouseEventArgs(Button, iClicks, iX, iY, 0) });
+        }
+
+        void Drag(Point ptFrom, Point ptTo)
+        {
+            Mouse("MouseDown", ptFrom.X, ptFrom.Y);
+            Mouse("MouseMove", (ptFrom.X + ptTo.X) / 2, (ptFrom.Y + ptTo.Y) / 2);
+            Mouse("MouseMove", ptTo.X, ptTo.Y);
+            Mouse("MouseUp", ptTo.X, ptTo.Y);
+        }
+
+        Point NodeOnScreen(int iNode)
+        {
+            int iX = 0, iY = 0;
+            Calc.Trans2Screen(PMData.ResGeometry.Area[iNode].x, PMData.ResGeometry.Area[iNode].y, ref iX, ref iY);
+            return new Point(iX, iY);
+        }
+
+        void Rectangle()
+        {
+            Get<ToolStripButton>("tBtnRectangle").PerformClick();
+            Assert.True(PMData.ResGeometry.bDrawn);
+        }
+
+        // A rectangle 100 ft thick (three reference nodes) with a vertical well open over 50 ft, entered on the well tab
+        void Model()
+        {
+            Rectangle();
+            for (int i = 0; i < 3; i++)
+            {
+                PMData.ResGeometry.Area[i].selected = true;
+                PMData.ResGeometry.Area[i].thickness[0] = 100;
+            }
+            Calc.CalculatePlanes(1);
+            TabControl tbCtl = Get<TabControl>("tbCtlPanMesh");
+            tbCtl.SelectedIndex = 1;
+            Get<NumericUpDown>("numDropCompletion").Value = 1;
+            Get<TextBox>("txtEnd1").Text = "50";
+            Get<TextBox>("txtWellBoreRadius").Text = "0.354";
+            tbCtl.SelectedIndex = 0;
+        }
+
+        [Fact]
+        public void DrawnOutlineClosesIntoReservoir()
+        {
+            Drag(new Point(100, 100), new Point(300, 100));
+            Drag(NodeOnScreen(1), new Point(200, 250));
+            Drag(NodeOnScreen(2), NodeOnScreen(0));
+            Assert.True(PMData.ResGeometry.bDrawn);
+            Assert.Equal(3, PMData.ResGeometry.iNumNodes);
+        }
+
+        [Fact]
+        public void StandardShapeButtonDrawsRectangle()
+        {
+            Rectangle();
+            Assert.Equal(4, PMData.ResGeometry.iNumNodes);
+        }
+
+        [Fact]
+        public void LineDrawnAcrossReservoirSplitsIt()
+        {
+            Rectangle();
+            Point pt0 = NodeOnScreen(0), pt1 = NodeOnScreen(1), pt2 = NodeOnScreen(2), pt3 = NodeOnScreen(3);
+            Drag(new Point((pt0.X + pt1.X) / 2, (pt0.Y + pt1.Y) / 2), new Point((pt2.X + pt3.X) / 2, (pt2.Y + pt3.Y) / 2));
+            Assert.Equal(2, PMData.ReservoirAreal.iNumRegions);
+        }
+
+        [Fact]
+        public void DraggedNodeMovesByMouseOffset()
+        {
+            Rectangle();
+            Get<ToolStripButton>("tBtnMove").PerformClick();
+            double dX0 = PMData.ResGeometry.Area[0].x, dY0 = PMData.ResGeometry.Area[0].y, dX1 = PMData.ResGeometry.Area[1].x;
+            Point pt = NodeOnScreen(0);
+            Drag(pt, new Point(pt.X - 40, pt.Y));
+            Assert.InRange(PMData.ResGeometry.Area[0].x, dX0 - Calc.DLength2WLengthX(40) - Calc.dSnapGridSpacing, dX0 - Calc.DLength2WLengthX(40) + Calc.dSnapGridSpacing);
+            Assert.Equal(dY0, PMData.ResGeometry.Area[0].y, 6);
+            Assert.Equal(dX1, PMData.ResGeometry.Area[1].x, 6);
+
+            Get<ToolStripButton>("btnUndo").PerformClick();
+            Assert.Equal(dX0, PMData.ResGeometry.Area[0].x, 6);
+        }
+
+        [Fact]
+        public void NodeLayerTableOpens()
+        {
+            Rectangle();
+            Get<ToolStripButton>("tBtnNodeLayerConfig").PerformClick();
+            Assert.True(Get<CFrmNodeLayerConfig>("objCFrmNodeLayerConfig").Visible);
+        }
+
+        [Fact]
+        public void DoubleClickOnRegionOpensItsMaterials()
+        {
+            Rectangle();
+            Get<ToolStripButton>("tBtnSelect").PerformClick();
+            Point pt0 = NodeOnScreen(0), pt2 = NodeOnScreen(2);
+            Mouse("MouseDoubleClick", (3 * pt0.X + pt2.X) / 4, (3 * pt0.Y + pt2.Y) / 4, MouseButtons.Left, 2);
+            Assert.Equal(2, Get<TabControl>("tbCtlPanMesh").SelectedIndex);
+            Assert.Equal(CFrmMain.RTData.iCurrentRegion + 1, Get<NumericUpDown>("numREGIONSPIN").Value);
+        }
+
+        [Fact]
+        public void RightClickInSelectModeTogglesRegionUnderMouse()
+        {
+            Rectangle();
+            Get<ToolStripButton>("tBtnSelect").PerformClick();
+            Point pt0 = NodeOnScreen(0), pt2 = NodeOnScreen(2);
+            Mouse("MouseDown", 0, 0);
+            Mouse("MouseDown", (pt0.X + pt2.X) / 2, (pt0.Y + pt2.Y) / 2, MouseButtons.Right);
+            Assert.False(PMData.MaterialProperties.Regional[0, 0].bActive);
+        }
+
+        [Fact]
+        public void MouseWheelZooms()
+        {
+            double dScale = Calc.CurrentScaleX;
+            Mouse("MouseWheel", 10, 10, MouseButtons.None);
+            Assert.NotEqual(dScale, Calc.CurrentScaleX);
+        }
+
+        [Fact]
+        public void WellTabShowsAndKeepsWellValues()
+        {
+            Rectangle();
+            TabControl tbCtl = Get<TabControl>("tbCtlPanMesh");
+            tbCtl.SelectedIndex = 1;
+            Assert.Equal(PMData.WellConfig.dXPosition, CUnitConversion.fGetDialogValue(Get<TextBox>("txtXCoordinate"), 5), 3);
+            Get<TextBox>("txtWellBoreRadius").Text = "0.5";
+            tbCtl.SelectedIndex = 0;
+            Assert.Equal(0.5, PMData.WellConfig.dWellBoreRadius, 6);
+        }
+
+        [Fact]
+        public void MaterialTabKeepsValuesOfItsRegion()
+        {
+            Rectangle();
+            TabControl tbCtl = Get<TabControl>("tbCtlPanMesh");
+            tbCtl.SelectedIndex = 2;
+            PMData.MaterialProperties.Regional[0, 0].dFVF = 0.004;
+            Get<RadioButton>("rdGas").Checked = true;
+            Assert.Equal(0.004, CUnitConversion.fGetDialogValue(Get<TextBox>("txtFVFEDIT"), CUnitConversion.THIRD_FVF_UNIT), 6);
+            Get<TextBox>("txtPOROSITYEDIT").Text = "0.15";
+            tbCtl.SelectedIndex = 0;
+            Assert.Equal(0.15, PMData.MaterialProperties.Regional[0, 0].dPorosity, 6);
+            Assert.Equal(1, CFrmMain.RTData.iFluidType);
+        }
+
+        [Fact]
+        public void CopiedMaterialsPasteIntoAnotherRegion()
+        {
+            LineDrawnAcrossReservoirSplitsIt();
+            Get<TabControl>("tbCtlPanMesh").SelectedIndex = 2;
+            Get<TextBox>("txtPOROSITYEDIT").Text = "0.12";
+            Get<Button>("btnCut").PerformClick();
+            Get<NumericUpDown>("numREGIONSPIN").Value = 2;
+            Get<Button>("btnPaste").PerformClick();
+            Assert.Equal(0.12, PMData.MaterialProperties.Regional[0, 1].dPorosity, 6);
+        }
+
+        [Fact]
+        public void PseudoPressuresTakeHostPVT()
+        {
+            Rectangle();
+            Get<TabControl>("tbCtlPanMesh").SelectedIndex = 2;
+            Get<RadioButton>("rdCondensate").Checked = true;
+            Get<CheckBox>("checkBox3").Checked = true;
+            Get<Button>("button12").PerformClick();
+            Assert.Equal(0.0035, PMData.MaterialProperties.Regional[0, 0].dFVF, 6);
+        }
+
+        [Fact]
+        public void DefaultReferenceLayerIsShown()
+        {
+            Model();
+            Get<Button>("btnDefRefLayer").PerformClick();
+            Assert.Equal(Calc.GetReferenceLayer(), (int)Get<NumericUpDown>("numREFLAYERSPIN").Value);
+            Assert.False(Calc.bReferenceLayerSetByUser);
+        }
+
+        [Fact]
+        public void ModelCheckTabListsTheChecks()
+        {
+            Get<TabControl>("tbCtlPanMesh").SelectedIndex = 4;
+            Assert.Equal(3, Get<TreeView>("tvModelCheck").Nodes.Count);
+            Assert.Equal(1, Get<TreeView>("tvModelCheck").Nodes[0].ImageIndex);
+        }
+
+        [Fact]
+        public void OkWritesFilesAndHandsBackData()
+        {
+            Model();
+            Get<Button>("btnOK").PerformClick();
+            Assert.Equal(DialogResult.OK, frmMain.DialogResult);
+            Assert.True(CFrmMain.RTData.bPanMeshDataValid);
+            Assert.True(File.Exists(szPageFolder + "panmesh.set"));
+        }
+
+        [Fact]
+        public void BatchSetUpAddsARunPerOk()
+        {
+            Model();
+            Get<TabControl>("tbCtlPanMesh").SelectedIndex = 3;
+            Get<RadioButton>("rbGbModeBatch").Checked = true;
+            Get<Button>("btnStartNewBatch").PerformClick();
+            Get<Button>("btnOK").PerformClick();
+            Assert.Equal(1, CFrmMain.RTData.iBatchNum);
+            Assert.NotEqual(DialogResult.OK, frmMain.DialogResult);
+        }
+
+        [Fact]
+        public void ReplayHandsEquivalentModelToHost()
+        {
+            Model();
+            PMData.MaterialProperties.Regional[0, 0].dPorosity = 0.18;
+            Get<Button>("btnOK").PerformClick();
+            CFrmMain.RTData.bPanMeshDataInit = false;
+            frmMain.ReplayPanMeshTCX(IntPtr.Zero);
+            Assert.Equal(0.18, objPanSys.Reservoir.lpLayers[0].RockProp.fAvPorosity, 6);
+        }
+
+        [Fact]
+        public void PrintPageDrawsThePicture()
+        {
+            Rectangle();
+            Bitmap objPage = new Bitmap(400, 300);
+            using (Graphics g = Graphics.FromImage(objPage))
+            {
+                g.Clear(Color.White);
+                typeof(System.Drawing.Printing.PrintDocument).GetMethod("OnPrintPage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Get<System.Drawing.Printing.PrintDocument>("objPrintDocument"),
+                    new object[] { new System.Drawing.Printing.PrintPageEventArgs(g, new System.Drawing.Rectangle(0, 0, 400, 300), new System.Drawing.Rectangle(0, 0, 400, 300), null) });
+            }
+            Assert.NotEqual(Color.White.ToArgb(), objPage.GetPixel(200, 150).ToArgb());
+            Assert.False(Calc.bPrinting);
+        }
+
+        [Fact]
+        public void CancelClosesWithoutResult()
+        {
+            Get<Button>("btnCancel").PerformClick();
+            Assert.Equal(DialogResult.Cancel, frmMain.DialogResult);
+        }
+    }
+}

@@ -181,6 +181,46 @@ namespace PMNumDataPrep.Tests
         }
 
         [Fact]
+        public void MapReferencePointsCalibrateTheMap()
+        {
+            // an imported map, as ImportMapImage leaves it
+            CFrmMain.RTData.objMapBitmap = new Bitmap(400, 300);
+            CFrmMain.RTData.bMapPorted = true;
+            CFrmMain.RTData.bShowMap = true;
+            Calc.BMP_ScaleX = Calc.BMP_ScaleY = 1;
+            Calc.BMP_WOriginX = Calc.BMP_WOriginY = 0;
+
+            // the coordinates of each clicked point are typed in CFrmMapCoordinates
+            int iTicks = 0;
+            Timer tmrUser = new Timer { Interval = 100 };
+            tmrUser.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    CFrmMapCoordinates frmCoords = f as CFrmMapCoordinates;
+                    if (frmCoords == null || !frmCoords.Visible)
+                        continue;
+                    BindingFlags bf = BindingFlags.Instance | BindingFlags.NonPublic;
+                    ((TextBox)typeof(CFrmMapCoordinates).GetField("txtEast", bf).GetValue(frmCoords)).Text = (1000 * frmCoords.iCount).ToString();
+                    ((TextBox)typeof(CFrmMapCoordinates).GetField("txtNorth", bf).GetValue(frmCoords)).Text = (1000 * frmCoords.iCount).ToString();
+                    ((Button)typeof(CFrmMapCoordinates).GetField("btnOK", bf).GetValue(frmCoords)).PerformClick();
+                    if (++iTicks > 20)
+                        frmCoords.Hide();
+                    break;
+                }
+            };
+            tmrUser.Start();
+            double dScreenScale = Calc.CurrentScaleX;
+            Mouse("MouseDown", 100, 100);
+            Mouse("MouseDown", 300, 250);
+            tmrUser.Stop();
+
+            Assert.True(CFrmMain.RTData.bMapCoordsInit);
+            Assert.Equal(1000.0 / (200 * dScreenScale), Calc.BMP_ScaleX, 2);
+            Assert.True(frmMain.Enabled);
+        }
+
+        [Fact]
         public void MouseWheelZooms()
         {
             double dScale = Calc.CurrentScaleX;
@@ -263,6 +303,15 @@ namespace PMNumDataPrep.Tests
             Assert.Equal(DialogResult.OK, frmMain.DialogResult);
             Assert.True(CFrmMain.RTData.bPanMeshDataValid);
             Assert.True(File.Exists(szPageFolder + "panmesh.set"));
+        }
+
+        [Fact]
+        public void HostDeletesTheWrittenSettings()
+        {
+            Model();
+            Get<Button>("btnOK").PerformClick();
+            frmMain.DeletePanMeshFile();
+            Assert.False(File.Exists(szPageFolder + "panmesh.set"));
         }
 
         [Fact]

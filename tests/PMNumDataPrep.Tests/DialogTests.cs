@@ -17,6 +17,7 @@ namespace PMNumDataPrep.Tests
         C2DCalculation objC2DCalculation;
         string szOldDir = Environment.CurrentDirectory;
         string szRunTimeDir;
+        static System.Collections.Generic.List<Timer> Drivers = new System.Collections.Generic.List<Timer>();
 
         public DialogTests()
         {
@@ -58,6 +59,8 @@ namespace PMNumDataPrep.Tests
         public void Dispose()
         {
             Environment.CurrentDirectory = szOldDir;
+            Drivers.ForEach(tmr => tmr.Dispose());
+            Drivers.Clear();
             objCFrmMain.Dispose();
             if (szRunTimeDir != null)
                 Directory.Delete(szRunTimeDir, true);
@@ -83,6 +86,7 @@ namespace PMNumDataPrep.Tests
         {
             var tmr = new Timer { Interval = 20 };
             int iTicks = 0;
+            Drivers.Add(tmr);
             tmr.Tick += delegate
             {
                 foreach (Form frm in Application.OpenForms)
@@ -215,32 +219,42 @@ namespace PMNumDataPrep.Tests
             Assert.True(bHelpShown);
         }
 
-        // Two map pixels given their East/North: the map is calibrated from them
+        // A map just imported (origin 0, one unit a pixel): two clicks on it, each given its East/North, calibrate it
         [Fact]
         public void MapCoordinatesCalibrateTheMap()
         {
-            RTData.objMapBitmap = new Bitmap(200, 100);
+            objCFrmMain.Show();
+            Panel ReservoirPanel = Get<Panel>("ReservoirPanel");
+            RTData.objMapBitmap = new Bitmap(400, 300);
             RTData.bMapPorted = true;
             RTData.bShowMap = true;
-            objCFrmMain.objCFrmMapCoordinates = new CFrmMapCoordinates(objC2DCalculation, RTData, PMData);
-            CFrmMapCoordinates frm = objCFrmMain.objCFrmMapCoordinates;
-            int[,] iPixel = { { 0, 100 }, { 200, 0 } };
+            objC2DCalculation.BMP_ScaleX = 1;
+            objC2DCalculation.BMP_ScaleY = 1;
+            objC2DCalculation.rScreen = ReservoirPanel.Bounds;
+            objC2DCalculation.ZoomMapExtents();
             string[,] szWorld = { { "1000", "5000" }, { "3000", "6000" } };
+            Point[] ptClick = { new Point(50, 150), new Point(250, 50) };
             for (int i = 0; i < 2; i++)
             {
-                frm.ibmpx[frm.iCount] = iPixel[i, 0];
-                frm.ibmpy[frm.iCount] = iPixel[i, 1];
-                frm.Show();
-                Find<TextBox>(frm, "txtEast").Text = szWorld[i, 0];
-                Find<TextBox>(frm, "txtNorth").Text = szWorld[i, 1];
-                Find<Button>(frm, "btnOK").PerformClick();
-                Assert.False(frm.Visible);
+                string szEast = szWorld[i, 0], szNorth = szWorld[i, 1];
+                OnOpen<CFrmMapCoordinates>(frm =>
+                {
+                    Find<TextBox>(frm, "txtEast").Text = szEast;
+                    Find<TextBox>(frm, "txtNorth").Text = szNorth;
+                    Find<Button>(frm, "btnOK").PerformClick();
+                });
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(ReservoirPanel, new object[] { new MouseEventArgs(MouseButtons.Left, 1, ptClick[i].X, ptClick[i].Y, 0) });
             }
             Assert.True(RTData.bMapCoordsInit);
+            CFrmMapCoordinates objMapCoordinates = objCFrmMain.objCFrmMapCoordinates;
             double dX = 0, dY = 0;
-            objC2DCalculation.BMPtoWP(100, 50, ref dX, ref dY);
-            Assert.Equal(2000.0, dX, 6);
-            Assert.Equal(5500.0, dY, 6);
+            objC2DCalculation.BMPtoWP(objMapCoordinates.ibmpx[0], objMapCoordinates.ibmpy[0], ref dX, ref dY);
+            Assert.Equal(1000.0, dX, 6);
+            Assert.Equal(5000.0, dY, 6);
+            objC2DCalculation.BMPtoWP(objMapCoordinates.ibmpx[1], objMapCoordinates.ibmpy[1], ref dX, ref dY);
+            Assert.Equal(3000.0, dX, 6);
+            Assert.Equal(6000.0, dY, 6);
         }
 
         [Fact]

@@ -150,6 +150,7 @@ namespace PMNumDataPrep
 			Paste2Buf = new WELLBORE_MATERIAL_PROPS();
 
 			InitialiseReservoir();
+			InitialiseWell(true);
 
 			UseNewMapping = true;
 

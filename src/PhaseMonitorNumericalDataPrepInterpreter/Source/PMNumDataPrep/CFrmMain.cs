@@ -145,6 +145,7 @@ namespace PMNumDataPrep
 			objC2DCalculation.WPtoBMPX(dWX, ref objCFrmMapCoordinates.ibmpx[iPoint]);
 			objC2DCalculation.WPtoBMPY(dWY, ref objCFrmMapCoordinates.ibmpy[iPoint]);
 			objCFrmMapCoordinates.ShowDialog(this);
+			Enabled = true;	// the form hides instead of closing; Mono then leaves its owner disabled
 
 			// Both points set: show the map in its own coordinates
 			if (RTData.bMapCoordsInit)

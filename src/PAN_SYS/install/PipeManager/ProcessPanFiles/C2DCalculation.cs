@@ -805,7 +805,7 @@ namespace PMNumDataPrep
 
 		public bool AddArealDefinition(System.Drawing.Point ptStart, System.Drawing.Point ptEnd)
 		{
-			double dXA = 0, dYA = 0, dXB = 0, dYB = 0, dXS, dYS, dXE, dYE, dX, dY, dr = 0, dS, dTolerance;
+			double dXA = 0, dYA = 0, dXB = 0, dYB = 0, dXS, dYS, dXE, dYE, dX, dY, dr = 0, dS, dTolerance, dExtend;
 			int iRegion, iNewRegion, iLayer, j, k, m, n, p, iFound = 0, iPosCut, iLine = 0;
 			int iNode1, iNode2, iFirstNode;
 			bool bNew, bBoundary, bSame;
@@ -821,21 +821,16 @@ namespace PMNumDataPrep
 			// the new line in world coordinates
 			Trans2World(ptStart.X, ptStart.Y, ref dXA, ref dYA);
 			Trans2World(ptEnd.X, ptEnd.Y, ref dXB, ref dYB);
-			if (bSnapToGrid)
-			{
-				SnapToGrid(ref dXA, ref dYA);
-				SnapToGrid(ref dXB, ref dYB);
-			}
 			if (dXA == dXB && dYA == dYB)
 				return false;
 
-			// stretched a little, so that an end lying on an edge or a node still cuts it
-			dXS = dXA - 0.001 * (dXB - dXA);
-			dYS = dYA - 0.001 * (dYB - dYA);
-			dXE = dXB + 0.001 * (dXB - dXA);
-			dYE = dYB + 0.001 * (dYB - dYA);
-			// a cut this close to a node uses the node
+			// within the pick tolerance a cut snaps to a node, and an end reaches the edge it stops short of
 			dTolerance = 6 * CurrentScaleX;
+			dExtend = dTolerance / Math.Sqrt((dXB - dXA) * (dXB - dXA) + (dYB - dYA) * (dYB - dYA));
+			dXS = dXA - dExtend * (dXB - dXA);
+			dYS = dYA - dExtend * (dYB - dYA);
+			dXE = dXB + dExtend * (dXB - dXA);
+			dYE = dYB + dExtend * (dYB - dYA);
 			RTData.no_external_bnds = PMData.ResGeometry.iNumNodes - PMData.ResGeometry.iNumInternalNodes - 1;
 
 			// find the region whose edges the line cuts twice

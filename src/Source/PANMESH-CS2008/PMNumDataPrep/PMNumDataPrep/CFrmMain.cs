@@ -284,6 +284,7 @@ namespace PMNumDataPrep
                 this.ReservoirPanel_MouseDown(ReservoirPanel, evt);
                 objC2DCalculation.SaveCurrentModel();
                 objC2DCalculation.ZoomExtents();
+                objC2DCalculation.DoPaint();
             }
         }
 

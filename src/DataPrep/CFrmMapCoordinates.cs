@@ -239,9 +239,6 @@ namespace PMNumDataPrep
                 {
                     objC2DCalc.SetBMPScale(dx, dy, ibmpx, ibmpy);
                     RTData.bMapCoordsInit = true;
-                    iCount = 0;
-                    objC2DCalc.ZoomExtents();
-                    objC2DCalc.DoPaint();
                 }
                 this.Hide();
             }

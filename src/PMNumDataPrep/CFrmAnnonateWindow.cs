@@ -61,6 +61,12 @@ namespace PMNumDataPrep
         {
             if (!objC2DCalculation.bShowRegionKey || RTData.bElevation || !objFrmMain.Visible)
                 return;
+            if (!ReservoirPanel.Visible)
+            {
+                // another tab is shown: the key goes with the drawing
+                this.Hide();
+                return;
+            }
 
             this.ClientSize = new Size(iKeyWidth, iRowHeight * iNumKeyRegions() + 8);
             if (!this.Visible)

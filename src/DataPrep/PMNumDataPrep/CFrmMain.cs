@@ -637,6 +637,7 @@ namespace PMNumDataPrep
             {
                 DisplayModelCheck();
             }
+            objKeyWindow.DrawAnnotWnd();
         }
 
         private void EditInternalNoFlowBoundaries()

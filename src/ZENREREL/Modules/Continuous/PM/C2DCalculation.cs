@@ -353,7 +353,10 @@ namespace PMNumDataPrep
         private void FlipBuffers(IntPtr hWnd)
         {
             System.Windows.Forms.Control p = System.Windows.Forms.Control.FromHandle(hWnd);
-            p.CreateGraphics().DrawImage(objBitmap, 0, 0);
+            using (Graphics hDC = p.CreateGraphics())
+            {
+                hDC.DrawImage(objBitmap, 0, 0);
+            }
         }
 
         private void DrawWellDC(IntPtr hWnd, Graphics hDC)

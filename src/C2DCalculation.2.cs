@@ -533,7 +533,7 @@ namespace PMNumDataPrep
 				{
 					WPtoDPX(dValue, ref iPos);
 					hDC.DrawLine(DrawingTools.objMinorAxesPen, iPos, iYAxis - 4, iPos, iYAxis + 4);
-					szLabel = RemoveExpZeros(CUnitConversion.DisplayStringValue(5, dValue));
+					szLabel = CUnitConversion.DisplayStringValue(5, dValue);
 					hDC.DrawString(szLabel, DrawingTools.objNodeFont, DrawingTools.objAxeslabelsBrush, iPos + 2, iYAxis + 4);
 				}
 			}
@@ -543,7 +543,7 @@ namespace PMNumDataPrep
 				{
 					WPtoDPY(dValue, ref iPos);
 					hDC.DrawLine(DrawingTools.objMinorAxesPen, iXAxis - 4, iPos, iXAxis + 4, iPos);
-					szLabel = RemoveExpZeros(CUnitConversion.DisplayStringValue(5, dValue));
+					szLabel = CUnitConversion.DisplayStringValue(5, dValue);
 					hDC.DrawString(szLabel, DrawingTools.objNodeFont, DrawingTools.objAxeslabelsBrush, iXAxis + 6, iPos - 6);
 				}
 			}

@@ -225,7 +225,7 @@ namespace PMNumDataPrep
 			y = new double[6];
 			z = new double[6];
 			
-			for (int level = 1; level <= PMData.ResGeometry.iNumSubLayers; level++) {
+			for (int level = 0; level <= PMData.ResGeometry.iNumSubLayers; level++) {
 				int selected = 0;
 				for (int node = 0; node < PMData.ResGeometry.iNumNodes; node++) {
 					if (PMData.ResGeometry.Area[node].selected) {
@@ -298,40 +298,13 @@ namespace PMNumDataPrep
 			return iCount;
 		}
 		/*****************************************************************************
-		* Computes the top plane from the selected nodes, then the depth of the top  *
-		* and the layer thicknesses of every node from the interface planes.         *
+		* Computes the depth of the top and the layer thicknesses of every node     *
+		* from the interface planes.                                                 *
 		*****************************************************************************/
 		public void DetermineThicknesses(int iMode) {
-			double[] x = new double[3];
-			double[] y = new double[3];
-			double[] z = new double[3];
 			double[] zLevel = new double[32];
-			double dMAG;
-			int selected = 0;
 			int iNode, level;
 			
-			// top surface: the plane through the selected nodes at their own depth
-			for (iNode = 0; iNode < PMData.ResGeometry.iNumNodes && selected < 3; iNode++) {
-				if (PMData.ResGeometry.Area[iNode].selected) {
-					x[selected] = PMData.ResGeometry.Area[iNode].x;
-					y[selected] = PMData.ResGeometry.Area[iNode].y;
-					z[selected] = PMData.ResGeometry.Area[iNode].GetZ();
-					selected++;
-				}
-			}
-			if (selected < 3)
-				return;
-			PMData.IFPlanes[0].a = (y[1]-y[0])*(z[2]-z[0]) - (z[1]-z[0])*(y[2]-y[0]);
-			PMData.IFPlanes[0].b = (z[1]-z[0])*(x[2]-x[0]) - (x[1]-x[0])*(z[2]-z[0]);
-			PMData.IFPlanes[0].c = (x[1]-x[0])*(y[2]-y[0]) - (y[1]-y[0])*(x[2]-x[0]);
-			PMData.IFPlanes[0].d = PMData.IFPlanes[0].a*x[0] + PMData.IFPlanes[0].b*y[0] + PMData.IFPlanes[0].c*z[0];
-			dMAG = Math.Max(Math.Abs(PMData.IFPlanes[0].a), Math.Max(Math.Abs(PMData.IFPlanes[0].b), Math.Abs(PMData.IFPlanes[0].c)));
-			if (dMAG > 0) {
-				PMData.IFPlanes[0].a = PMData.IFPlanes[0].a/dMAG;
-				PMData.IFPlanes[0].b = PMData.IFPlanes[0].b/dMAG;
-				PMData.IFPlanes[0].c = PMData.IFPlanes[0].c/dMAG;
-				PMData.IFPlanes[0].d = PMData.IFPlanes[0].d/dMAG;
-			}
 			if (PMData.IFPlanes[0].c == 0)
 				return;
 			
@@ -714,6 +687,10 @@ namespace PMNumDataPrep
 
             if (bMovingNode || bMovingEdge || bMovingLine || bMovingWell || bMovingRes) {
                 DrawMovementArrow(objhDC);
+            }
+
+            if (!RTData.bUsingDirectDraw) {
+                objhDC.Dispose();
             }
 		}
 

@@ -2562,10 +2562,8 @@ namespace PMNumDataPrep
 
 		public void OutOtherDamageMaterialProperties_PanMesh(int iLayer, int iRegion, StreamWriter writer, TITLE_DATA TitleData, NumberFormatInfo provider)
 		{
-			writer.Write(String.Format(provider, "{0:F6} {1:F6} {2:e6}\r\n",
-				PMData.MaterialProperties.Regional[iLayer, iRegion].dPorosity,
-				PMData.MaterialProperties.Regional[iLayer, iRegion].dViscosity,
-				PMData.MaterialProperties.Regional[iLayer, iRegion].dCompressibility));
+			// the damaged zone keeps the porosity, viscosity and compressibility of its region
+			OutOtherMaterialProperties_PanMesh(iLayer, iRegion, writer, TitleData, provider);
 		} //EOM OutOtherDamageMaterialProperties_PanMesh
 
 		public void OutPrincipalAxes_PanMesh(int iLayer, StreamWriter writer, TITLE_DATA TitleData, NumberFormatInfo provider)

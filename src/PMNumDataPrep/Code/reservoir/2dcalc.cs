@@ -417,21 +417,15 @@ namespace PMNumDataPrep
 				iY = (int)dTempY;
 		}
 
+		// the old mapping is never active (UseNewMapping stays true): both go through the new one
 		public void SetRealWorldCoords(int iX, int iY, ref double dX, ref double dY)
 		{
-			// old mapping: the window spans dXMin..dXMax and dYMin..dYMax (south-east, y down)
-			System.Drawing.Rectangle rect = (System.Drawing.Rectangle)rScreen;
-
-			dX = RTData.dXMin + (double)iX*RTData.dXDistance/Math.Max(rect.Width, 1);
-			dY = RTData.dYMin + (double)iY*RTData.dYDistance/Math.Max(rect.Height, 1);
+			DPtoWP(iX, iY, ref dX, ref dY);
 		}
 
 		public void TransformToScreenCoords(double dX, double dY, ref int iX, ref int iY)
 		{
-			System.Drawing.Rectangle rect = (System.Drawing.Rectangle)rScreen;
-
-			iX = (int)((dX - RTData.dXMin)*Math.Max(rect.Width, 1)/RTData.dXDistance);
-			iY = (int)((dY - RTData.dYMin)*Math.Max(rect.Height, 1)/RTData.dYDistance);
+			WPtoDP(dX, dY, ref iX, ref iY);
 		}
 
 		public void SetZoomWindow()
@@ -684,7 +678,8 @@ namespace PMNumDataPrep
             }
             if (RTData.bZooming && objTempBitmap != null)
             {
-                ReservoirPanel.CreateGraphics().DrawImage(
+                using (Graphics objPanelDC = ReservoirPanel.CreateGraphics())
+                    objPanelDC.DrawImage(
                  objTempBitmap, 0, 0);
                 objTempBitmap = null; // Release the blank image 
                                       // from memory

@@ -93,7 +93,8 @@ namespace PMNumDataPrep
         {
             for (int k = 0; k < iNumKeyRegions(); k++)
             {
-                uint uColour = RTData.ColorArray[PMData.ReservoirAreal.Regions[k].iColourIndex[RTData.iCurrentSubLayer]];
+                int iColour = PMData.ReservoirAreal.Regions[k].iColourIndex[RTData.iCurrentSubLayer];
+                uint uColour = RTData.ColorArray[Math.Min(Math.Max(iColour, 0), RTData.ColorArray.Length - 1)];
                 using (SolidBrush objBrush = new SolidBrush(Color.FromArgb((int)(0xFF000000 | uColour))))
                 {
                     objGraphics.FillRectangle(objBrush, iX + 8, iY + 8 + k * iRowHeight, 24, iRowHeight - 6);

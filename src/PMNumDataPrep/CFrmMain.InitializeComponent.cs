@@ -2871,6 +2871,7 @@ namespace PMNumDataPrep
             this.Load += new System.EventHandler(this.CFrmMain_Load);
             this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.CFrmMain_KeyUp);
             this.Resize += new System.EventHandler(this.CFrmMain_Resize);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.CFrmMain_FormClosing);
             this.objContextMenu.ResumeLayout(false);
             this.groupBox6.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.numREFLAYERSPIN)).EndInit();

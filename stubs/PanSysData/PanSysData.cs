@@ -149,6 +149,5 @@ namespace PanSysData
     // The host's reservoir record; the module only holds a pointer to it.
     public struct RESERVOIR
     {
-        public int iNoOfLayers;
     }
 }

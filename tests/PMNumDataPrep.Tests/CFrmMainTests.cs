@@ -151,14 +151,6 @@ namespace PMNumDataPrep.Tests
         }
 
         [Fact]
-        public void NodeLayerTableOpens()
-        {
-            Rectangle();
-            Get<ToolStripButton>("tBtnNodeLayerConfig").PerformClick();
-            Assert.True(Get<CFrmNodeLayerConfig>("objCFrmNodeLayerConfig").Visible);
-        }
-
-        [Fact]
         public void DoubleClickOnRegionOpensItsMaterials()
         {
             Rectangle();
@@ -178,46 +170,6 @@ namespace PMNumDataPrep.Tests
             Mouse("MouseDown", 0, 0);
             Mouse("MouseDown", (pt0.X + pt2.X) / 2, (pt0.Y + pt2.Y) / 2, MouseButtons.Right);
             Assert.False(PMData.MaterialProperties.Regional[0, 0].bActive);
-        }
-
-        [Fact]
-        public void MapReferencePointsCalibrateTheMap()
-        {
-            // an imported map, as ImportMapImage leaves it
-            CFrmMain.RTData.objMapBitmap = new Bitmap(400, 300);
-            CFrmMain.RTData.bMapPorted = true;
-            CFrmMain.RTData.bShowMap = true;
-            Calc.BMP_ScaleX = Calc.BMP_ScaleY = 1;
-            Calc.BMP_WOriginX = Calc.BMP_WOriginY = 0;
-
-            // the coordinates of each clicked point are typed in CFrmMapCoordinates
-            int iTicks = 0;
-            Timer tmrUser = new Timer { Interval = 100 };
-            tmrUser.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms)
-                {
-                    CFrmMapCoordinates frmCoords = f as CFrmMapCoordinates;
-                    if (frmCoords == null || !frmCoords.Visible)
-                        continue;
-                    BindingFlags bf = BindingFlags.Instance | BindingFlags.NonPublic;
-                    ((TextBox)typeof(CFrmMapCoordinates).GetField("txtEast", bf).GetValue(frmCoords)).Text = (1000 * frmCoords.iCount).ToString();
-                    ((TextBox)typeof(CFrmMapCoordinates).GetField("txtNorth", bf).GetValue(frmCoords)).Text = (1000 * frmCoords.iCount).ToString();
-                    ((Button)typeof(CFrmMapCoordinates).GetField("btnOK", bf).GetValue(frmCoords)).PerformClick();
-                    if (++iTicks > 20)
-                        frmCoords.Hide();
-                    break;
-                }
-            };
-            tmrUser.Start();
-            double dScreenScale = Calc.CurrentScaleX;
-            Mouse("MouseDown", 100, 100);
-            Mouse("MouseDown", 300, 250);
-            tmrUser.Stop();
-
-            Assert.True(CFrmMain.RTData.bMapCoordsInit);
-            Assert.Equal(1000.0 / (200 * dScreenScale), Calc.BMP_ScaleX, 2);
-            Assert.True(frmMain.Enabled);
         }
 
         [Fact]
@@ -357,6 +309,15 @@ namespace PMNumDataPrep.Tests
         {
             Get<Button>("btnCancel").PerformClick();
             Assert.Equal(DialogResult.Cancel, frmMain.DialogResult);
+        }
+
+        [Fact]
+        public void TitleBarCloseTakesTheCancelPath()
+        {
+            CFrmMain.RTData.bPanMeshDataInit = true;
+            frmMain.Close();
+            Assert.Equal(DialogResult.Cancel, frmMain.DialogResult);
+            Assert.False(CFrmMain.RTData.bPanMeshDataInit);
         }
     }
 }

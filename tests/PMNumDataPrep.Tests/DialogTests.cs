@@ -247,6 +247,7 @@ namespace PMNumDataPrep.Tests
                     .Invoke(ReservoirPanel, new object[] { new MouseEventArgs(MouseButtons.Left, 1, ptClick[i].X, ptClick[i].Y, 0) });
             }
             Assert.True(RTData.bMapCoordsInit);
+            Assert.True(objCFrmMain.Enabled);
             CFrmMapCoordinates objMapCoordinates = objCFrmMain.objCFrmMapCoordinates;
             double dX = 0, dY = 0;
             objC2DCalculation.BMPtoWP(objMapCoordinates.ibmpx[0], objMapCoordinates.ibmpy[0], ref dX, ref dY);

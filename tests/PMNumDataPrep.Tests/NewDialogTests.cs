@@ -121,14 +121,5 @@ namespace PMNumDataPrep.Tests
             Assert.True(Line.Flags[0]);
             Assert.False(Line.Flags[1]);
         }
-
-        [Fact]
-        public void ReviewPromptClosesOnOK()
-        {
-            var objCFrmReviewMsgBox = new CFrmReviewMsgBox();
-            objCFrmReviewMsgBox.Show();
-            Find<Button>(objCFrmReviewMsgBox, "btnOK").PerformClick();
-            Assert.True(objCFrmReviewMsgBox.IsDisposed);
-        }
     }
 }

@@ -46,6 +46,7 @@ namespace PMNumDataPrep
 			{
 				RTData.bElevation=false;
 				Switch2DControls();
+				btn3D.Text = "3D";
 				PM3DViewer.Parent.Parent.Parent.Controls[0].Visible=false;
                 PM3DViewer.Parent.Parent.Parent.Controls[1].Visible = true;			
 				PM3DViewer.Hide();

@@ -383,6 +383,13 @@ namespace PMNumDataPrep
             this.Close();
 		}
 
+        // Closing from the title bar takes the Cancel path
+        private void CFrmMain_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (iFormClosing == 0)
+                btnCancel_Click(sender, e);
+        }
+
         public void txtMECHSKINEDIT_TextChanged(object sender, System.EventArgs e)
         {
             PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dMechSkin = CUnitConversion.fGetDialogValue(txtMECHSKINEDIT, CUnitConversion.MECH_SKIN_UNIT);

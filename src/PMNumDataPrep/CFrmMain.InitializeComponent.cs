@@ -831,6 +831,7 @@ namespace PMNumDataPrep
             this.ReservoirPanel.MouseUp += new System.Windows.Forms.MouseEventHandler(this.ReservoirPanel_MouseUp);
             this.ReservoirPanel.MouseWheel += new System.Windows.Forms.MouseEventHandler(this.ReservoirPanel_MouseWheel);
             this.ReservoirPanel.Resize += new System.EventHandler(this.ReservoirPanel_Resize);
+            this.ReservoirPanel.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tbCtlPanMesh_KeyDown);
             // 
             // lblZoomX
             // 
@@ -2541,6 +2542,7 @@ namespace PMNumDataPrep
             // numREFLAYERSPIN
             // 
             this.numREFLAYERSPIN.Location = new System.Drawing.Point(160, 30);
+            this.numREFLAYERSPIN.Maximum = new decimal(new int[] {31, 0, 0, 0});
             this.numREFLAYERSPIN.Minimum = new decimal(new int[] {1, 0, 0, 0});
             this.numREFLAYERSPIN.Name = "numREFLAYERSPIN";
             this.numREFLAYERSPIN.Size = new System.Drawing.Size(70, 25);

@@ -166,6 +166,7 @@ namespace PMNumDataPrep
                 if (PMData.ResGeometry.iNumSubLayers >= 1)
                 {
                     numericUpDown1.Value = Convert.ToDecimal(PMData.ResGeometry.iNumSubLayers);
+                    UpdateParent();
                 }
             }
 

@@ -119,6 +119,16 @@ namespace PMNumDataPrep.Tests
         }
 
         [Fact]
+        public void BackspaceOnTheDrawingRemovesTheLastNode()
+        {
+            Drag(new Point(100, 100), new Point(300, 100));
+            Drag(NodeOnScreen(1), new Point(200, 250));
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(Get<Panel>("ReservoirPanel"), new object[] { new KeyEventArgs(Keys.Back) });
+            Assert.Equal(2, PMData.ResGeometry.iNumNodes);
+        }
+
+        [Fact]
         public void StandardShapeButtonDrawsRectangle()
         {
             Rectangle();

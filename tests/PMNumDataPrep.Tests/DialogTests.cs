@@ -176,6 +176,25 @@ namespace PMNumDataPrep.Tests
         }
 
         [Fact]
+        public void RegionOutsideTheRadialRegionIsDrawnInItsKeyColour()
+        {
+            OnOpen<CFrmRadialConfiguration>(frm =>
+            {
+                Find<TextBox>(frm, "txtRadialRegion").Text = "20";
+                Find<Button>(frm, "btnOK").PerformClick();
+            });
+            Call(objCFrmMain, "tBtnRadialRegion_Click", null, EventArgs.Empty);
+            objC2DCalculation.ZoomExtents();
+            Get<ToolStripMenuItem>("overwriteToolStripMenuItem").PerformClick();
+            Get<ToolStripMenuItem>("byRegionIndexToolStripMenuItem").PerformClick();
+            int iX = 0, iY = 0;
+            objC2DCalculation.Trans2Screen(80, 10, ref iX, ref iY);
+            // Region 2 of the key
+            uint uColour = RTData.ColorArray[PMData.ReservoirAreal.Regions[1].iColourIndex[0]];
+            Assert.Equal((int)(0xFF000000 | uColour), objC2DCalculation.objBitmap.GetPixel(iX, iY).ToArgb());
+        }
+
+        [Fact]
         public void TemplateIsChosenPreviewedAndImported()
         {
             MakeStandardTemplate();

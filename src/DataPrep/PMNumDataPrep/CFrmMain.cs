@@ -311,6 +311,7 @@ namespace PMNumDataPrep
                 RTData.iCurrentSubLayer = Convert.ToInt32(numLayerView.Value) - 1;
 
                 objC2DCalculation.DoPaint();
+                objKeyWindow.DrawAnnotWnd();
             }
         }
 
@@ -632,6 +633,10 @@ namespace PMNumDataPrep
                 numLAYERSPIN.Maximum = Math.Max(1, PMData.ResGeometry.iNumSubLayers);
                 numREGIONSPIN.Maximum = Math.Max(1, PMData.ResGeometry.iNumRadialRegions + PMData.ReservoirAreal.iNumRegions - 1);
                 DisplayMaterialParameters();
+            }
+            else if (tbCtlPanMesh.SelectedIndex == (int)Panmesh_Module_Tab_Positions.RUN)
+            {
+                numREFLAYERSPIN.Maximum = Math.Max(1, PMData.ResGeometry.iNumSubLayers);
             }
             else if (tbCtlPanMesh.SelectedIndex == (int)Panmesh_Module_Tab_Positions.MODEL_CHECK)
             {

@@ -740,7 +740,7 @@ namespace PMNumDataPrep
 				
 				if (RTData.bShowRegionColours) {
 					// SetROP2 has no effect on GDI+, so blend/overwrite is the alpha of the brush
-					iColour = PMData.ReservoirAreal.Regions[k].iColourIndex[RTData.iCurrentSubLayer];
+					iColour = PMData.ReservoirAreal.Regions[k + PMData.ResGeometry.iNumRadialRegions - 1].iColourIndex[RTData.iCurrentSubLayer];
 					uColour = RTData.ColorArray[Math.Min(Math.Max(iColour, 0), RTData.ColorArray.Length - 1)];
 					using (SolidBrush objBrush = new SolidBrush(Color.FromArgb(RTData.iAlphaBlending, (int)((uColour >> 16) & 0xFF), (int)((uColour >> 8) & 0xFF), (int)(uColour & 0xFF)))) {
 						objhDC.FillPolygon(objBrush, Points.ToArray());

@@ -395,6 +395,8 @@ namespace PMNumDataPrep
         {
             CFrmBoundaryParamaterConfig BPC = null;
 
+            if (!objC2DCalculation.bCheckIfEdge())
+                return;
             BPC = new CFrmBoundaryParamaterConfig(RTData, PMData);
             BPC.ShowDialog(this);
 

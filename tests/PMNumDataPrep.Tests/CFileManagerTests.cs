@@ -172,7 +172,24 @@ namespace PMNumDataPrep.Tests
 
 			Assert.Equal(szModel, Model());
 			Assert.Equal(3.5, PMData.MaterialProperties.Well[0].dDamagePermX);
-			Assert.True(RTData.bPanMeshDataInit && RTData.bPanMeshDataValid && PMData.ResGeometry.bDrawn);
+			Assert.True(RTData.bPanMeshDataInit && PMData.ResGeometry.bDrawn);
+			Assert.False(RTData.bPanMeshDataValid);		// valid only by the model check, not by reading
+		}
+
+		// data.set of a new model on its first OK and after reopening it from panmesh.set: the same y sign
+		[Fact]
+		public void ReopenedModelWritesTheSameDataSet()
+		{
+			objCFileManager.ReadPanMeshIniFile();		// opening with no panmesh.set yet
+			objCFileManager.WriteInterfaceFile(0);
+			objCFileManager.WritePanMeshIniFile();
+			string szDataSet = File.ReadAllText(szFolder + "/data.set");
+
+			OpenWindow();
+			objCFileManager.ReadPanMeshIniFile();
+			objCFileManager.WriteInterfaceFile(0);
+
+			Assert.Equal(szDataSet, File.ReadAllText(szFolder + "/data.set"));
 		}
 
 		// A malformed panmesh.set leaves an empty model, not valid

@@ -35,17 +35,22 @@ namespace PMNumDataPrep.Tests
             CFrmMain.SetPMRegData(new PMRegistryData { szKeyLocation = "SOFTWARE\\EPS", szIniFile = "PanSystem 3.5", szConf = "Config", szName = "RunTimeFolder" });
             CFrmMain.m_strPagePath = szPageFolder;
 
-            // a fresh module: its data objects are static
+            frmMain = NewModule(new PANMESHVariables { bDoingPanMesh = true, dSimTime = 100 });
+            frmMain.Show();
+            Application.DoEvents();
+        }
+
+        // A fresh module, as the host creates it (its data objects are static) and hands over its flags
+        unsafe CFrmMain NewModule(PANMESHVariables PMVars)
+        {
             CFrmMain.RTData = null;
             CFrmMain.PMData = null;
             CFrmMain.objC2DCalculation = null;
-            frmMain = new CFrmMain(new RESERVOIR_COPY1 { iNoOfLayers = 1, iNoOfWells = 1, bLayerActive = true, fRadialPerm = 100, fAbsPerm = 10,
+            CFrmMain frm = new CFrmMain(new RESERVOIR_COPY1 { iNoOfLayers = 1, iNoOfWells = 1, bLayerActive = true, fRadialPerm = 100, fAbsPerm = 10,
                 fAvPorosity = 0.2, fLayerPressure = 5000, fLayerTemperature = 200, fLayerThickness = 100, fWellboreRadius = 0.354,
                 fFVF = 1.2, fViscosity = 1.0, fSystemCompress = 1.0e-5, fInitZFactor = 1.0 });
-            PANMESHVariables PMVars = new PANMESHVariables { bDoingPanMesh = true, dSimTime = 100 };
             CopyStructures.InitialiseFromPMVars(&PMVars);
-            frmMain.Show();
-            Application.DoEvents();
+            return frm;
         }
 
         public void Dispose()
@@ -287,6 +292,24 @@ namespace PMNumDataPrep.Tests
             CFrmMain.RTData.bPanMeshDataInit = false;
             frmMain.ReplayPanMeshTCX(IntPtr.Zero);
             Assert.Equal(0.18, objPanSys.Reservoir.lpLayers[0].RockProp.fAvPorosity, 6);
+        }
+
+        // Later, the host replays and checks the model of that OK on a fresh module, without showing it
+        [Fact]
+        public unsafe void FreshModuleReplaysAndChecksTheSavedModel()
+        {
+            Model();
+            PMData.MaterialProperties.Regional[0, 0].dPorosity = 0.18;
+            Get<Button>("btnOK").PerformClick();
+            PANMESHVariables PMVars = new PANMESHVariables();
+            CopyStructures.InitialisePMVars(&PMVars);
+            frmMain.Dispose();
+
+            frmMain = NewModule(PMVars);
+            frmMain.ReplayPanMeshTCX(IntPtr.Zero);
+            Assert.Equal(0.18, objPanSys.Reservoir.lpLayers[0].RockProp.fAvPorosity, 6);
+            Assert.True(frmMain.CheckAllParameters());
+            Assert.False(frmMain.Visible);
         }
 
         [Fact]

@@ -111,6 +111,7 @@ namespace PMNumDataPrep
 			bool bFileRead = false;
 			if (File.Exists(szFileName) == false)
 			{
+				RTData.iPanMeshVersion = (int)PanMesh.PINICOND_MAJOR_VERSION_4_0;
 				return;
 			} //EOF if
 			try
@@ -155,13 +156,19 @@ namespace PMNumDataPrep
 				bFileRead = false;
 			}
 			TidyUpAfterReadTemplateFileError(reader, true, bFileRead);
+			if (bFileRead)
+			{
+				objC2DCalculation.CalculatePlanes(1);
+				RTData.iProductionLayer = objC2DCalculation.bReferenceLayerSetByUser ? objC2DCalculation.iProductionLayer : objC2DCalculation.GetReferenceLayer();
+				RTData.iProductionRegion = objC2DCalculation.GetReferenceRegion();
+			} //EOF if
 			for (int iLine = 0; iLine < PMData.ResGeometry.ArealConfig.iNoLines; iLine++)
 			{
 				RTData.iNumControlPoints[iLine] = PMData.ResGeometry.ArealConfig.Lines[iLine].iNumControlPoints;
 			} //EOF for
 			PMData.ResGeometry.bDrawn = (PMData.ResGeometry.iNumNodes > 2);
 			RTData.bPanMeshDataInit = true;
-			RTData.bPanMeshDataValid = bFileRead && PMData.ResGeometry.bDrawn;
+			RTData.bPanMeshDataValid = RTData.bPanMeshDataValid && bFileRead && PMData.ResGeometry.bDrawn;
 			if (bFileRead && bRewritePanMesh_set)
 			{
 				WritePanMeshIniFile();

@@ -32,7 +32,7 @@ namespace PMNumDataPrep
 		// CheckGeometry / CheckMaterials results
 		public const int NO_ERROR = 0;
 		public const int GEOMETRY_ERR_GENERAL = 2;
-		public const int GEOMETRY_ERR_INCOMPLETEELEVATIONDATA = 3;
+		public const int GEOMETRY_ERR_INCOMPLETEELEVATIONDATA = 2;	// a geometry fault too: btn3D_Click and Set3DViewType stop on 2
 		public const int UNIT_ERR_POROSITY = 1;
 		public const int UNIT_ERR_INITIALPRESSURE = 2;
 		public const int UNIT_ERR_FVF = 3;

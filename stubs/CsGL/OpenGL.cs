@@ -31,6 +31,15 @@ namespace CsGL.OpenGL
     public class OpenGLControl : Control
     {
         private OpenGLContext context = new OpenGLContext();
+        private Timer timer = new Timer();
+
+        // the frame loop of a GL control: the scene is drawn at a steady rate while the control is shown
+        public OpenGLControl()
+        {
+            timer.Interval = 20;
+            timer.Tick += delegate { if (Created && Visible) glDraw(); };
+            timer.Start();
+        }
 
         public OpenGLContext Context
         {
@@ -49,9 +58,10 @@ namespace CsGL.OpenGL
         {
         }
 
-        protected override void OnPaint(PaintEventArgs e)
+        protected override void Dispose(bool disposing)
         {
-            glDraw();
+            timer.Dispose();
+            base.Dispose(disposing);
         }
     }
 

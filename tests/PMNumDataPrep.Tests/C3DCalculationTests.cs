@@ -131,6 +131,25 @@ namespace PMNumDataPrep.Tests
 			Assert.False(RTData.bElevation);
 		}
 
+		// Back in plan, a model with a geometry fault is refused by the context menu and by the 3D button
+		[Fact]
+		public void GeometryFaultKeepsThePlanView()
+		{
+			using (var tmrAnswer = new Timer { Interval = 20 })	// closes the message box of each refusal
+			{
+				tmrAnswer.Tick += delegate { foreach (Form frm in Application.OpenForms) if (frm.Modal) { frm.Close(); break; } };
+				tmrAnswer.Start();
+				Get<ToolStripMenuItem>("planToolStripMenuItem").PerformClick();
+				PMData.ResGeometry.Area[0].selected = false;	// two reference nodes: no thicknesses
+				Get<ToolStripMenuItem>("hIddenLinesShownToolStripMenuItem").PerformClick();
+				Assert.False(PM3DViewer.Visible);
+
+				objC2D.ClearReservoir(true);
+				Get<Button>("btn3D").PerformClick();
+				Assert.False(RTData.bElevation);
+			}
+		}
+
 		[Fact]
 		public void ToolbarButtonsAndFKeysChangeTheViewTheyName()
 		{

@@ -214,6 +214,18 @@ namespace PMNumDataPrep.Tests
 			Assert.Equal(szModel, Model());
 		}
 
+		// A template whose node count is not a number is refused (import dialog), leaving an empty model
+		[Fact]
+		public void MalformedTemplateIsRefused()
+		{
+			File.WriteAllText(szFolder + "/bad.ptl", "PANMESH_TEMPLATE_FILE 2\r\nsix\r\n");
+
+			Assert.False(objCFileManager.ReadTemplateFile(szFolder + "/bad.ptl", 2));
+
+			Assert.Equal(0, PMData.ResGeometry.iNumNodes);
+			Assert.False(PMData.ResGeometry.bDrawn);
+		}
+
 		// Batch: each saved run gets its data<N>.set, and the master data.set lists them
 		[Fact]
 		public void BatchOfTwoRunsWritesEachRunAndTheMaster()

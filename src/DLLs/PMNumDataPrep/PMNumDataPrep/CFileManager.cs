@@ -1802,17 +1802,25 @@ namespace PMNumDataPrep
 			objC2DCalculation.InitialiseReservoir();
 			RTData.iEliminatedNodes = 0;
 			RTData.bUsingTemplate = true;
-			bFileRead = InHeader_Template(reader, ref iMajorVersion, bFileOpened)
-				&& InGeometry_Template(reader, bFileOpened)
-				&& InPolygons_Template(reader, bFileOpened)
-				&& InInternalBoundaries_Template(reader, bFileOpened)
-				&& InCoincidentNodes_Template(reader, bFileOpened, iMajorVersion)
-				&& InWellConfiguration_Template(reader, bFileOpened)
-				&& InPlaneCoefficients_Template(reader, bFileOpened, iMajorVersion)
-				&& InActiveLayerFlags_Template(reader, iMajorVersion)
-				&& InMaterials_Template(reader, bFileOpened, iMajorVersion)
-				&& InLayerRefinementFlags_Template(reader, iMajorVersion)
-				&& InConstantPressureBCs_Template(reader, bFileOpened, iMajorVersion);
+			try
+			{
+				bFileRead = InHeader_Template(reader, ref iMajorVersion, bFileOpened)
+					&& InGeometry_Template(reader, bFileOpened)
+					&& InPolygons_Template(reader, bFileOpened)
+					&& InInternalBoundaries_Template(reader, bFileOpened)
+					&& InCoincidentNodes_Template(reader, bFileOpened, iMajorVersion)
+					&& InWellConfiguration_Template(reader, bFileOpened)
+					&& InPlaneCoefficients_Template(reader, bFileOpened, iMajorVersion)
+					&& InActiveLayerFlags_Template(reader, iMajorVersion)
+					&& InMaterials_Template(reader, bFileOpened, iMajorVersion)
+					&& InLayerRefinementFlags_Template(reader, iMajorVersion)
+					&& InConstantPressureBCs_Template(reader, bFileOpened, iMajorVersion);
+			}
+			catch (Exception)
+			{
+				// a malformed file: not a template
+				return TidyUpAfterReadTemplateFileError(reader, bFileOpened, false);
+			}
 			// a read error closes the reader and resets the model; a truncated file keeps what was read
 			if ((bFileRead == false) && (reader.BaseStream == null))
 			{

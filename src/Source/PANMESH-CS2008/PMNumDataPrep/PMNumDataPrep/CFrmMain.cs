@@ -123,6 +123,7 @@ namespace PMNumDataPrep
                 if (objBMPOptions == null)
                     objBMPOptions = new BMPOptions(objC2DCalculation, RTData, PMData, this);
                 objBMPOptions.ShowDialog(this);
+                Enabled = true; // the form hides instead of closing; Mono then leaves its owner disabled
             }
             else
             {

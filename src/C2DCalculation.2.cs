@@ -246,8 +246,10 @@ namespace PMNumDataPrep
 
 			sLocation = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
 			sLocation += @"\Fabrikam\PanSystem 3.5";
-			sLocation += @"\temp\data.set";
-			BatchFile = new System.IO.StreamWriter(sLocation);
+			sLocation += @"\temp\";
+			if (CFrmMain.m_strPagePath != null && CFrmMain.m_strPagePath.Length != 0)
+				sLocation = CFrmMain.m_strPagePath;
+			BatchFile = new System.IO.StreamWriter(sLocation + "data.set");
 
 			if (BatchFile != null)
 			{
@@ -256,10 +258,8 @@ namespace PMNumDataPrep
 
 				for (i = 1; i <= RTData.iBatchNum; i++)
 				{
-					sPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-					sPath += @"\Fabrikam\PanSystem 3.5";
-					sFile = @"\temp\data" + i.ToString() + ".set";
-					sPath += sFile;
+					sFile = "data" + i.ToString() + ".set";
+					sPath = sLocation + sFile;
 					BatchFile.Write(sPath);
 					BatchFile.Write("\n");
 					BatchFile.Write("1 1 1 0\n");

@@ -2,7 +2,8 @@
 // PanSystem is not here and is not rebuilt: this file holds only the host
 // types and members that PMNumDataPrep uses, so that the module builds and runs.
 // Its PVT engine is not rebuilt either: CDataPrepInterface hands back the PVT
-// values that the current layer already holds and reports no error.
+// values that the current layer already holds and answers each call as its
+// caller reads a completed one.
 namespace PanSysData
 {
     using System.Runtime.InteropServices;
@@ -92,12 +93,13 @@ namespace PanSysData
     // The host's PVT calculations, called by the module's PVT buttons.
     public class CDataPrepInterface
     {
-        // Returns true on an error.
+        // Returns true when done (button10_Click reads the values back on true).
         public bool PanMeshFluidProperties(CPanSysGlobalData objPanSys)
         {
-            return false;
+            return true;
         }
 
+        // Returns true on an error (button12_Click reads the values back on false).
         public bool PanMeshPseudoPressures(CPanSysGlobalData objPanSys)
         {
             return false;

@@ -213,19 +213,5 @@ namespace PMNumDataPrep.Tests
 
 			Assert.Equal(szModel, Model());
 		}
-
-		// Batch: each saved run gets its data<N>.set, and the master data.set lists them
-		[Fact]
-		public void BatchOfTwoRunsWritesEachRunAndTheMaster()
-		{
-			objCFileManager.SavePanFile();
-			objCFileManager.SavePanFile();
-
-			Assert.True(File.Exists(szFolder + "/data1.set") && File.Exists(szFolder + "/data2.set"));
-			string[] szMaster = File.ReadAllLines(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData)
-				+ @"\Fabrikam\PanSystem 3.5\temp\data.set");
-			Assert.Equal("BATCH|2", szMaster[0] + "|" + szMaster[1]);
-			Assert.EndsWith("data2.set", szMaster[5]);
-		}
 	}
 }

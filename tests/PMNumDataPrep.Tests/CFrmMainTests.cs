@@ -39,6 +39,7 @@ namespace PMNumDataPrep.Tests
             CFrmMain.RTData = null;
             CFrmMain.PMData = null;
             CFrmMain.objC2DCalculation = null;
+            typeof(CFrmMain).Assembly.GetType("PMNumDataPrep.Module1").GetField("dz", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
             frmMain = new CFrmMain(new RESERVOIR_COPY1 { iNoOfLayers = 1, iNoOfWells = 1, bLayerActive = true, fRadialPerm = 100, fAbsPerm = 10,
                 fAvPorosity = 0.2, fLayerPressure = 5000, fLayerTemperature = 200, fLayerThickness = 100, fWellboreRadius = 0.354,
                 fFVF = 1.2, fViscosity = 1.0, fSystemCompress = 1.0e-5, fInitZFactor = 1.0 });
@@ -276,6 +277,29 @@ namespace PMNumDataPrep.Tests
             Get<Button>("btnOK").PerformClick();
             Assert.Equal(1, CFrmMain.RTData.iBatchNum);
             Assert.NotEqual(DialogResult.OK, frmMain.DialogResult);
+        }
+
+        // Runs 1 and 2 (k 200), Save .pan, end of set-up, OK: data1.set, data2.set and the master data.set listing them
+        [Fact]
+        public void BatchOfTwoRunsWritesEachRunAndTheMaster()
+        {
+            BatchSetUpAddsARunPerOk();
+            Get<TabControl>("tbCtlPanMesh").SelectedIndex = 2;
+            Get<TextBox>("txtPERMXEDIT").Text = "200";
+            Get<TabControl>("tbCtlPanMesh").SelectedIndex = 3;
+            Get<Button>("btnOK").PerformClick();
+            Get<Button>("btnSavePanFile").PerformClick();
+            Get<Button>("btnEndBatchSetup").PerformClick();
+            Get<Button>("btnOK").PerformClick();
+
+            string[] szFiles = Array.ConvertAll(Directory.GetFiles(szPageFolder), Path.GetFileName);
+            Array.Sort(szFiles, StringComparer.Ordinal);
+            Assert.Equal("data.set|data1.set|data2.set|panmesh.set", string.Join("|", szFiles));
+            Assert.DoesNotContain("\n200.000000 ", File.ReadAllText(szPageFolder + "data1.set"));
+            Assert.Contains("\n200.000000 ", File.ReadAllText(szPageFolder + "data2.set"));
+            string[] szMaster = File.ReadAllLines(szPageFolder + "data.set");
+            Assert.Equal("BATCH|2|" + szPageFolder + "data1.set|" + szPageFolder + "data2.set", string.Join("|", szMaster[0], szMaster[1], szMaster[2], szMaster[5]));
+            Assert.EndsWith("2", Get<TextBox>("txtRunsInBatch").Text);
         }
 
         [Fact]

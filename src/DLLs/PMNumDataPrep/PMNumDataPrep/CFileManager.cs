@@ -2343,13 +2343,15 @@ namespace PMNumDataPrep
 		{
 			string szFileName = null; 
 			StreamWriter writer = null;
-			if (RTData.iBatchNum == 0)
+			int iBatchNum = RTData.iBatchNum;
+			if (RTData.bSettingUpBatch)
+				iBatchNum++;	// the run the batch set-up is adding
+			if (iBatchNum == 0)
 			{
 				szFileName = CFrmMain.m_strPagePath + "data" + ".set";
 			}
 			else
 			{
-				int iBatchNum = RTData.iBatchNum;
 				// file name might also be data2.set
 				szFileName = CFrmMain.m_strPagePath + "data" + iBatchNum.ToString() + ".set";
 			} //EOF if
@@ -2377,11 +2379,9 @@ namespace PMNumDataPrep
 			writer.Close();
 		} //EOM WriteInterfaceFile
 
-		// adds a run to the batch: its data<N>.set, and the master data.set listing the runs
+		// the master data.set listing the runs of the batch (each OK of the set-up wrote its data<N>.set)
 		public void SavePanFile()
 		{
-			RTData.iBatchNum = RTData.iBatchNum + 1;
-			WriteInterfaceFile(0);
 			objC2DCalculation.SetupBatchRun(RTData.iBatchNum);
 		} //EOM SavePanFile
 

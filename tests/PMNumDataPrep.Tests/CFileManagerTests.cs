@@ -242,6 +242,5 @@ namespace PMNumDataPrep.Tests
 			Assert.Equal(0, PMData.ResGeometry.iNumNodes);
 			Assert.False(PMData.ResGeometry.bDrawn);
 		}
-
 	}
 }

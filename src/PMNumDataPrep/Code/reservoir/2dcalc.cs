@@ -712,6 +712,7 @@ namespace PMNumDataPrep
                 }
 
                 System.GC.Collect();
+                System.GC.WaitForPendingFinalizers();
             }
         }
 

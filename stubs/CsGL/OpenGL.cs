@@ -87,6 +87,7 @@ namespace CsGL.OpenGL
         public const int GL_BGRA = 0x80E1;
         public const int GL_UNSIGNED_BYTE = 0x1401;
         public const int GLU_SMOOTH = 100000;
+        public const int GLU_LINE = 100011;
         public const int GLU_TESS_BEGIN = 100100;
         public const int GLU_TESS_VERTEX = 100101;
         public const int GLU_TESS_END = 100102;
@@ -134,9 +135,9 @@ namespace CsGL.OpenGL
         public static void glDeleteLists(uint list, int range) { }
 
         public static void gluPerspective(double fovy, double aspect, double zNear, double zFar) { }
-        public static void gluOrtho2D(double left, double right, double bottom, double top) { }
         public static void gluLookAt(double eyex, double eyey, double eyez, double centerx, double centery, double centerz, double upx, double upy, double upz) { }
         public static GLUquadric gluNewQuadric() { return new GLUquadric(); }
+        public static void gluDeleteQuadric(GLUquadric quad) { }
         public static void gluQuadricDrawStyle(GLUquadric quad, uint draw) { }
         public static void gluQuadricNormals(GLUquadric quad, uint normal) { }
         public static void gluCylinder(GLUquadric quad, double baseRadius, double topRadius, double height, int slices, int stacks) { }

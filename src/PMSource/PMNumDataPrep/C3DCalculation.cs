@@ -99,7 +99,7 @@ public int iOrientation;
 			Rectangle rect = ClientRectangle ;
 			width = rect.Right - rect.Left ;
 			height = rect.Bottom-rect.Top ;
-			if (width==0)
+			if (height==0)
 				daspect = width ;
 			else
 				daspect = (double)width/(double)height ;
@@ -322,7 +322,7 @@ public int iOrientation;
 			dRadialComposite = ResGeometry.dRegionWidths[ 0 ] ;
 			iRadialCompositeList = OpenGL.glGenLists( 1 ) ;
 	        /* Create display list for composite Radial */
-			OpenGL.gluQuadricDrawStyle( qObj , OpenGL.GL_LINE ) ;
+			OpenGL.gluQuadricDrawStyle( qObj , OpenGL.GLU_LINE ) ;
 			OpenGL.gluQuadricNormals( qObj , OpenGL.GLU_SMOOTH ) ;
 			OpenGL.glNewList(iRadialCompositeList , OpenGL.GL_COMPILE ) ;
 			OpenGL.glPolygonMode(OpenGL.GL_FRONT_AND_BACK, OpenGL.GL_LINE);
@@ -335,7 +335,7 @@ public int iOrientation;
 			iDamageRadiusList = OpenGL.glGenLists( 1 ) ;
 
 	        /* Create display list for damage radial */
-			OpenGL.gluQuadricDrawStyle( qObj , OpenGL.GL_LINE ) ;
+			OpenGL.gluQuadricDrawStyle( qObj , OpenGL.GLU_LINE ) ;
 			OpenGL.gluQuadricNormals( qObj , OpenGL.GLU_SMOOTH ) ;
 			OpenGL.glNewList(iDamageRadiusList , OpenGL.GL_COMPILE ) ;
 			OpenGL.glPolygonMode(OpenGL.GL_FRONT_AND_BACK , OpenGL.GL_LINE);
@@ -900,6 +900,7 @@ public int iOrientation;
 			filename=strSavePath +"temp.jpeg";
 			
 			objBitmap.Save(filename , System.Drawing.Imaging.ImageFormat.Jpeg);
+			objBitmap.Dispose();
 			
 			return true ;
 		}
@@ -1234,6 +1235,7 @@ public bool CsGLDelete()
 	OpenGL.glDeleteLists(iRadialCompositeCapList, 1);
 	OpenGL.glDeleteLists(iDamageZoneCapList, 1);
 	OpenGL.glDeleteLists(iWellCapList, 1);	
+	OpenGL.gluDeleteQuadric(qObj);
 	return true;
 }
 
@@ -1412,9 +1414,7 @@ protected override void OnSizeChanged(System.EventArgs e)
 			if (mainForm.WindowState==System.Windows.Forms.FormWindowState.Minimized)
 				return;
 
-			OpenGL.glMatrixMode(OpenGL.GL_PROJECTION);
-			OpenGL.glLoadIdentity();
-			OpenGL.gluOrtho2D(0.0,Size.Width,0.0,Size.Height);
+			CsGLSetViewport();
 
 			base.OnSizeChanged(e);
 		}
@@ -1479,7 +1479,7 @@ protected override void OnMouseMove(System.Windows.Forms.MouseEventArgs e)
 			if(isLeftMouseActive && isRightMouseActive)
 			{
 				RTData.dPanUpDown += (currentMouseY - oldMouseY ) * 2 ;
-				RTData.dPanRightLeft -= (currentMouseX - oldMouseX ) / 4;
+				RTData.dPanRightLeft -= (currentMouseX - oldMouseX ) / 4.0;
 				CsGLDrawScene();
 			}
 
@@ -1493,7 +1493,7 @@ protected override void OnMouseMove(System.Windows.Forms.MouseEventArgs e)
 			else if(iMiddleMouseActive)
 			{
 				RTData.dPanUpDown += (currentMouseY - oldMouseY ) * 2 ;
-				RTData.dPanRightLeft -= (currentMouseX - oldMouseX ) / 4;
+				RTData.dPanRightLeft -= (currentMouseX - oldMouseX ) / 4.0;
 				CsGLDrawScene();
 			}
 

@@ -151,7 +151,7 @@ namespace PMNumDataPrep
 
 
 
-			dZ = dZe + 1.0;
+			dZ = dZe - 1.0;
 			dLZ = Math.Tan(Math.PI * PMData.WellConfig.dDeviation / 180);
 			dYe = dXe + dLZ * Math.Sin(Math.PI * PMData.WellConfig.dAzimuth / 180);
 			dXe = PMData.WellConfig.dYPosition + dLZ * Math.Cos(Math.PI * PMData.WellConfig.dAzimuth / 180);
@@ -170,7 +170,7 @@ namespace PMNumDataPrep
 			{
 				c1 = PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].a * PMData.WellConfig.dXPosition + PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].b * PMData.WellConfig.dYPosition
 					+ PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].c * dZe - PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].d;
-				rT = c1 / c;
+				rT = -c1 / c;
 
 
 
@@ -595,7 +595,7 @@ namespace PMNumDataPrep
 			sb = new StringBuilder();
 
 			iErr = CheckGeometry(sb);
-			if (iErr == puConstants.GEOMETRY_ERR_INCOMPLETEELEVATIONDATA)
+			if (iErr == puConstants.GEOMETRY_ERR_INCOMPLETEELEVATIONDATA && iView != puConstants.PLANAR)
 				MessageBox.Show("Must define reservoir thicknesses for elevation view", "Information", MessageBoxButtons.OK);
 			else
 			{

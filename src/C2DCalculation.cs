@@ -577,7 +577,7 @@ namespace PMNumDataPrep
 
 	        tempCol=NewBrush.Color;
             NewPen.Color = tempCol;
-            dc.DrawEllipse(NewPen, point.X - 2, point.Y - 2, 2, 2);
+            dc.DrawEllipse(NewPen, point.X - 2, point.Y - 2, 4, 4);
         }
 
         public void InitUTMSystem()
@@ -775,6 +775,7 @@ namespace PMNumDataPrep
 	        if (hRunKey!=null)
 	        {
 		        szValue=(string)hRunKey.GetValue(szName,null);
+		        hRunKey.Close();
 		        CommandLine =szValue;
 	        }
 	        else

@@ -1,6 +1,8 @@
 using System;
+using System.Linq;
 using System.Drawing;
 using System.Text;
+using System.Windows.Forms;
 using PMNumDataPrep;
 using Xunit;
 
@@ -312,6 +314,144 @@ namespace PMNumDataPrep.Tests
 			Assert.True(objC2D.bCheckIfInReservoir(500, -250, 2, ref iRegion));
 			Assert.False(objC2D.bCheckIfInReservoir(500, 250, 2, ref iRegion));
 			Assert.False(objC2D.bCheckIfInReservoir(-1500, 0, 2, ref iRegion));
+		}
+
+		// Answers each message box that comes up
+		static Timer Answer(DialogResult drAnswer)
+		{
+			var tmr = new Timer { Interval = 20 };
+			tmr.Tick += delegate { foreach (Form frm in Application.OpenForms) if (frm.Modal) { frm.DialogResult = drAnswer; break; } };
+			tmr.Start();
+			return tmr;
+		}
+
+		// The rectangle at 1000 ft, one layer 100 ft thick: planes at -1000 and -1100
+		void FlatRectangle()
+		{
+			DrawRectangle();
+			for (int i = 0; i < 4; i++)
+			{
+				PMData.ResGeometry.Area[i].SetZ(1000);
+				PMData.ResGeometry.Area[i].thickness[0] = 100;
+				PMData.ResGeometry.Area[i].selected = i < 3;
+			}
+			Assert.True(objC2D.CalculatePlanes(1));
+		}
+
+		[Fact]
+		public void DeviatedWellLeavesThroughTheBaseAlongItsAzimuth()
+		{
+			FlatRectangle();
+			PMData.WellConfig.dDeviation = 45;
+			PMData.WellConfig.dAzimuth = 90;
+			double dX = 0, dY = 0;
+
+			Assert.True(objC2D.bCheckVertWellSlant(ref dX, ref dY));
+
+			Assert.Equal(100.0, dX, 6);
+			Assert.Equal(0.0, dY, 6);
+			Assert.Equal(-1100.0, PMData.WellConfig.dZPositionExit, 6);
+			Assert.Equal(100 * Math.Sqrt(2), PMData.WellConfig.dPenetrationLength, 6);
+		}
+
+		[Fact]
+		public void YesNoCancelQuestionFollowsTheAnswer()
+		{
+			foreach (var answer in new[] { Tuple.Create(DialogResult.Yes, true), Tuple.Create(DialogResult.No, false), Tuple.Create(DialogResult.Cancel, false) })
+				using (Answer(answer.Item1))
+					Assert.Equal(answer.Item2, objC2D.bHandleError(objC2D.ReservoirPanel, 105, "Save the changes?"));
+		}
+
+		[Fact]
+		public void ToggledBackgroundTurnsEveryForegroundTool()
+		{
+			CDrawingTools objTools = objC2D.DrawingTools;
+
+			objTools.ToggleBackGround();
+
+			Assert.Equal(Color.Black.ToArgb(), objTools.BackGround.ToArgb());
+			Assert.Equal(Color.White.ToArgb(), objTools.objForeGroundPen_1.Color.ToArgb());
+			Assert.Equal(Color.White.ToArgb(), objTools.objGeneralPen.Color.ToArgb());
+			Assert.Equal(Color.FromArgb(objTools.iAlphaBlending, Color.White), objTools.objRegionBrush.Color);
+			objTools.ToggleBackGround();
+			Assert.Equal(Color.White.ToArgb(), objTools.BackGround.ToArgb());
+		}
+
+		[Fact]
+		public void NoVerticalPermeabilityGivesNoDamagePermeability()
+		{
+			FlatRectangle();
+			PMData.WellConfig.iOrientation = 1;
+			PMData.WellConfig.dWellBoreRadius = 0.354;
+			PMData.MaterialProperties.Well[0].dMechSkin = 5;
+			PMData.MaterialProperties.Regional[0, Region(0, 0)].dXPerm = 100;
+			PMData.MaterialProperties.Regional[0, Region(0, 0)].dYPerm = 100;
+			PMData.MaterialProperties.Regional[0, Region(0, 0)].dZPerm = 0;
+
+			objC2D.CalculateKD(2, 0);
+			Assert.Equal(0.0, PMData.MaterialProperties.Well[0].dDamagePermX);
+			Assert.Equal(0.0, PMData.MaterialProperties.Well[0].dDamagePermZ);
+
+			objC2D.CalculateSkin(2, 10, 0);
+			Assert.Equal(0.0, PMData.MaterialProperties.Well[0].dDamagePermX);
+			Assert.Equal(0.0, PMData.MaterialProperties.Well[0].dDamagePermZ);
+		}
+
+		[Fact]
+		public void DetachedNodesGoAndTheRestKeepTheirNodes()
+		{
+			DrawRectangle();
+			// two internal nodes no region uses, between the first outline node and the others
+			NODE[] Area = PMData.ResGeometry.Area;
+			NODE[] Old = { Area[0], Area[1], Area[2], Area[3], Area[4], Area[5] };
+			Area[1] = Old[4];
+			Area[2] = Old[5];
+			Area[3] = Old[1];
+			Area[4] = Old[2];
+			Area[5] = Old[3];
+			Area[1].iType = Area[2].iType = puConstants.INTERNAL_NODE;
+			PMData.ResGeometry.iNumNodes = 6;
+			PMData.ResGeometry.iNumInternalNodes = 2;
+			new[] { 0, 3, 4, 5 }.CopyTo(PMData.ReservoirAreal.Regions[0].Nodes, 0);
+			PMData.ResGeometry.ArealConfig.Lines[0].pt1 = 3;
+			PMData.ResGeometry.ArealConfig.Lines[0].pt2 = 5;
+			PMData.ResGeometry.ArealConfig.iNoLines = 1;
+
+			typeof(C2DCalculation).GetMethod("RemoveDetachedNodes", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(objC2D, null);
+
+			Assert.Equal(4, PMData.ResGeometry.iNumNodes);
+			Assert.Equal(0, PMData.ResGeometry.iNumInternalNodes);
+			Assert.Equal(new[] { 0, 1, 2, 3 }, PMData.ReservoirAreal.Regions[0].Nodes.Take(4));
+			Assert.Same(Old[1], Area[1]);
+			Assert.Equal(1, PMData.ResGeometry.ArealConfig.Lines[0].pt1);
+			Assert.Equal(3, PMData.ResGeometry.ArealConfig.Lines[0].pt2);
+			Assert.Equal(0, Region(0, 0));
+		}
+
+		[Fact]
+		public void InternalNodeOnOneLineIsNotDeleted()
+		{
+			DrawRectangle();
+			objC2D.AddArealDefinition(new Point(150, 200), new Point(650, 200));
+			// an internal node that only one line, from the first node, reaches
+			int iNode = PMData.ResGeometry.iNumNodes;
+			PMData.ResGeometry.Area[iNode].x = 0;
+			PMData.ResGeometry.Area[iNode].y = 250;
+			PMData.ResGeometry.Area[iNode].iType = puConstants.INTERNAL_NODE;
+			PMData.ResGeometry.iNumNodes++;
+			PMData.ResGeometry.iNumInternalNodes++;
+			PMData.ResGeometry.ArealConfig.Lines[1].pt1 = 0;
+			PMData.ResGeometry.ArealConfig.Lines[1].pt2 = iNode;
+			PMData.ResGeometry.ArealConfig.iNoLines = 2;
+			int iPt1 = PMData.ResGeometry.ArealConfig.Lines[0].pt1, iPt2 = PMData.ResGeometry.ArealConfig.Lines[0].pt2;
+
+			using (Answer(DialogResult.OK))
+				Assert.False(objC2D.DeleteNode(iNode));
+
+			Assert.Equal(2, PMData.ResGeometry.ArealConfig.iNoLines);
+			Assert.Equal(iPt1, PMData.ResGeometry.ArealConfig.Lines[0].pt1);
+			Assert.Equal(iPt2, PMData.ResGeometry.ArealConfig.Lines[0].pt2);
+			Assert.Equal(2, PMData.ReservoirAreal.iNumRegions);
 		}
 
 		[Fact]

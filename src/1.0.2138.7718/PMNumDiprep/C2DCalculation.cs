@@ -599,6 +599,8 @@ namespace PMNumDataPrep
             ranges = pg.MeasureCharacterRanges(text, font, rf, stringFormat);
             RectangleF boundsF = ranges[0].GetBounds(pg);
             int textSizePixels = (int)(boundsF.Right + font.SizeInPoints / 2.0);
+            ranges[0].Dispose();
+            stringFormat.Dispose();
             return textSizePixels;
         }
 
@@ -618,7 +620,7 @@ namespace PMNumDataPrep
 
             if (iDir > 0)
             {
-                if (System.Math.IEEERemainder(dVal, dRight) <= 0.10000000000000000E-13)
+                if (System.Math.Abs(System.Math.IEEERemainder(dVal, dRight)) <= 0.10000000000000000E-13)
                 {
                     return dVal;
                 }

@@ -82,6 +82,7 @@ namespace PMNumDataPrep
 
         public void SetColourScheme(int i)
         {
+            iColourScheme = i;
             switch (i)
             {
                 case 1:
@@ -129,6 +130,12 @@ namespace PMNumDataPrep
 
         public void SetUpBackGroundDependentTools()
         {
+            // the tools of the previous scheme are released before they are replaced
+            foreach (System.IDisposable objOld in new System.IDisposable[] { objBackgroundBrush, objForegroundBrush, objPixelBitmap, objForeGroundPen_1, objForeGroundPen_2,
+                objForeGroundPen_3, objForeGroundPen_5, objDottedForeGroundPen_2, objHighlightCPBoundPen1, objRegionBrush, objGeneralPen })
+                if (objOld != null)
+                    objOld.Dispose();
+
             objBackgroundBrush = new SolidBrush(BackGround);
             objForegroundBrush = new SolidBrush(ForeGround);
             objPixelBitmap = new Bitmap(1, 1);
@@ -142,14 +149,14 @@ namespace PMNumDataPrep
             objDottedForeGroundPen_2.DashPattern = dashValues;
 
             objHighlightCPBoundPen1 = new Pen(ForeGround, 6);
+
+            var regionColour = Color.FromArgb(iAlphaBlending, ForeGround);
+            objRegionBrush = new SolidBrush(regionColour);
+            objGeneralPen = new Pen(ForeGround);
         }
 
         public void SetUpBackGroundIndependentTools()
         {
-            var regionColour = Color.FromArgb(iAlphaBlending, ForeGround);
-            objRegionBrush = new SolidBrush(regionColour);
-            objGeneralPen = new Pen(ForeGround);
-
             var majorAxesPenColor = Color.FromArgb(iAlphaBlending, 255, 0, 0);
             objMajorAxesPen = new Pen(majorAxesPenColor, 2);
 

@@ -200,7 +200,11 @@ namespace PMNumDataPrep
 			}
 			
 			if (PMData.WellConfig.iOrientation == 1) { // vertical well
-				dBeta = (PMData.MaterialProperties.Well[iSubLayer].dDamagePerm/dEquivalentWidth);
+				if (dEquivalentWidth != 0) {
+					dBeta = (PMData.MaterialProperties.Well[iSubLayer].dDamagePerm/dEquivalentWidth);
+				} else {
+					dBeta = 0.0;
+				}
 				PMData.MaterialProperties.Well[iSubLayer].dDamagePermX = dXPerm* dBeta;
 				PMData.MaterialProperties.Well[iSubLayer].dDamagePermY = dYPerm* dBeta;
 				PMData.MaterialProperties.Well[iSubLayer].dDamagePermZ = dZPerm* dBeta;
@@ -387,12 +391,20 @@ namespace PMNumDataPrep
 				
 				dDipYPerm = dYPerm * Math.Cos(dAzimuth) * Math.Cos(dAzimuth) + dXPerm * Math.Sin(dAzimuth) * Math.Sin(dAzimuth);
 				dPolarPerm = dDipYPerm * Math.Cos(dCosPrincipalAlpha) * Math.Cos(dCosPrincipalAlpha) + dZPerm * Math.Sin(dCosPrincipalAlpha) * Math.Sin(dCosPrincipalAlpha);
-				dEllipseTilt = (dXPerm * dYPerm) / (dDipYPerm);
+				if (dDipYPerm == 0) {
+					dEllipseTilt = 0;
+				} else {
+					dEllipseTilt = (dXPerm * dYPerm) / (dDipYPerm);
+				}
 				dEquivalentWidth = Math.Sqrt(dPolarPerm * dEllipseTilt);
 			}
 			PMData.MaterialProperties.Well[iSubLayer].dMechSkin = (dEquivalentWidth / dDamagePerm - 1) * Math.Log(dr / dRw);
 			if (PMData.WellConfig.iOrientation == 1) {
-				dBeta = PMData.MaterialProperties.Well[iSubLayer].dDamagePerm / dEquivalentWidth;
+				if (dEquivalentWidth != 0) {
+					dBeta = PMData.MaterialProperties.Well[iSubLayer].dDamagePerm / dEquivalentWidth;
+				} else {
+					dBeta = 0.0;
+				}
 				PMData.MaterialProperties.Well[iSubLayer].dDamagePermX = dXPerm * dBeta;
 				PMData.MaterialProperties.Well[iSubLayer].dDamagePermY = dYPerm * dBeta;
 				PMData.MaterialProperties.Well[iSubLayer].dDamagePermZ = dZPerm * dBeta;

@@ -566,7 +566,11 @@ namespace PMNumDataPrep
                 if (bRemove)
                 {
                     RemoveLines(n);
+                    UpdateRegions(n);
+                    UpdateLines(n);
                     RemoveNodeFromAreaList(n);
+                    // the next node has moved into this slot: check it too
+                    n--;
                 }
             }
             return;
@@ -656,9 +660,9 @@ namespace PMNumDataPrep
                     }
                 }
             }
-            if (iLineCount == 0)
+            if (iLineCount < 2)
             {
-                System.Windows.Forms.MessageBox.Show(RTData.resManager.GetString("ST_PANMESH_RES_ERR_16"), szError, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                System.Windows.Forms.MessageBox.Show(RTData.resManager.GetString(iLineCount == 0 ? "ST_PANMESH_RES_ERR_16" : "ST_PANMESH_RES_ERR_18"), szError, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 bReturn = false;
                 return bReturn;
             }

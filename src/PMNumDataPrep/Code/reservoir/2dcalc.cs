@@ -639,7 +639,10 @@ namespace PMNumDataPrep
 						bRetVal = false;
 					break;
 				case 105:
-					bRetVal = true;
+					if(dr == DialogResult.Yes)
+						bRetVal = true;
+					else
+						bRetVal = false;
 					break;
 				default:
 					bRetVal = true;

@@ -249,6 +249,8 @@ namespace PMNumDataPrep
         {
             DPOINT op=null;
 
+            // work on a copy: the caller's point stays as it was
+            i = new DPOINT().op_Assign(i);
             op = new DPOINT();
             op.x = Math.Cos(a.z) * i.x - Math.Sin(a.z) * i.y;
             op.y = Math.Sin(a.z) * i.x + Math.Cos(a.z) * i.y;
@@ -389,7 +391,7 @@ namespace PMNumDataPrep
             //Now check damage zone size and draw accordingly
 
             dMaxRadius = GetMaxDamageRadius(ref v);
-            iDamageDrawingDiameter = GetObjectDrawingSize(dMaxRadius,minwell);
+            iDamageDrawingDiameter = GetObjectDrawingSize(2 * dMaxRadius,minwell);
             if(iDamageDrawingDiameter > minwell)
             {
                 DrawDamageZoneDC(hWnd,hDC,inc,azi);
@@ -623,6 +625,10 @@ namespace PMNumDataPrep
             {
                 DrawEllipseDC(hWnd, hDC, DrawingTools.objGreyDottedPen, PMData.WellConfig.dXPositionExit, PMData.WellConfig.dYPositionExit, dMajor, dr, dAngle, iSteps);
             }
+            if (!RTData.bUsingDirectDraw)
+            {
+                hDC.Dispose();
+            }
         }
 
         private void DrawEllipseDC(IntPtr hWnd,Graphics hDC,Pen objPen,double dXc,double dYc,double dMajorDim,double dMinorDim,double dAngle,int iSteps)
@@ -788,7 +794,7 @@ namespace PMNumDataPrep
             }
             if ((Error != null) && (Error.Length > 0))
             {
-                Error.Remove(0, Error.Length - 1);
+                Error.Remove(0, Error.Length);
             }
 
             Geometry = new PANMESH_GEOMETRY();

@@ -333,6 +333,7 @@ namespace PMNumDataPrep
             objFrmHelp = new CFrmHelp();
             objFrmHelp.SetHelpFilePath(strHelpPath);
             objFrmHelp.ShowDialog();
+            objFrmHelp.Dispose();
         }
         #endregion Private Methods
 

@@ -76,6 +76,7 @@ namespace PMNumDataPrep
         {
             int iNoOfSubLayersCol = 1;
             
+            bPopulatingDataGrid = true;
 
             dataGridView1.RowCount = 0;
             dataGridView1.ColumnCount = 7;
@@ -91,6 +92,8 @@ namespace PMNumDataPrep
 
             numericUpDown1.Value = Convert.ToDecimal(PMData.ResGeometry.iNumSubLayers);
             m_iNoOfSubLayersCol = PMData.ResGeometry.iNumSubLayers;
+
+            bPopulatingDataGrid = false;
         }
 
 
@@ -508,7 +511,7 @@ namespace PMNumDataPrep
 
             if (iCurrentColNum >= 6)
             {
-                Value = dCurrentVal.ToString("F");
+                Value = dCurrentVal.ToString("R");
                 double fValue = CUnitConversion.fValidateForDoubleValue(Value, 5);
                 // apply the thickness into selected col for all valid cells
 
@@ -551,7 +554,7 @@ namespace PMNumDataPrep
 
             if (iCurrentColNum == 4)
             {
-                Value = dCurrentZVal.ToString("F");
+                Value = dCurrentZVal.ToString("R");
                 double fValue = CUnitConversion.fValidateForDoubleValue(Value, 5);
 
                 // apply the z value into all valid cells
@@ -933,8 +936,9 @@ namespace PMNumDataPrep
             iSubLayerNum = 0;
             str = "";
 
-            double x = Convert.ToDouble(dataGridView1.Rows[iRowIndex].Cells["x"].Value);
-            double y = Convert.ToDouble(dataGridView1.Rows[iRowIndex].Cells["y"].Value);
+            double x, y;
+            double.TryParse(Convert.ToString(dataGridView1.Rows[iRowIndex].Cells["x"].Value), out x);
+            double.TryParse(Convert.ToString(dataGridView1.Rows[iRowIndex].Cells["y"].Value), out y);
             objC2DCalculation.ConvertFromSEtoNE(x, y, ref x, ref y);
             
             switch (iColIndex - 2)

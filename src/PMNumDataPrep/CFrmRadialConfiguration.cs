@@ -127,11 +127,11 @@ namespace PMNumDataPrep
             if (dRegionWidth >= 0)
             {
                 dCopyRegionWidths[RTData.iCurrentSubLayer] = dRegionWidth;
-            }
 
-            for (i = 0; i < 31; i++)
-            {                
-                this.dCopyRegionWidths[i] = dRegionWidth;
+                for (i = 0; i < 31; i++)
+                {                
+                    this.dCopyRegionWidths[i] = dRegionWidth;
+                }
             }
 
             PMData.ResGeometry.iNumRadialRegions = 1;

@@ -148,6 +148,30 @@ namespace PMNumDataPrep.Tests
             Assert.Equal(9, grid.ColumnCount);
         }
 
+        // Text that is no number in an x cell reads as 0, as it does in the z and thickness cells
+        [Fact]
+        public void NodeLayerTableReadsTextThatIsNoNumberAsZero()
+        {
+            Call(objCFrmMain, "tBtnNodeLayerConfig_Click", null, EventArgs.Empty);
+            var frm = Get<CFrmNodeLayerConfig>("objCFrmNodeLayerConfig");
+            DataGridView grid = frm.dataGridView1;
+            grid.Rows[1].Cells[2].Value = "abc";
+            Call(frm, "dataGridView1_CellEndEdit", grid, new DataGridViewCellEventArgs(2, 1));
+            Assert.Equal(0.0, PMData.ResGeometry.Area[1].x);
+        }
+
+        [Fact]
+        public void NodeLayerTableSetUpKeepsTheSubLayers()
+        {
+            Call(objCFrmMain, "tBtnNodeLayerConfig_Click", null, EventArgs.Empty);
+            var frm = Get<CFrmNodeLayerConfig>("objCFrmNodeLayerConfig");
+            frm.numericUpDown1.Value = 3;
+            frm.SetUpDataGrid();
+            Assert.Equal(3, PMData.ResGeometry.iNumSubLayers);
+            Assert.Equal(9, frm.dataGridView1.ColumnCount);
+            Assert.Equal(3m, frm.numericUpDown1.Value);
+        }
+
         [Fact]
         public void ModelScaleRescalesTheReservoir()
         {
@@ -173,6 +197,21 @@ namespace PMNumDataPrep.Tests
             Call(objCFrmMain, "tBtnRadialRegion_Click", null, EventArgs.Empty);
             Assert.Equal(2, PMData.ResGeometry.iNumRadialRegions);
             Assert.Equal(20.0, PMData.ResGeometry.dRegionWidths[0]);
+        }
+
+        [Fact]
+        public void NegativeRadialRegionWidthIsNotStored()
+        {
+            PMData.WellConfig.iOrientation = 0;
+            PMData.ResGeometry.dRegionWidths[0] = 20;
+            OnOpen<CFrmRadialConfiguration>(frm =>
+            {
+                Find<TextBox>(frm, "txtRadialRegion").Text = "-5";
+                Find<Button>(frm, "btnOK").PerformClick();
+            });
+            Call(objCFrmMain, "tBtnRadialRegion_Click", null, EventArgs.Empty);
+            Assert.Equal(20.0, PMData.ResGeometry.dRegionWidths[0]);
+            Assert.Equal(2, PMData.ResGeometry.iNumRadialRegions);
         }
 
         [Fact]

@@ -242,5 +242,75 @@ namespace PMNumDataPrep.Tests
 			Assert.Equal(0, PMData.ResGeometry.iNumNodes);
 			Assert.False(PMData.ResGeometry.bDrawn);
 		}
+
+		// A template listing 11 pairs of coincident nodes is read, keeping the first 10 pairs
+		[Fact]
+		public void TemplateWithElevenCoincidentNodePairsIsRead()
+		{
+			Assert.True(objCFileManager.SaveTemplateFile(PMData.WellConfig, PMData.ResGeometry, PMData.MaterialProperties,
+				PMData.ReservoirAreal, PMData.IFPlanes, false));
+			string szFile = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\Weatherford\PanSystem\data\SaveTemplateFile.ptl";
+			File.WriteAllText(szFile, File.ReadAllText(szFile).Replace("to be used\r\n0\r\n",
+				"to be used\r\n11\r\n" + new StringBuilder().Insert(0, "5 5\r\n", 11)));
+			string szModel = Model();
+
+			OpenWindow();
+			Assert.True(objCFileManager.ReadTemplateFile(szFile, 2));
+
+			Assert.Equal(szModel, Model());
+			Assert.Equal(10, RTData.iEliminatedNodes);
+		}
+
+		// Undo gives back the well's exit point and penetration length with the rest of the model
+		[Fact]
+		public void UndoGivesBackTheWellExit()
+		{
+			WELL_CONFIG W = PMData.WellConfig;
+			W.dXPositionExit = 30;
+			W.dYPositionExit = 35;
+			W.dZPositionExit = 8;
+			W.dPenetrationLength = 12;
+			Assert.True(objC2DCalculation.SaveCurrentModel());
+			W.dXPositionExit = W.dYPositionExit = W.dZPositionExit = W.dPenetrationLength = 0;
+			Assert.True(objC2DCalculation.SaveCurrentModel());
+
+			Assert.True(objC2DCalculation.GetLastModel());
+
+			W = PMData.WellConfig;
+			Assert.Equal("30 35 8 12", string.Join(" ", W.dXPositionExit, W.dYPositionExit, W.dZPositionExit, W.dPenetrationLength));
+		}
+
+		// The shape saved as the original (SaveRestoreReservoirShape) is given back by the restore after it is changed:
+		// an outline being drawn (nodes, no regions yet), its well, no-flow points, coincident nodes and view
+		[Fact]
+		public void RestoreGivesBackTheSavedShape()
+		{
+			OpenWindow();
+			PMData.ReservoirAreal.iNumRegions = 0;
+			PMData.ResGeometry.iNumNodes = 2;
+			PMData.ResGeometry.Area[1].x = 100;
+			PMData.WellConfig.dXPosition = 25;
+			PMData.WellConfig.iNumPerforations = 1;
+			PMData.WellConfig.perforations[0].dEnd = 10;
+			RTData.NoFlowCPs[0, 1] = 5;
+			RTData.iEliminatedNodes = 1;
+			RTData.iXAxisShift = 7;
+			objC2DCalculation.bVerticalMeshRefinement[0] = true;
+			objCFileManager.SaveRestoreReservoirShape((int)OriginalNewShape.ORIGINALSHAPE);
+
+			PMData.ResGeometry.iNumNodes = 3;
+			PMData.ResGeometry.Area[1].x = 60;		// node moved
+			PMData.WellConfig.dXPosition = 40;
+			PMData.WellConfig.perforations[0].dEnd = 20;
+			RTData.NoFlowCPs[0, 1] = 0;
+			RTData.iEliminatedNodes = 0;
+			RTData.iXAxisShift = 0;
+			objC2DCalculation.bVerticalMeshRefinement[0] = false;
+			objCFileManager.SaveRestoreReservoirShape((int)OriginalNewShape.NEWSHAPE);
+
+			Assert.Equal("2 100 25 10 5 1 7 True", string.Join(" ", PMData.ResGeometry.iNumNodes, PMData.ResGeometry.Area[1].x,
+				PMData.WellConfig.dXPosition, PMData.WellConfig.perforations[0].dEnd, RTData.NoFlowCPs[0, 1], RTData.iEliminatedNodes,
+				RTData.iXAxisShift, objC2DCalculation.bVerticalMeshRefinement[0]));
+		}
 	}
 }

@@ -47,6 +47,25 @@ namespace PMNumDataPrep.Tests
             Assert.NotEqual("", szError.ToString());
         }
 
+        // The message for a refused value shows its limits: lower only, upper only, both (title formats "%g", "%.7g")
+        [Fact]
+        public void RefusedValueMessageShowsTheLimits()
+        {
+            Assert.Equal("0 < p", szRefusedMessage(CUnitConversion.PRESSURE_UNIT, -10.0));
+            TITLE_DATA Porosity = CUnitConversion.bGetTitleData(CUnitConversion.POROSITY_UNIT);
+            Porosity.szExpFormat = "%.7g";
+            Assert.Equal("0 < phi <= 1", szRefusedMessage(CUnitConversion.POROSITY_UNIT, 1.2));
+            Porosity.iReserved1 = 0;
+            Assert.Equal("phi <= 1", szRefusedMessage(CUnitConversion.POROSITY_UNIT, 1.2));
+        }
+
+        static string szRefusedMessage(int iTitleID, double dValue)
+        {
+            var szError = new StringBuilder();
+            Assert.False(CUnitConversion.bValidateTitleValue(iTitleID, dValue, ref szError));
+            return szError.ToString().TrimEnd();
+        }
+
         [Fact]
         public void PartialTextReadsAsZero()
         {

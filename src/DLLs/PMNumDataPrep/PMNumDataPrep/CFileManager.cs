@@ -22,6 +22,13 @@ namespace PMNumDataPrep
 		private PMResData PMData;
 		private double dSTDAngle;
 		private static int[,] iNodeMap = new int[10, 2];
+		// the original shape kept by SaveRestoreReservoirShape from its save to its restore
+		private static WELL_CONFIG OriginalWellConfig = new WELL_CONFIG();
+		private static PANMESH_GEOMETRY OriginalResGeometry = new PANMESH_GEOMETRY();
+		private static RESERVOIR_AREAL_REGIONS OriginalReservoirAreal = new RESERVOIR_AREAL_REGIONS();
+		private static int[,] CopyiNodeMap = new int[10, 2];
+		private static int[,] CopyNoFlowCPs;
+		private static bool[] bValue = new bool[31];
 		private bool bV2_5PanMesh;
 
 		public string strTemplateFileName;
@@ -440,6 +447,7 @@ namespace PMNumDataPrep
 				if (File.Exists(RTData.szMapFileName))
 				{
 					RTData.bMapPorted = true;
+					RTData.objMapBitmap?.Dispose();
 					RTData.objMapBitmap = new Bitmap(RTData.szMapFileName);
 					RTData.bMapCoordsInit = true;
 					RTData.bMapRedo = true;
@@ -458,6 +466,7 @@ namespace PMNumDataPrep
 					{
 						RTData.szMapFileName = dlgJPEGMine.FileName;
 						RTData.bMapPorted = true;
+						RTData.objMapBitmap?.Dispose();
 						RTData.objMapBitmap = new Bitmap(RTData.szMapFileName);
 						RTData.bMapCoordsInit = true;
 						RTData.bMapRedo = true;
@@ -509,6 +518,7 @@ namespace PMNumDataPrep
 				if (File.Exists(RTData.szMapFileName))
 				{
 					RTData.bMapPorted = true;
+					RTData.objMapBitmap?.Dispose();
 					RTData.objMapBitmap = new Bitmap(RTData.szMapFileName);
 					RTData.bMapCoordsInit = true;
 					RTData.bMapRedo = true;
@@ -527,6 +537,7 @@ namespace PMNumDataPrep
 					{
 						RTData.szMapFileName = dlgJPEGMine.FileName;
 						RTData.bMapPorted = true;
+						RTData.objMapBitmap?.Dispose();
 						RTData.objMapBitmap = new Bitmap(RTData.szMapFileName);
 						RTData.bMapCoordsInit = true;
 						RTData.bMapRedo = true;
@@ -1301,7 +1312,7 @@ namespace PMNumDataPrep
 					{
 						strLineTokens = bfScan(szStrLine,ref length);
 					} //EOF if
-					if ((strLineTokens != null)&&(length == 2))
+					if ((iCount < 10)&&(strLineTokens != null)&&(length == 2))
 					{
 						iNodeMap[iCount, 0] = CUnitConversion.ConvertStringToInt(strLineTokens[0]);
 						iNodeMap[iCount, 1] = CUnitConversion.ConvertStringToInt(strLineTokens[1]);
@@ -2765,12 +2776,9 @@ namespace PMNumDataPrep
 		public void SaveRestoreReservoirShape(int iMode)
 		{
 			int j;
-			bool[] bValue = null;
-			WELL_CONFIG OriginalWellConfig = null, NewWellConfig = null, WellConfig1 = null;
-			PANMESH_GEOMETRY OriginalResGeometry = null, NewResGeometry = null, ResGeometry1 = null;
-			RESERVOIR_AREAL_REGIONS OriginalReservoirAreal = null, NewReservoirAreal = null, ReservoirAreal1 = null;
-			int[,] CopyiNodeMap = null;
-			int[,] CopyNoFlowCPs = null;
+			WELL_CONFIG NewWellConfig = null, WellConfig1 = null;
+			PANMESH_GEOMETRY NewResGeometry = null, ResGeometry1 = null;
+			RESERVOIR_AREAL_REGIONS NewReservoirAreal = null, ReservoirAreal1 = null;
 
 			ResGeometry1 = OriginalResGeometry;
 			NewResGeometry = PMData.ResGeometry;
@@ -2797,6 +2805,7 @@ namespace PMNumDataPrep
 				Module1.z_RTData_dYMin = RTData.dYMin;
 				Module1.z_RTData_dYMax = RTData.dYMax;
 				Module1.z_RTData_bUsingMap = RTData.bUsingMap;
+				CopyNoFlowCPs = new int[RTData.iCurrentMaxLines, 12];
 				for (int i = 0; i < RTData.iCurrentMaxLines; i++)
 				{
 					for (j = 0; j < 12; j++) //Case 4526
@@ -2926,7 +2935,7 @@ namespace PMNumDataPrep
 			NewResGeometry.iNumNodes = ResGeometry1.iNumNodes;
 			for (int i = 0; i < ResGeometry1.iNumNodes;i++) //Case 4526
 			{
-				NewResGeometry.Area[i] = ResGeometry1.Area[i];
+				NewResGeometry.Area[i].op_Assign(ResGeometry1.Area[i]);
 			} //EOF for
 			NewResGeometry.iDirection = ResGeometry1.iDirection;
 			NewResGeometry.bDrawn = ResGeometry1.bDrawn;
@@ -2948,7 +2957,7 @@ namespace PMNumDataPrep
 				NewResGeometry.ArealConfig.Lines[i].iNumControlPoints = ResGeometry1.ArealConfig.Lines[i].iNumControlPoints;
 				for (j = 0; j < NewResGeometry.ArealConfig.Lines[i].iNumControlPoints ; j++)
 				{
-					NewResGeometry.ArealConfig.Lines[i].ControlPoints[j] = ResGeometry1.ArealConfig.Lines[i].ControlPoints[j];
+					NewResGeometry.ArealConfig.Lines[i].ControlPoints[j].op_Assign(ResGeometry1.ArealConfig.Lines[i].ControlPoints[j]);
 				} //EOF for
 				for (j = 0; j < 11 ; j++) //Case 4526
 				{
@@ -2967,7 +2976,7 @@ namespace PMNumDataPrep
 			NewWellConfig.iNumPerforations = WellConfig1.iNumPerforations;
 			for (int i = 0;i < NewWellConfig.iNumPerforations;i++) //Case 4526
 			{
-				NewWellConfig.perforations[i] = WellConfig1.perforations[i];
+				NewWellConfig.perforations[i].op_Assign(WellConfig1.perforations[i]);
 			} //EOF for
 			NewWellConfig.iXPosition = WellConfig1.iXPosition;
 			NewWellConfig.iYPosition = WellConfig1.iYPosition;

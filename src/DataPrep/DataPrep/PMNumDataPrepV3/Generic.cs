@@ -602,6 +602,10 @@ namespace PMNumDataPrep
             dXPosition = otherWellConfig.dXPosition;
             dYPosition = otherWellConfig.dYPosition;
             dZPosition = otherWellConfig.dZPosition;
+            dXPositionExit = otherWellConfig.dXPositionExit;
+            dYPositionExit = otherWellConfig.dYPositionExit;
+            dZPositionExit = otherWellConfig.dZPositionExit;
+            dPenetrationLength = otherWellConfig.dPenetrationLength;
             dCompletionsOffset = otherWellConfig.dCompletionsOffset;
             dDeviation = otherWellConfig.dDeviation;
             dDip = otherWellConfig.dDip;

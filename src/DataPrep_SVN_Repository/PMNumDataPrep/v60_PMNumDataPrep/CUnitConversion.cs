@@ -362,6 +362,20 @@ namespace PMNumDataPrep
         }
 
 
+        // The .NET format item {iArg:...} of a title's C-style format spec, as DisplayParameterValue turns it
+        private static string szFormatItem(string szExpFormat, int iArg)
+        {
+            if (szExpFormat == "%.7g")
+            {
+                return "{" + iArg + ":g7}";
+            }
+            else if (szExpFormat == "%.4e")
+            {
+                return "{" + iArg + ":e4}";
+            }
+            return "{" + iArg + ":g6}";
+        }
+
         //************************************************************/
         //* FUNCTION: BOOL bValidateTitleValue  															
         //*Validates the double against the allowable title values in
@@ -372,13 +386,9 @@ namespace PMNumDataPrep
         {
             string szErrorMsg;
             TITLE_DATA TitleData = null;
-            string[] szParse;
-            string szParseIn;
 
             TitleData = null;
             szErrorMsg = null;
-            szParseIn = null;
-            szParse = null;
 
             var dMin = 0.000000009999999939225290;
 
@@ -439,7 +449,7 @@ namespace PMNumDataPrep
                     if (TitleData.iReserved1 != 0 && TitleData.iReserved2 == 0)
                     {
                         szErrorMsg = "";
-                        szErrorMsg += TitleData.szExpFormat;
+                        szErrorMsg += szFormatItem(TitleData.szExpFormat, 0);
                         if (TitleData.dShift + 1.0 < dMin && TitleData.dMultiply + 1.0 < dMin)
                         {
                             if (TitleData.iReserved1 == 1)
@@ -495,7 +505,7 @@ namespace PMNumDataPrep
                                 szErrorMsg += " <= ";
                             }
                         }
-                        szErrorMsg += TitleData.szExpFormat;
+                        szErrorMsg += szFormatItem(TitleData.szExpFormat, 0);
 
                         szError.Append(string.Format(szErrorMsg, fDisplayUpper));
                         szError.Append(Environment.NewLine);
@@ -504,20 +514,7 @@ namespace PMNumDataPrep
                     {
                         szErrorMsg = "";
 
-                        szParseIn = TitleData.szExpFormat;
-
-                        szParse = szParseIn.Split('%');
-
-                        if (szParse.Length > 2)
-                        {
-                            szParse = szParse[1].Split(new char[0]);
-
-                            szErrorMsg += szParse[2] + szParse[1];
-                        }
-                        else
-                        {
-                            szErrorMsg += "{0:" + szParse[1] + "}";
-                        }
+                        szErrorMsg += szFormatItem(TitleData.szExpFormat, 0);
                         if (TitleData.dShift + 1.0 < dMin && TitleData.dMultiply + 1.0 < dMin)
                         {
                             if (TitleData.iReserved1 == 1)
@@ -559,10 +556,7 @@ namespace PMNumDataPrep
                             }
                         }
 
-                        szParseIn = TitleData.szExpFormat;
-                        szParse = szParseIn.Split('%');
-
-                        szErrorMsg = szErrorMsg + "{1:" + szParse[1] + "}";
+                        szErrorMsg = szErrorMsg + szFormatItem(TitleData.szExpFormat, 1);
                         szError.Append(string.Format(szErrorMsg, fDisplayLower, fDisplayUpper));
                         szError.Append(Environment.NewLine);
                     }

@@ -286,7 +286,6 @@ namespace PMNumDataPrep.Tests
 		public void RestoreGivesBackTheSavedShape()
 		{
 			OpenWindow();
-			PMData.ReservoirAreal.iNumRegions = 0;
 			PMData.ResGeometry.iNumNodes = 2;
 			PMData.ResGeometry.Area[1].x = 100;
 			PMData.WellConfig.dXPosition = 25;

@@ -19,24 +19,24 @@ namespace PMNumDataPrep
 			int  iLine;
 			int  iRegion;
 
-			if (PMData.ReservoirAreal.Regions != null) 
-				PMData.ReservoirAreal.Regions = null;
+			if (ReservoirAreal.Regions != null) 
+				ReservoirAreal.Regions = null;
 
-			PMData.ReservoirAreal.Regions = new RESERVOIR_REGION[RTData.iCurrentMaxRegions];
+			ReservoirAreal.Regions = new RESERVOIR_REGION[RTData.iCurrentMaxRegions];
 			for (iRegion = 0; iRegion < RTData.iCurrentMaxRegions; iRegion++) 
-				PMData.ReservoirAreal.Regions[iRegion] = new RESERVOIR_REGION();
+				ReservoirAreal.Regions[iRegion] = new RESERVOIR_REGION();
 		
-			if (PMData.ReservoirAreal.Regions == null) {
+			if (ReservoirAreal.Regions == null) {
 				return false;
 			}
 		
-			if (PMData.ResGeometry.ArealConfig.Lines != null) 
-				PMData.ResGeometry.ArealConfig.Lines = null;
-			PMData.ResGeometry.ArealConfig.Lines = new AREAL_LINE[RTData.iCurrentMaxLines];
+			if (ResGeometry.ArealConfig.Lines != null) 
+				ResGeometry.ArealConfig.Lines = null;
+			ResGeometry.ArealConfig.Lines = new AREAL_LINE[RTData.iCurrentMaxLines];
 			for (iLine = 0; iLine < RTData.iCurrentMaxLines; iLine++) {
-				PMData.ResGeometry.ArealConfig.Lines[iLine] = new AREAL_LINE();
+				ResGeometry.ArealConfig.Lines[iLine] = new AREAL_LINE();
 			}
-			if (PMData.ResGeometry.ArealConfig.Lines == null) {
+			if (ResGeometry.ArealConfig.Lines == null) {
 				return false;
 			}
 			return true;

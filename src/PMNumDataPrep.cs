@@ -30,11 +30,19 @@ namespace PMNumDataPrep
 			Rectangle gr = ReservoirPanel.Bounds;
 			Rectangle bb = ReservoirPanel.Bounds;
 
+			// Release the temporary graphic and bitmap of the previous move
+			if (objTempHdc != null)
+			{
+				objTempHdc.Dispose();
+				objTempBitmap.Dispose();
+			}
+
 			// Create the temporary bitmap
-			objC2DCalculation.objTempBitmap = new Bitmap(bb.Width, gr.Height, PixelFormat.Format32bppArgb);
+			objTempBitmap = new Bitmap(bb.Width, gr.Height, PixelFormat.Format32bppArgb);
+			objC2DCalculation.objTempBitmap = objTempBitmap;
 
 			// Create a new graphic based on the temporary bitmap
-			objTempHdc = Graphics.FromImage(objC2DCalculation.objTempBitmap);
+			objTempHdc = Graphics.FromImage(objTempBitmap);
 			
 			// Copy the existing image to it
 			objTempHdc.DrawImage(objC2DCalculation.objBitmap, 0, 0);
@@ -554,6 +562,7 @@ namespace PMNumDataPrep
 				RTData.iCurrentLine = i;
 				objCFrmRegionDelete = new CFrmRegionDelete(objC2DCalculation,RTData, PMData);
 				objCFrmRegionDelete.ShowDialog(this);
+				objCFrmRegionDelete.Dispose();
 
 			}
 			else
@@ -614,6 +623,7 @@ namespace PMNumDataPrep
 				// If the object being selected is an edge
 				objCFrmBoundaryParamaterConfig = new CFrmBoundaryParamaterConfig(RTData, PMData);
 				objCFrmBoundaryParamaterConfig.ShowDialog(this);
+				objCFrmBoundaryParamaterConfig.Dispose();
 
 				// If the data grid has been newly extended we will need to update all of the underlying parameter arrays for the new layer
 				// but DON'T DO THIS UNTIL THE LAYER DATA GRID SHOWS WE NEED TO !!
@@ -1017,8 +1027,10 @@ namespace PMNumDataPrep
 
 			if(RTData.bElevation == b )
 			{
-				fenzi = new Bitmap(PM3DViewer.Dump3DScreen());
+				using (Bitmap obj3DScreen = PM3DViewer.Dump3DScreen())
+					fenzi = new Bitmap(obj3DScreen);
 				e.Graphics.DrawImage(fenzi, e.MarginBounds.Left, e.MarginBounds.Top, e.MarginBounds.Width, e.MarginBounds.Height);
+				fenzi.Dispose();
 			}
 			else // print 2D
 			{
@@ -1032,6 +1044,8 @@ namespace PMNumDataPrep
 					objKeyWindow.DrawAnnotWnd(myGraphics);	
 				}
 				e.Graphics.DrawImage(TempBitmap, e.MarginBounds.Left, e.MarginBounds.Top, e.MarginBounds.Width, e.MarginBounds.Height);
+				myGraphics.Dispose();
+				TempBitmap.Dispose();
 				objC2DCalculation.bPrinting = false;
 
 

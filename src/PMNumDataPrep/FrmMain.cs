@@ -471,7 +471,7 @@ namespace PMNumDataPrep
                 objC2DCalculation.dSnapGridSpacing = Math.Abs(objC2DCalculation.dSnapGridSpacing);
 
                 // Reset to correct
-                szEntry = CUnitConversion.DisplayStringValue((int)PanSysData.DialogItems.SNAP_GRID, dOldSpacing);
+                szEntry = CUnitConversion.DisplayStringValue((int)PanSysData.DialogItems.SNAP_GRID, objC2DCalculation.dSnapGridSpacing);
 
                 // Update Code                
                 txtSnapGridSpacing.Text = szEntry;
@@ -891,6 +891,7 @@ namespace PMNumDataPrep
                     {
                         objCFrmRadialConfiguration = new CFrmRadialConfiguration(objC2DCalculation, RTData, PMData);                                               
                         objCFrmRadialConfiguration.ShowDialog(this);                        
+                        objCFrmRadialConfiguration.Dispose();
                     }
                 }
                 else if (Node.FullPath.Contains(RTData.resManager.GetString("ST_WELL_CONFIG")))
@@ -1089,7 +1090,7 @@ namespace PMNumDataPrep
                     if (String.IsNullOrEmpty(item.ToolTipText) == false)
                     {
                         szReturn = null;
-                        szReturn = CUnitConversion.szLoadString(item.Name + ".Text", strBaseName, objAssembly);
+                        szReturn = CUnitConversion.szLoadString(item.Name + ".ToolTipText", strBaseName, objAssembly);
                         if (szReturn != null)
                             item.ToolTipText = szReturn;
                     }

@@ -263,6 +263,79 @@ namespace PMNumDataPrep.Tests
             Assert.Equal(1, Get<TreeView>("tvModelCheck").Nodes[0].ImageIndex);
         }
 
+        // A region of fewer than three nodes (as a read model may hold) gets no convexity entry; the next region still gets its own
+        [Fact]
+        public void ConvexityCheckListsRegionsAfterOneOfTooFewNodes()
+        {
+            LineDrawnAcrossReservoirSplitsIt();
+            PMData.ReservoirAreal.Regions[0].iNumNodes = 2;
+            Get<TabControl>("tbCtlPanMesh").SelectedIndex = 4;
+            TreeNode tnConvexity = Get<TreeView>("tvModelCheck").Nodes[0].Nodes[1];
+            Assert.Equal(string.Format(CFrmMain.RTData.resManager.GetString("ST_REGION_NUM"), 2), ((TreeNode)Assert.Single(tnConvexity.Nodes)).Text);
+        }
+
+        // Gas FVF (ft3/scf) and viscosity are checked against the gas unit titles, not the oil ones (here oil FVF must exceed 0.5 RB/STB)
+        [Fact]
+        public void GasMaterialsAreCheckedInGasUnits()
+        {
+            CUnitConversion.bGetTitleData(CUnitConversion.FOURTH_FVF_UNIT).dLower = 0.5;
+            Model();
+            TabControl tbCtl = Get<TabControl>("tbCtlPanMesh");
+            tbCtl.SelectedIndex = 2;
+            Get<RadioButton>("rdGas").Checked = true;
+            Get<TextBox>("txtFVFEDIT").Text = "0.0035";
+            Get<TextBox>("txtVISCOSITYEDIT").Text = "0.02";
+            tbCtl.SelectedIndex = 4;
+            TreeNode tnRegion = Get<TreeView>("tvModelCheck").Nodes[2].Nodes[0].Nodes[0];
+            Assert.DoesNotContain(CFrmMain.RTData.resManager.GetString("ST_PANMESH_MAT_ERR_5"), tnRegion.ToolTipText);
+        }
+
+        // Each move of a zoom drag releases the graphic (and bitmap) of the move before
+        [Fact]
+        public void ZoomDragReleasesTheTemporaryGraphicOfEachMove()
+        {
+            Rectangle();
+            Get<ToolStripButton>("tBtnZoom").PerformClick();
+            Mouse("MouseDown", 100, 100);
+            Mouse("MouseMove", 150, 150);
+            Graphics gFirst = Get<Graphics>("objTempHdc");
+            Mouse("MouseMove", 200, 200);
+            Assert.Throws<ArgumentException>(() => gFirst.DpiX);
+            Mouse("MouseUp", 200, 200);
+        }
+
+        // A file that is not an image, picked in the Open dialog, is refused with a message; the import button comes back
+        [Fact]
+        public void UnreadableMapImageIsRefused()
+        {
+            File.WriteAllText(szPageFolder + "map.jpg", "not an image");
+            using (var tmrAnswer = new Timer { Interval = 20 })
+            {
+                tmrAnswer.Tick += delegate
+                {
+                    foreach (Form frm in Application.OpenForms)
+                        if (frm.Modal)
+                        {
+                            Control[] Controls = new Control[frm.Controls.Count];
+                            frm.Controls.CopyTo(Controls, 0);
+                            ComboBox cbFileName = (ComboBox)Array.Find(Controls, c => c.GetType() == typeof(ComboBox) && c.Text == "");
+                            if (cbFileName == null)
+                                frm.Close();    // the message
+                            else
+                            {
+                                cbFileName.Text = szPageFolder + "map.jpg";
+                                ((Button)Array.Find(Controls, c => c is Button && c.Text == "Open")).PerformClick();
+                            }
+                            break;
+                        }
+                };
+                tmrAnswer.Start();
+                frmMain.ImportMapImage();
+            }
+            Assert.True(Get<ToolStripButton>("tBtnImportImage").Enabled);
+            Assert.Null(CFrmMain.RTData.objMapBitmap);
+        }
+
         [Fact]
         public void OkWritesFilesAndHandsBackData()
         {

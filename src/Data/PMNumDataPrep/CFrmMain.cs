@@ -39,7 +39,7 @@ namespace PMNumDataPrep
         /// </summary>
         private bool DisplayModelCheck()
         {
-            ImageList pImgList = null;
+            ImageList pImgList = null, pOldImgList = null;
             System.ComponentModel.ComponentResourceManager pResourceManager = null;
             Image pTickImg = null, pCrossImg = null, pWarningImg = null;
             bool bResGeomOk, bWellConfOk, bMatPropOk, bReturnValue;
@@ -62,7 +62,12 @@ namespace PMNumDataPrep
             pImgList.Images.Add(pCrossImg);
             pImgList.Images.Add(pWarningImg);
 
+            pOldImgList = tvModelCheck.ImageList;
             tvModelCheck.ImageList = pImgList;
+            if (pOldImgList != null)
+            {
+                pOldImgList.Dispose();
+            }
 
             tvModelCheck.Nodes.Clear();
             int iResGeomNode, iWellConfigNode, iMaterialPropNode;
@@ -443,6 +448,7 @@ namespace PMNumDataPrep
             int iCurrentPoint;
             string RegionFailed = string.Empty;
             int iRegionNum;
+            int iRegionNode;
 
             DPOINT s1 = null;
             DPOINT e = null;
@@ -569,19 +575,19 @@ namespace PMNumDataPrep
                     iRegionNum = iLoop+1;    
                 }
                 strRegionNum = string.Format(RTData.resManager.GetString("ST_REGION_NUM"), iRegionNum);
-                pConvexityNodex.Nodes.Add(new TreeNode(strRegionNum));
+                iRegionNode = pConvexityNodex.Nodes.Add(new TreeNode(strRegionNum));
                 if (bIsConvex)
                 {
-                    pConvexityNodex.Nodes[iLoop].ImageIndex = 0;
-                    pConvexityNodex.Nodes[iLoop].SelectedImageIndex = 0;
-                    pConvexityNodex.Nodes[iLoop].ToolTipText = string.Format(RTData.resManager.GetString("ST_REGION_CONVEX"));
+                    pConvexityNodex.Nodes[iRegionNode].ImageIndex = 0;
+                    pConvexityNodex.Nodes[iRegionNode].SelectedImageIndex = 0;
+                    pConvexityNodex.Nodes[iRegionNode].ToolTipText = string.Format(RTData.resManager.GetString("ST_REGION_CONVEX"));
                 }
                 else
                 {
-                    pConvexityNodex.Nodes[iLoop].ImageIndex = 1;
-                    pConvexityNodex.Nodes[iLoop].SelectedImageIndex = 1;                    
+                    pConvexityNodex.Nodes[iRegionNode].ImageIndex = 1;
+                    pConvexityNodex.Nodes[iRegionNode].SelectedImageIndex = 1;                    
                         
-                        pConvexityNodex.Nodes[iLoop].ToolTipText = RegionFailed + Environment.NewLine + Environment.NewLine + RTData.resManager.GetString("ST_OPEN_RES_GEO");
+                        pConvexityNodex.Nodes[iRegionNode].ToolTipText = RegionFailed + Environment.NewLine + Environment.NewLine + RTData.resManager.GetString("ST_OPEN_RES_GEO");
                     
                 }
             }

@@ -535,6 +535,7 @@ namespace PMNumDataPrep
                         RTData.iCurrentNode = objC2DCalculation.iSelectedEdge;
                         CFrmBoundaryParamaterConfig objCFrmBoundaryParamaterConfig = new CFrmBoundaryParamaterConfig(RTData, PMData);
                         objCFrmBoundaryParamaterConfig.ShowDialog(this);
+                        objCFrmBoundaryParamaterConfig.Dispose();
                         objCFrmNodeLayerConfig.Update(true, 0, 0);
                         objCFrmNodeLayerConfig.Refresh();
                         ReservoirPanel.Refresh();
@@ -576,6 +577,7 @@ namespace PMNumDataPrep
                         RTData.iCurrentLine = objC2DCalculation.iSelectedLine;
                         CFrmRegionDelete objCFrmRegionDelete = new CFrmRegionDelete(objC2DCalculation, RTData, PMData);
                         objCFrmRegionDelete.ShowDialog(this);
+                        objCFrmRegionDelete.Dispose();
 
                         objCFrmNodeLayerConfig.Update(true, 0, 0);
                         objCFrmNodeLayerConfig.Refresh();
@@ -658,6 +660,7 @@ namespace PMNumDataPrep
                 this.PreChangeShape.CopyModelTo(PMData);
                 objC2DCalculation.DoPaint();
             }
+            objCFrmInternalNoFlow.Dispose();
            }
     }
 }

@@ -105,6 +105,7 @@ namespace PMNumDataPrep
         public static PMRegistryData PMRegData;
         private Bitmap objTempBitmap;
         private Graphics objTempHdc;
+        private Cursor objResourceCursor;
         public CFrmMapCoordinates objCFrmMapCoordinates;
         private CFrmAnnonateWindow objKeyWindow;
         private int iCurrentHelpid;

@@ -261,6 +261,7 @@ namespace PMNumDataPrep
 		
 			hlp.SetHelpFilePath(strHelpPath);
 			hlp.ShowDialog();
+			hlp.Dispose();
 		}
 
     }

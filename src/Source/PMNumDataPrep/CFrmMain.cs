@@ -435,14 +435,14 @@ namespace PMNumDataPrep
                     {
                         if (iMaxLayerNumAffected == -1)
                         {
-                            pWellPositionNode.ToolTipText = RTData.resManager.GetString("ST_PANMESH_WELLPOS_ERR3A") +
-                                                            Environment.NewLine + System.Environment.NewLine;
+                            pWellPositionNode.ToolTipText += RTData.resManager.GetString("ST_PANMESH_WELLPOS_ERR3A") +
+                                                             Environment.NewLine + System.Environment.NewLine;
                         }
                         else
                         {
-                            pWellPositionNode.ToolTipText = String.Format(RTData.resManager.GetString("ST_PANMESH_WELLPOS_ERR3B"),
-                                                                          iMaxLayerNumAffected + 1) +
-                                                            Environment.NewLine + System.Environment.NewLine;
+                            pWellPositionNode.ToolTipText += String.Format(RTData.resManager.GetString("ST_PANMESH_WELLPOS_ERR3B"),
+                                                                           iMaxLayerNumAffected + 1) +
+                                                             Environment.NewLine + System.Environment.NewLine;
                         }
                     }
                 }

@@ -483,7 +483,7 @@ namespace PMNumDataPrep
 				if (objC2DCalculation.iMouseMode == CPublic.Mouse_Draw)
 				{
 					s = assembly.GetManifestResourceStream("Pen.cur");
-					ReservoirPanel.Cursor = new System.Windows.Forms.Cursor(s);
+					SetResourceCursor(s);
 				}
 				else if (objC2DCalculation.iMouseMode == CPublic.Mouse_Select)
 				{
@@ -492,28 +492,28 @@ namespace PMNumDataPrep
 				else if (objC2DCalculation.iMouseMode == CPublic.Mouse_Move)
 				{
 					s = assembly.GetManifestResourceStream("Move.cur");
-					ReservoirPanel.Cursor = new System.Windows.Forms.Cursor(s);
+					SetResourceCursor(s);
 				}
 				else if (objC2DCalculation.iMouseMode == CPublic.Mouse_Zoom)
 				{
 					s = assembly.GetManifestResourceStream("zoom2.cur");
-					ReservoirPanel.Cursor = new System.Windows.Forms.Cursor(s);
+					SetResourceCursor(s);
 				}
 				else if (objC2DCalculation.iMouseMode == CPublic.Mouse_Pan)
 				{
 					s = assembly.GetManifestResourceStream("Pan.cur");
-					ReservoirPanel.Cursor = new System.Windows.Forms.Cursor(s);
+					SetResourceCursor(s);
 				}
 
 				if (RTData.bPanning)
 				{
 					s = assembly.GetManifestResourceStream("Pan.cur");
-					ReservoirPanel.Cursor = new System.Windows.Forms.Cursor(s);
+					SetResourceCursor(s);
 				}
 				else if (RTData.bZooming)
 				{
 					s = assembly.GetManifestResourceStream("zoom2.cur");
-					ReservoirPanel.Cursor = new System.Windows.Forms.Cursor(s);
+					SetResourceCursor(s);
 				}
 			}
 		}
@@ -539,7 +539,7 @@ namespace PMNumDataPrep
 				tBtnDraw.Checked = true;
 
 				s = assembly.GetManifestResourceStream("Pen.cur");
-				ReservoirPanel.Cursor = new System.Windows.Forms.Cursor(s);
+				SetResourceCursor(s);
 
 				if (objC2DCalculation.bCanBackSpace)
 				{
@@ -573,7 +573,7 @@ namespace PMNumDataPrep
 				tBtnMove.Checked = true;
 
 				s = assembly.GetManifestResourceStream("Move.cur");
-				ReservoirPanel.Cursor = new System.Windows.Forms.Cursor(s);
+				SetResourceCursor(s);
 				lblHints.Text = string.Format("Mode: Move well bore, node, line, or reservoir (CTRL + Move Node)");
 
 				if (!RTData.bMapCoordsInit && RTData.bShowMap == bQuick)
@@ -586,7 +586,7 @@ namespace PMNumDataPrep
 				tBtnZoom.Checked = true;
 
 				s = assembly.GetManifestResourceStream("zoom2.cur");
-				ReservoirPanel.Cursor = new System.Windows.Forms.Cursor(s);
+				SetResourceCursor(s);
 				lblHints.Text = string.Format("Mode: Zoom (Left button down & drag)");
 			}
 			else if (objC2DCalculation.iMouseMode == CPublic.Mouse_Pan)
@@ -594,7 +594,7 @@ namespace PMNumDataPrep
 				tBtnPan.Checked = true;
 
 				s = assembly.GetManifestResourceStream("Pan.cur");
-				ReservoirPanel.Cursor = new System.Windows.Forms.Cursor(s);
+				SetResourceCursor(s);
 
 				lblHints.Text = string.Format("Mode: Pan (Left button down & drag)");
 			}
@@ -602,7 +602,20 @@ namespace PMNumDataPrep
 			if (RTData.bPanning)
 			{
 				s = assembly.GetManifestResourceStream("Pan.cur");
-				ReservoirPanel.Cursor = new System.Windows.Forms.Cursor(s);
+				SetResourceCursor(s);
+			}
+		}
+
+		// Shows on the panel the cursor read from a resource stream, and releases the one read before it
+		private void SetResourceCursor(Stream s)
+		{
+			Cursor objOldCursor = objResourceCursor;
+			objResourceCursor = new System.Windows.Forms.Cursor(s);
+			ReservoirPanel.Cursor = objResourceCursor;
+			s.Dispose();
+			if (objOldCursor != null)
+			{
+				objOldCursor.Dispose();
 			}
 		}
 

@@ -151,7 +151,7 @@ namespace PMNumDataPrep
 
             }
 
-            if (!CUnitConversion.bValidateTitleValue(CUnitConversion.FOURTH_FVF_UNIT, pMaterial.dFVF, ref sMessage))
+            if (!CUnitConversion.bValidateTitleValue(RTData.iFluidType == RTData.OIL ? CUnitConversion.FOURTH_FVF_UNIT : CUnitConversion.THIRD_FVF_UNIT, pMaterial.dFVF, ref sMessage))
             {
                 bCheckValue = true;
                 sMessage.Append(RTData.resManager.GetString("ST_PANMESH_MAT_ERR_5"));
@@ -159,7 +159,7 @@ namespace PMNumDataPrep
                 sMessage.Append(Environment.NewLine);
             }
 
-            if (!CUnitConversion.bValidateTitleValue(CUnitConversion.THIRD_VISCOSITY_UNIT, pMaterial.dViscosity, ref sMessage))
+            if (!CUnitConversion.bValidateTitleValue(RTData.iFluidType == RTData.OIL ? CUnitConversion.THIRD_VISCOSITY_UNIT : CUnitConversion.FOURTH_VISCOSITY_UNIT, pMaterial.dViscosity, ref sMessage))
             {
                 bCheckValue = true;
                 sMessage.Append(RTData.resManager.GetString("ST_PANMESH_MAT_ERR_6"));

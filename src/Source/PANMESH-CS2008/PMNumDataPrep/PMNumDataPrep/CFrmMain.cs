@@ -134,6 +134,7 @@ namespace PMNumDataPrep
         public void ImportMapImage()
         {
             System.Windows.Forms.OpenFileDialog dlgOpenFile = null;
+            System.Drawing.Bitmap objNewMapBitmap = null;
             tBtnImportImage.Enabled = false;
             Rectangle rScreen;
             Rectangle rNewScreen;
@@ -142,9 +143,26 @@ namespace PMNumDataPrep
             dlgOpenFile = new System.Windows.Forms.OpenFileDialog();
             dlgOpenFile.Filter = "JPEG File(*.jpg)|*.jpg|GIF File(*.gif)|*.gif|Dib FIle(*.bmp)|*.bmp|TIFF File(*.tif)|*.tif";
 
+            // Read the image before the current map is cleared: a file that is not a readable image leaves it as it is
             if (dlgOpenFile.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
+                try
+                {
+                    objNewMapBitmap = new System.Drawing.Bitmap(dlgOpenFile.FileName);
+                }
+                catch (ArgumentException ex)
+                {
+                    CExceptionHandler.ShowErrors(ex);
+                }
+            }
+
+            if (objNewMapBitmap != null)
+            {
                 SwitchTo2D();
+                if (RTData.objMapBitmap != null)
+                {
+                    RTData.objMapBitmap.Dispose();
+                }
                 RTData.objMapBitmap = null; //Clear our bitmap.
                 RTData.bShowMap = false;
                 RTData.bMapPorted = false;
@@ -158,7 +176,7 @@ namespace PMNumDataPrep
 
                 objCFrmMapCoordinates = new CFrmMapCoordinates(objC2DCalculation, RTData, PMData);
                 RTData.szMapFileName = dlgOpenFile.FileName;
-                RTData.objMapBitmap = new System.Drawing.Bitmap(RTData.szMapFileName);
+                RTData.objMapBitmap = objNewMapBitmap;
                 RTData.bShowMap = true;
 
                 objC2DCalculation.BMP_WOriginX = 0; //Set the Origin and scale to a known state.
@@ -193,6 +211,7 @@ namespace PMNumDataPrep
                 ReservoirPanel.Refresh();
                 OpenCFrmReviewMsgBox();
             }
+            dlgOpenFile.Dispose();
 
             objC2DCalculation.DoPaint();
             tBtnImportImage.Enabled = true;
@@ -238,6 +257,10 @@ namespace PMNumDataPrep
                 objCFrmNodeLayerConfig.Update(true, 0, 0);
 
                 RTData.bMapPorted = false;
+                if (RTData.objMapBitmap != null)
+                {
+                    RTData.objMapBitmap.Dispose();
+                }
                 RTData.objMapBitmap = null;
                 RTData.bMapCoordsInit = false;
             }

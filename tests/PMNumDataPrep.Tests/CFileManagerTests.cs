@@ -281,7 +281,7 @@ namespace PMNumDataPrep.Tests
 		}
 
 		// The shape saved as the original (SaveRestoreReservoirShape) is given back by the restore after it is changed:
-		// an outline being drawn (nodes, no regions yet), its well, no-flow points, coincident nodes and view
+		// its nodes, well, no-flow points, coincident nodes and view
 		[Fact]
 		public void RestoreGivesBackTheSavedShape()
 		{

@@ -308,7 +308,9 @@ namespace PMNumDataPrep.Tests
         [Fact]
         public void UnreadableMapImageIsRefused()
         {
-            File.WriteAllText(szPageFolder + "map.jpg", "not an image");
+            // in a folder of its own: the dialog lists the page folder, where no image file starts Mono's thumbnail thread
+            string szMap = Directory.CreateDirectory(szPageFolder + "maps").FullName + Path.DirectorySeparatorChar + "map.jpg";
+            File.WriteAllText(szMap, "not an image");
             using (var tmrAnswer = new Timer { Interval = 20 })
             {
                 tmrAnswer.Tick += delegate
@@ -323,8 +325,12 @@ namespace PMNumDataPrep.Tests
                                 frm.Close();    // the message
                             else
                             {
-                                cbFileName.Text = szPageFolder + "map.jpg";
-                                ((Button)Array.Find(Controls, c => c is Button && c.Text == "Open")).PerformClick();
+                                // into the page folder first: the dialog refuses any file while it shows a folder that does not exist
+                                Button btnOpen = (Button)Array.Find(Controls, c => c is Button && c.Text == "Open");
+                                cbFileName.Text = szPageFolder;
+                                btnOpen.PerformClick();
+                                cbFileName.Text = szMap;
+                                btnOpen.PerformClick();
                             }
                             break;
                         }

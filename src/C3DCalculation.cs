@@ -57,7 +57,7 @@ private		byte[] polyStipple;
 private		GLUtessBeginProc tessBegin;
 private		GLUtessVertexProc tessVertex;
 private		GLUtessEndProc tessEnd;
-private		double[] fCsGLBackground = new double[3] { 0.8f, 0.8f, 1.0 };
+private		double[] dCsGLBackground = new double[3] { 0.8f, 0.8f, 1.0 };
 		private static double dMinX , dMaxX , dMinY , dMaxY , dMinZ , dMaxZ ;
 		private static double  dWellRadius , dDamageRadius , dWellLength ;
 		private static double  dWellX , dWellY , dWellZ ;
@@ -87,7 +87,7 @@ public MATERIAL_PROPERTIES MaterialProperties ;
 		int currentMouseY = 0;
 		bool isLeftMouseActive = false;
 		bool isRightMouseActive = false;
-		bool iMiddleMouseActive=false;
+		bool isMiddleMouseActive=false;
 public string strSavePath;	
 public bool bEvent;
 public int iButtonClicked,iCount,chkCount;
@@ -104,7 +104,7 @@ public int iOrientation;
 			else
 				daspect = (double)width/(double)height ;
 			OpenGL.glViewport(0 , 0 , width , height) ;			   			
-			OpenGL.glClearColor((float)fCsGLBackground[0],(float)fCsGLBackground[1],(float)fCsGLBackground[2],0);
+			OpenGL.glClearColor((float)dCsGLBackground[0],(float)dCsGLBackground[1],(float)dCsGLBackground[2],0);
 			OpenGL.glMatrixMode(OpenGL.GL_PROJECTION);
 			OpenGL.glLoadIdentity();
 		
@@ -118,13 +118,13 @@ public int iOrientation;
 		//----------------------- Methods ---------------------------//
 		bool CsGLSetScene()
 		{
-			int	 j=0, i0, i1, k;
-			int iShape,direction;
+			int	 j=0, i0, iOrient, k;
+			int iShape,iColour;
 			int iRadialRegionSize=0;
 			int iColourBase=1;
 			double X2 ;
 			double Y2 ;		
-			int left=0,right=0;
+			int iWellTopRegion=0,iWellBotRegion=0;
 			VERTEX[] polygon=null;
 			double yfactor=1.0;
 			yfactor=-1.0;
@@ -160,10 +160,10 @@ public int iOrientation;
 				dWellYBot = dGetY(ResGeometry.iNumSubLayers, dWellXBot , dWellZBot) ;
 			}
 			// the 2D checks take the model's y, which dGetZ reflects
-			if (!PM2DVals.bCheckIfInReservoir(dWellX, -dWellZ, 2 , ref left)||!PM2DVals.bCheckRadialComposite(dWellX,-dWellZ,0))
-				left=-1; //default
-			if (!PM2DVals.bCheckIfInReservoir(dWellXBot, -dWellZBot, 2, ref right) || !PM2DVals.bCheckRadialComposite(dWellXBot, -dWellZBot,ResGeometry.iNumSubLayers-1))
-				right=-1;  //default			
+			if (!PM2DVals.bCheckIfInReservoir(dWellX, -dWellZ, 2 , ref iWellTopRegion)||!PM2DVals.bCheckRadialComposite(dWellX,-dWellZ,0))
+				iWellTopRegion=-1; //default
+			if (!PM2DVals.bCheckIfInReservoir(dWellXBot, -dWellZBot, 2, ref iWellBotRegion) || !PM2DVals.bCheckRadialComposite(dWellXBot, -dWellZBot,ResGeometry.iNumSubLayers-1))
+				iWellBotRegion=-1;  //default			
 			for( k = 0 ; k < ResGeometry.iNumSubLayers ; k++ ) 
 			{
 			for( j = 0 ; j < ResRegions.iNumRegions ; j++ ) 
@@ -192,19 +192,19 @@ public int iOrientation;
 					
 				}
 
-				bool cflag=false;
+				bool bWellTopInRegion=false;
 					
-				if (j==left) //if well in this region
-					cflag=true;
+				if (j==iWellTopRegion) //if well in this region
+					bWellTopInRegion=true;
                 
-                direction = iColourBase + ResRegions.Regions[j + iRadialRegionSize].iColourIndex[k]%20;
+                iColour = iColourBase + ResRegions.Regions[j + iRadialRegionSize].iColourIndex[k]%20;
                 
                 if (iShape == OpenGL.GL_CCW)
-					i1=1;
+					iOrient=1;
 				else
-					i1=-1;
+					iOrient=-1;
 					CsGLAddPolygon(polygon , ResRegions.Regions[j].iNumNodes , iShape ,
-                    direction,i1,MaterialProperties.Regional[k , j + iRadialRegionSize].bActive , 1, cflag,dWellX, dWellZ);
+                    iColour,iOrient,MaterialProperties.Regional[k , j + iRadialRegionSize].bActive , 1, bWellTopInRegion,dWellX, dWellZ);
 
 				if (iShape == OpenGL.GL_CW)
 					iShape = OpenGL.GL_CCW ;
@@ -236,18 +236,18 @@ public int iOrientation;
 	                polygon[3].y = dGetY(k+1 , X2 , Y2 ) ;
  	                polygon[3].z = dGetZ(Y2) ;
  	                
- 	                int shade2;
- 	                shade2 = 1;
+ 	                int iShade;
+ 	                iShade = 1;
  	                if( RTData.iCsGLViewType == RESERVOIR_VIEW_TRANSPARENT )
-						shade2 = 2 ;
+						iShade = 2 ;
 						
 					if (iShape == OpenGL.GL_CCW)
-						i1=1;
+						iOrient=1;
 					else
-						i1=-1;
+						iOrient=-1;
 					
-					CsGLAddPolygon(polygon , 4 , iShape , direction ,
-						i1 ,MaterialProperties.Regional[k , j + iRadialRegionSize].bActive , shade2,false, 0, 0);
+					CsGLAddPolygon(polygon , 4 , iShape , iColour ,
+						iOrient ,MaterialProperties.Regional[k , j + iRadialRegionSize].bActive , iShade,false, 0, 0);
 				}
 
 				if( iOrientation == 1 )
@@ -275,16 +275,16 @@ public int iOrientation;
 					if( polygon[i0].z > dMaxZ ) dMaxZ = polygon[i0].z ;
 				}
 				
-				bool cflag2=false;
+				bool bWellBotInRegion=false;
 					
-				if (j==right) //if well in this region
-					cflag2=true;
+				if (j==iWellBotRegion) //if well in this region
+					bWellBotInRegion=true;
                 if (iShape == OpenGL.GL_CCW)
-					i1=1;
+					iOrient=1;
 				else
-					i1=-1;
-				CsGLAddPolygon(polygon , ResRegions.Regions[j].iNumNodes , iShape , direction ,
-					i1,MaterialProperties.Regional[k , j + iRadialRegionSize].bActive , 1 , cflag2,dWellXBot, dWellZBot);
+					iOrient=-1;
+				CsGLAddPolygon(polygon , ResRegions.Regions[j].iNumNodes , iShape , iColour ,
+					iOrient,MaterialProperties.Regional[k , j + iRadialRegionSize].bActive , 1 , bWellBotInRegion,dWellXBot, dWellZBot);
     		}
 
 				if( iColourBase == 1 ) 
@@ -431,7 +431,7 @@ public int iOrientation;
 			
 			OpenGL.glMatrixMode( OpenGL.GL_MODELVIEW ) ;
 			OpenGL.glLoadIdentity() ;
-			OpenGL.glClearColor((float) fCsGLBackground[0],(float)fCsGLBackground[1],(float)fCsGLBackground[2],0);
+			OpenGL.glClearColor((float) dCsGLBackground[0],(float)dCsGLBackground[1],(float)dCsGLBackground[2],0);
 
 			OpenGL.glPushMatrix();
 			OpenGL.glClear( OpenGL.GL_COLOR_BUFFER_BIT | OpenGL.GL_DEPTH_BUFFER_BIT ) ;
@@ -856,15 +856,15 @@ public int iOrientation;
 					alpha=1.0;
 					break;
 				case 48:
-					red=fCsGLBackground[0];
-					green=fCsGLBackground[1];
-					blue=fCsGLBackground[2];
+					red=dCsGLBackground[0];
+					green=dCsGLBackground[1];
+					blue=dCsGLBackground[2];
 					alpha=1;
 					break;
 				case 49:
-					red=1.0-fCsGLBackground[0];
-					green=1.0-fCsGLBackground[1];
-					blue=1.0-fCsGLBackground[2];
+					red=1.0-dCsGLBackground[0];
+					green=1.0-dCsGLBackground[1];
+					blue=1.0-dCsGLBackground[2];
 					alpha=1;
 					break;
 			}
@@ -924,7 +924,7 @@ public int iOrientation;
 			OpenGL.glEnd();
 		}
 
-		bool CsGLCalculatePlanes(double[] x, double[] y , double[] z , double[] Planes)
+		bool CsGLCalculatePlanes(double[] dPoint1, double[] dPoint2 , double[] dPoint3 , double[] Planes)
 		{
 			double[] v1 , v2 ;
 			double per ;
@@ -932,18 +932,18 @@ public int iOrientation;
 			v1 = new double[ 3 ] ;
 			v2 = new double[ 3 ] ;
 
-			v1[0] = y[0] - x[0] ;
-			v1[1] = y[1] - x[1] ;
-			v1[2] = y[2] - x[2] ;
-			v2[0] = z[0] - x[0] ;
-			v2[1] = z[1] - x[1] ;
-			v2[2] = z[2] - x[2] ;
+			v1[0] = dPoint2[0] - dPoint1[0] ;
+			v1[1] = dPoint2[1] - dPoint1[1] ;
+			v1[2] = dPoint2[2] - dPoint1[2] ;
+			v2[0] = dPoint3[0] - dPoint1[0] ;
+			v2[1] = dPoint3[1] - dPoint1[1] ;
+			v2[2] = dPoint3[2] - dPoint1[2] ;
 		
 			Planes[0] = v1[1] * v2[2] - v1[2] * v2[1];
 			Planes[1] = v1[2] * v2[0] - v1[0] * v2[2];
 			Planes[2] = v1[0] * v2[1] - v1[1] * v2[0];
 
-			Planes[3] = Planes[0] * x[0] + Planes[1] * x[1] + Planes[2] * x[2] ;
+			Planes[3] = Planes[0] * dPoint1[0] + Planes[1] * dPoint1[1] + Planes[2] * dPoint1[2] ;
 			per = Math.Abs(Planes[0] ) ;
 			if (Math.Abs(Planes[1]) > per)
 				per = Math.Abs(Planes[1]);
@@ -1433,7 +1433,7 @@ protected override void OnMouseDown(System.Windows.Forms.MouseEventArgs e)
 					isRightMouseActive = true ;
 					break ;
 				case MouseButtons.Middle:
-					iMiddleMouseActive=true;
+					isMiddleMouseActive=true;
 					break ;
 				default  :
 					break ;
@@ -1451,7 +1451,7 @@ protected override void OnMouseUp(System.Windows.Forms.MouseEventArgs e)
 					isRightMouseActive = false ;
 					break ;
 				case MouseButtons.Middle:
-					iMiddleMouseActive=false;
+					isMiddleMouseActive=false;
 				break ;				
 				default  :
 					break ;
@@ -1490,7 +1490,7 @@ protected override void OnMouseMove(System.Windows.Forms.MouseEventArgs e)
 				CsGLDrawScene() ;
 			}
 
-			else if(iMiddleMouseActive)
+			else if(isMiddleMouseActive)
 			{
 				RTData.dPanUpDown += (currentMouseY - oldMouseY ) * 2 ;
 				RTData.dPanRightLeft -= (currentMouseX - oldMouseX ) / 4.0;

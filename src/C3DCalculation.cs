@@ -148,11 +148,11 @@ public int iOrientation;
 
 			iWellOrientation = WellConfig.iOrientation ;
 
-			if (iWellOrientation==1)
+			if (iWellOrientation==(int)enPMNumWellOrientation.well_orientation_horizontal)
 				dWellY=yfactor*WellConfig.dZPosition;
 			else
 				dWellY = dGetY(0 , WellConfig.dXPosition, WellConfig.dYPosition) ;
-			if (iWellOrientation == 0)
+			if (iWellOrientation == (int)enPMNumWellOrientation.well_orientation_vertical)
 			{
 				PM2DVals.bCheckVertWellSlant(ref dWellXBot, ref dWellZBot);
 				dWellXBot = dGetX(dWellXBot);
@@ -160,9 +160,9 @@ public int iOrientation;
 				dWellYBot = dGetY(ResGeometry.iNumSubLayers, dWellXBot , dWellZBot) ;
 			}
 			// the 2D checks take the model's y, which dGetZ reflects
-			if (!PM2DVals.bCheckIfInReservoir(dWellX, -dWellZ, 2 , ref iWellTopRegion)||!PM2DVals.bCheckRadialComposite(dWellX,-dWellZ,0))
+			if (!PM2DVals.bCheckIfInReservoir(dWellX, -dWellZ, puConstants.CHECKIF_UPPERPLANE , ref iWellTopRegion)||!PM2DVals.bCheckRadialComposite(dWellX,-dWellZ,0))
 				iWellTopRegion=-1; //default
-			if (!PM2DVals.bCheckIfInReservoir(dWellXBot, -dWellZBot, 2, ref iWellBotRegion) || !PM2DVals.bCheckRadialComposite(dWellXBot, -dWellZBot,ResGeometry.iNumSubLayers-1))
+			if (!PM2DVals.bCheckIfInReservoir(dWellXBot, -dWellZBot, puConstants.CHECKIF_UPPERPLANE, ref iWellBotRegion) || !PM2DVals.bCheckRadialComposite(dWellXBot, -dWellZBot,ResGeometry.iNumSubLayers-1))
 				iWellBotRegion=-1;  //default			
 			for( k = 0 ; k < ResGeometry.iNumSubLayers ; k++ ) 
 			{
@@ -474,7 +474,7 @@ public int iOrientation;
 			OpenGL.glPolygonMode(OpenGL.GL_FRONT_AND_BACK , OpenGL.GL_FILL);
 			OpenGL.glTranslated(dWellX, dWellY, dWellZ);
 			
-			if (iWellOrientation == 0)
+			if (iWellOrientation == (int)enPMNumWellOrientation.well_orientation_vertical)
 			{					
 				OpenGL.glEnable(OpenGL.GL_CLIP_PLANE0);  
 				OpenGL.glEnable(OpenGL.GL_CLIP_PLANE1);
@@ -1344,54 +1344,54 @@ public override void glDraw()
 				if (iCount==25)
 				{
 					iCount=0;
-					switch(iButtonClicked)
+					switch((PM3DViewerDigEvents)iButtonClicked)
 					{
-					case 1:
+					case PM3DViewerDigEvents.THICKNESS_ZOOM_IN:
 						Handle3DEvents(C3D_BUTTON_UP);								
 						break;
-					case 2:
+					case PM3DViewerDigEvents.THICKNESS_ZOOM_OUT:
 						Handle3DEvents(C3D_BUTTON_DOWN);								
 						break;
-					case 3:
+					case PM3DViewerDigEvents.RESERVOIR_ZOOM_IN:
 						Handle3DEvents(C3D_BUTTON_ZOOM_IN);	
 						break;
-					case 4:
+					case PM3DViewerDigEvents.RESERVOIR_ZOOM_OUT:
 						Handle3DEvents(C3D_BUTTON_ZOOM_OUT);								
 						break;
-					case 5:
+					case PM3DViewerDigEvents.WELL_ZOOM_IN:
 						Handle3DEvents(C3D_BUTTON_WELL_IN);	
 						break;
-					case 6:
+					case PM3DViewerDigEvents.WELL_ZOOM_OUT:
 						Handle3DEvents(C3D_BUTTON_WELL_OUT);	
 						break;
-					case 7:
+					case PM3DViewerDigEvents.ROTATE_X_UP:
 						Handle3DEvents(C3D_BUTTON_X_ANTI);	
 						break;
-					case 8:
+					case PM3DViewerDigEvents.ROTATE_X_DOWN:
 						Handle3DEvents(C3D_BUTTON_X_ROT);	
 						break;
-					case 9:
+					case PM3DViewerDigEvents.ROTATE_Y_LEFT:
 						Handle3DEvents(C3D_BUTTON_Z_ANTI);	
 						break;
-					case 10:
+					case PM3DViewerDigEvents.ROTATE_Y_RIGHT:
 						Handle3DEvents(C3D_BUTTON_Z_ROT);	
 						break;
-					case 11:
+					case PM3DViewerDigEvents.ROTATE_Z_LEFT:
 						Handle3DEvents(C3D_BUTTON_Y_ANTI);	
 						break;
-					case 12:
+					case PM3DViewerDigEvents.ROTATE_Z_RIGHT:
 						Handle3DEvents(C3D_BUTTON_Y_ROT);	
 						break;
-					case 13:
+					case PM3DViewerDigEvents.PAN_UP:
 						Handle3DEvents(C3D_BUTTON_PAN_UP);	
 						break;
-					case 14:
+					case PM3DViewerDigEvents.PAN_DOWN:
 						Handle3DEvents(C3D_BUTTON_PAN_DOWN);	
 						break;
-					case 15:
+					case PM3DViewerDigEvents.PAN_LEFT:
 						Handle3DEvents(C3D_BUTTON_PAN_RIGHT);	
 						break;
-					case 16:
+					case PM3DViewerDigEvents.PAN_RIGHT:
 						Handle3DEvents(C3D_BUTTON_PAN_LEFT);	
 						break;
 					}

@@ -126,8 +126,7 @@ public int iOrientation;
 			double Y2 ;		
 			int iWellTopRegion=0,iWellBotRegion=0;
 			VERTEX[] polygon=null;
-			double yfactor=1.0;
-			yfactor=-1.0;
+			double yfactor=-1.0;
 			polygon=new VERTEX[1000];
 			dMinZ = System.Single.MaxValue ;
 			dMinY = System.Single.MaxValue ;
@@ -358,8 +357,7 @@ public int iOrientation;
 		double dGetY(int iSubLayer , double dX1 , double dY1 ) 
 		{
 			double dValue ;
-			double dReflect=1.0;						
-			dReflect=-1;
+			double dReflect=-1;						
 			dValue = dReflect * ( -( PMData.IFPlanes[ iSubLayer ].d - ( PMData.IFPlanes[ iSubLayer ].a * dX1 +
 	        PMData.IFPlanes[ iSubLayer ].b * dY1 ) ) / PMData.IFPlanes[ iSubLayer ].c ) ;
 			return(dValue) ;
@@ -413,8 +411,8 @@ public int iOrientation;
 		
 
 			zc -= (zc * dViewZoom) / 100.0 ;
-			xc = x0 + ( (double)dPanRightLeft / 100.0 ) * dResMaxWidth ;
-			yc = y0 + ( (double)dPanUpDown / 100.0 ) * dResMaxHeight ;
+			xc = x0 + ( dPanRightLeft / 100.0 ) * dResMaxWidth ;
+			yc = y0 + ( dPanUpDown / 100.0 ) * dResMaxHeight ;
 			xo = xc;
 			yo = yc ;
 			zo = z0;
@@ -526,7 +524,6 @@ public int iOrientation;
 			double red,green,blue,alpha;
 			float[] colour1;
 			int offset;
-			float[] colour2;
 			red=green=blue=alpha=0;
 			offset=iColour;
 
@@ -871,12 +868,10 @@ public int iOrientation;
 			colour1=new float[4];
 			colour1[0]=(float)red;
 			colour1[1]=(float)green;
-			colour2=colour1;
 			colour1[2] = (float)blue;
 			colour1[3] = (float)alpha;
-			colour2=colour1;
-			OpenGL.glMaterialfv( OpenGL.GL_FRONT_AND_BACK , OpenGL.GL_AMBIENT_AND_DIFFUSE , colour2 ) ;
-			OpenGL.glColor4fv( colour2 ) ;
+			OpenGL.glMaterialfv( OpenGL.GL_FRONT_AND_BACK , OpenGL.GL_AMBIENT_AND_DIFFUSE , colour1 ) ;
+			OpenGL.glColor4fv( colour1 ) ;
 	}
 		
 		bool CsGLDumpToFile()
@@ -1004,10 +999,7 @@ public int iOrientation;
 		/*--------------------------------------------------------------------------*/
 		private void EnableMainFrmControls()
 		{			
-			CFrmMain MainForm;			
-			MainForm = (CFrmMain)mainForm;
-			
-			MainForm.Switch2DControls();
+			((CFrmMain)mainForm).Switch2DControls();
 		}
 			
 
@@ -1016,9 +1008,8 @@ public int iOrientation;
 			: base()
 		{
 			mainForm=cfrmMain;
-			byte[] initPolyStipple=null;
 			
-			initPolyStipple = new byte[]
+			polyStipple = new byte[]
 			{
 				0xAA , 0xAA , 0xAA , 0xAA , 0x55 , 0x55 , 0x55 , 0x55 , 
 				0xAA , 0xAA , 0xAA , 0xAA , 0x55 , 0x55 , 0x55 , 0x55 , 
@@ -1037,7 +1028,6 @@ public int iOrientation;
 				0xAA , 0xAA , 0xAA , 0xAA , 0x55 , 0x55 , 0x55 , 0x55 , 
 				0xAA , 0xAA , 0xAA , 0xAA , 0x55 , 0x55 , 0x55 , 0x55 , 
 			} ;
-			polyStipple = initPolyStipple;
 			
 			this.PM2DVals = PM2DView ;
 			this.RTData = RTData ;

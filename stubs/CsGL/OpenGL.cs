@@ -9,12 +9,10 @@ namespace CsGL.OpenGL
 
     public struct GLUquadric
     {
-        public IntPtr data;
     }
 
     public struct GLUtesselator
     {
-        public IntPtr data;
     }
 
     public delegate void GLUtessBeginProc(uint type);
@@ -47,10 +45,6 @@ namespace CsGL.OpenGL
         }
 
         public virtual void glDraw()
-        {
-        }
-
-        public virtual void InitGLContext()
         {
         }
 

@@ -886,9 +886,9 @@ public int iOrientation;
 			objData= objBitmap.LockBits(graphicsRect ,
 				ImageLockMode.WriteOnly,PixelFormat.Format32bppArgb);
 			
-			IntPtr jpegBits = objData.Scan0;
+			IntPtr pPixels = objData.Scan0;
 			
-			OpenGL.glReadPixels(0 , 0 , Width , Height , OpenGL.GL_BGRA , OpenGL.GL_UNSIGNED_BYTE , jpegBits);
+			OpenGL.glReadPixels(0 , 0 , Width , Height , OpenGL.GL_BGRA , OpenGL.GL_UNSIGNED_BYTE , pPixels);
 			objBitmap.UnlockBits(objData);
 			objBitmap.RotateFlip(System.Drawing.RotateFlipType.Rotate180FlipX);
 			
@@ -1239,9 +1239,9 @@ public bool CsGLDelete()
 			objData= objBitmap.LockBits(graphicsRect ,
 				ImageLockMode.WriteOnly,PixelFormat.Format32bppArgb);
 			
-			IntPtr jpegBits = objData.Scan0;
+			IntPtr pPixels = objData.Scan0;
 			
-			OpenGL.glReadPixels(0 , 0 , Width , Height , OpenGL.GL_BGRA , OpenGL.GL_UNSIGNED_BYTE , jpegBits);
+			OpenGL.glReadPixels(0 , 0 , Width , Height , OpenGL.GL_BGRA , OpenGL.GL_UNSIGNED_BYTE , pPixels);
 			objBitmap.UnlockBits(objData);			
 			objBitmap.RotateFlip(System.Drawing.RotateFlipType.Rotate180FlipX);
 			

@@ -57,7 +57,7 @@ private		byte[] polyStipple;
 private		GLUtessBeginProc tessBegin;
 private		GLUtessVertexProc tessVertex;
 private		GLUtessEndProc tessEnd;
-private		double[] fCsGLBackground = new double[3] { 0.8f, 0.8f, 1.0 };
+private		double[] dCsGLBackground = new double[3] { 0.8f, 0.8f, 1.0 };
 		private static double dMinX , dMaxX , dMinY , dMaxY , dMinZ , dMaxZ ;
 		private static double  dWellRadius , dDamageRadius , dWellLength ;
 		private static double  dWellX , dWellY , dWellZ ;
@@ -87,7 +87,7 @@ public MATERIAL_PROPERTIES MaterialProperties ;
 		int currentMouseY = 0;
 		bool isLeftMouseActive = false;
 		bool isRightMouseActive = false;
-		bool iMiddleMouseActive=false;
+		bool isMiddleMouseActive=false;
 public string strSavePath;	
 public bool bEvent;
 public int iButtonClicked,iCount,chkCount;
@@ -104,7 +104,7 @@ public int iOrientation;
 			else
 				daspect = (double)width/(double)height ;
 			OpenGL.glViewport(0 , 0 , width , height) ;			   			
-			OpenGL.glClearColor((float)fCsGLBackground[0],(float)fCsGLBackground[1],(float)fCsGLBackground[2],0);
+			OpenGL.glClearColor((float)dCsGLBackground[0],(float)dCsGLBackground[1],(float)dCsGLBackground[2],0);
 			OpenGL.glMatrixMode(OpenGL.GL_PROJECTION);
 			OpenGL.glLoadIdentity();
 		
@@ -118,16 +118,15 @@ public int iOrientation;
 		//----------------------- Methods ---------------------------//
 		bool CsGLSetScene()
 		{
-			int	 j=0, i0, i1, k;
-			int iShape,direction;
+			int	 j=0, i0, iOrient, k;
+			int iShape,iColour;
 			int iRadialRegionSize=0;
 			int iColourBase=1;
 			double X2 ;
 			double Y2 ;		
-			int left=0,right=0;
+			int iWellTopRegion=0,iWellBotRegion=0;
 			VERTEX[] polygon=null;
-			double yfactor=1.0;
-			yfactor=-1.0;
+			double yfactor=-1.0;
 			polygon=new VERTEX[1000];
 			dMinZ = System.Single.MaxValue ;
 			dMinY = System.Single.MaxValue ;
@@ -148,11 +147,11 @@ public int iOrientation;
 
 			iWellOrientation = WellConfig.iOrientation ;
 
-			if (iWellOrientation==1)
+			if (iWellOrientation==(int)enPMNumWellOrientation.well_orientation_horizontal)
 				dWellY=yfactor*WellConfig.dZPosition;
 			else
 				dWellY = dGetY(0 , WellConfig.dXPosition, WellConfig.dYPosition) ;
-			if (iWellOrientation == 0)
+			if (iWellOrientation == (int)enPMNumWellOrientation.well_orientation_vertical)
 			{
 				PM2DVals.bCheckVertWellSlant(ref dWellXBot, ref dWellZBot);
 				dWellXBot = dGetX(dWellXBot);
@@ -160,10 +159,10 @@ public int iOrientation;
 				dWellYBot = dGetY(ResGeometry.iNumSubLayers, dWellXBot , dWellZBot) ;
 			}
 			// the 2D checks take the model's y, which dGetZ reflects
-			if (!PM2DVals.bCheckIfInReservoir(dWellX, -dWellZ, 2 , ref left)||!PM2DVals.bCheckRadialComposite(dWellX,-dWellZ,0))
-				left=-1; //default
-			if (!PM2DVals.bCheckIfInReservoir(dWellXBot, -dWellZBot, 2, ref right) || !PM2DVals.bCheckRadialComposite(dWellXBot, -dWellZBot,ResGeometry.iNumSubLayers-1))
-				right=-1;  //default			
+			if (!PM2DVals.bCheckIfInReservoir(dWellX, -dWellZ, puConstants.CHECKIF_UPPERPLANE , ref iWellTopRegion)||!PM2DVals.bCheckRadialComposite(dWellX,-dWellZ,0))
+				iWellTopRegion=-1; //default
+			if (!PM2DVals.bCheckIfInReservoir(dWellXBot, -dWellZBot, puConstants.CHECKIF_UPPERPLANE, ref iWellBotRegion) || !PM2DVals.bCheckRadialComposite(dWellXBot, -dWellZBot,ResGeometry.iNumSubLayers-1))
+				iWellBotRegion=-1;  //default			
 			for( k = 0 ; k < ResGeometry.iNumSubLayers ; k++ ) 
 			{
 			for( j = 0 ; j < ResRegions.iNumRegions ; j++ ) 
@@ -192,19 +191,19 @@ public int iOrientation;
 					
 				}
 
-				bool cflag=false;
+				bool bWellTopInRegion=false;
 					
-				if (j==left) //if well in this region
-					cflag=true;
+				if (j==iWellTopRegion) //if well in this region
+					bWellTopInRegion=true;
                 
-                direction = iColourBase + ResRegions.Regions[j + iRadialRegionSize].iColourIndex[k]%20;
+                iColour = iColourBase + ResRegions.Regions[j + iRadialRegionSize].iColourIndex[k]%20;
                 
                 if (iShape == OpenGL.GL_CCW)
-					i1=1;
+					iOrient=1;
 				else
-					i1=-1;
+					iOrient=-1;
 					CsGLAddPolygon(polygon , ResRegions.Regions[j].iNumNodes , iShape ,
-                    direction,i1,MaterialProperties.Regional[k , j + iRadialRegionSize].bActive , 1, cflag,dWellX, dWellZ);
+                    iColour,iOrient,MaterialProperties.Regional[k , j + iRadialRegionSize].bActive , 1, bWellTopInRegion,dWellX, dWellZ);
 
 				if (iShape == OpenGL.GL_CW)
 					iShape = OpenGL.GL_CCW ;
@@ -236,18 +235,18 @@ public int iOrientation;
 	                polygon[3].y = dGetY(k+1 , X2 , Y2 ) ;
  	                polygon[3].z = dGetZ(Y2) ;
  	                
- 	                int shade2;
- 	                shade2 = 1;
+ 	                int iShade;
+ 	                iShade = 1;
  	                if( RTData.iCsGLViewType == RESERVOIR_VIEW_TRANSPARENT )
-						shade2 = 2 ;
+						iShade = 2 ;
 						
 					if (iShape == OpenGL.GL_CCW)
-						i1=1;
+						iOrient=1;
 					else
-						i1=-1;
+						iOrient=-1;
 					
-					CsGLAddPolygon(polygon , 4 , iShape , direction ,
-						i1 ,MaterialProperties.Regional[k , j + iRadialRegionSize].bActive , shade2,false, 0, 0);
+					CsGLAddPolygon(polygon , 4 , iShape , iColour ,
+						iOrient ,MaterialProperties.Regional[k , j + iRadialRegionSize].bActive , iShade,false, 0, 0);
 				}
 
 				if( iOrientation == 1 )
@@ -275,16 +274,16 @@ public int iOrientation;
 					if( polygon[i0].z > dMaxZ ) dMaxZ = polygon[i0].z ;
 				}
 				
-				bool cflag2=false;
+				bool bWellBotInRegion=false;
 					
-				if (j==right) //if well in this region
-					cflag2=true;
+				if (j==iWellBotRegion) //if well in this region
+					bWellBotInRegion=true;
                 if (iShape == OpenGL.GL_CCW)
-					i1=1;
+					iOrient=1;
 				else
-					i1=-1;
-				CsGLAddPolygon(polygon , ResRegions.Regions[j].iNumNodes , iShape , direction ,
-					i1,MaterialProperties.Regional[k , j + iRadialRegionSize].bActive , 1 , cflag2,dWellXBot, dWellZBot);
+					iOrient=-1;
+				CsGLAddPolygon(polygon , ResRegions.Regions[j].iNumNodes , iShape , iColour ,
+					iOrient,MaterialProperties.Regional[k , j + iRadialRegionSize].bActive , 1 , bWellBotInRegion,dWellXBot, dWellZBot);
     		}
 
 				if( iColourBase == 1 ) 
@@ -358,8 +357,7 @@ public int iOrientation;
 		double dGetY(int iSubLayer , double dX1 , double dY1 ) 
 		{
 			double dValue ;
-			double dReflect=1.0;						
-			dReflect=-1;
+			double dReflect=-1;						
 			dValue = dReflect * ( -( PMData.IFPlanes[ iSubLayer ].d - ( PMData.IFPlanes[ iSubLayer ].a * dX1 +
 	        PMData.IFPlanes[ iSubLayer ].b * dY1 ) ) / PMData.IFPlanes[ iSubLayer ].c ) ;
 			return(dValue) ;
@@ -413,8 +411,8 @@ public int iOrientation;
 		
 
 			zc -= (zc * dViewZoom) / 100.0 ;
-			xc = x0 + ( (double)dPanRightLeft / 100.0 ) * dResMaxWidth ;
-			yc = y0 + ( (double)dPanUpDown / 100.0 ) * dResMaxHeight ;
+			xc = x0 + ( dPanRightLeft / 100.0 ) * dResMaxWidth ;
+			yc = y0 + ( dPanUpDown / 100.0 ) * dResMaxHeight ;
 			xo = xc;
 			yo = yc ;
 			zo = z0;
@@ -431,7 +429,7 @@ public int iOrientation;
 			
 			OpenGL.glMatrixMode( OpenGL.GL_MODELVIEW ) ;
 			OpenGL.glLoadIdentity() ;
-			OpenGL.glClearColor((float) fCsGLBackground[0],(float)fCsGLBackground[1],(float)fCsGLBackground[2],0);
+			OpenGL.glClearColor((float) dCsGLBackground[0],(float)dCsGLBackground[1],(float)dCsGLBackground[2],0);
 
 			OpenGL.glPushMatrix();
 			OpenGL.glClear( OpenGL.GL_COLOR_BUFFER_BIT | OpenGL.GL_DEPTH_BUFFER_BIT ) ;
@@ -474,7 +472,7 @@ public int iOrientation;
 			OpenGL.glPolygonMode(OpenGL.GL_FRONT_AND_BACK , OpenGL.GL_FILL);
 			OpenGL.glTranslated(dWellX, dWellY, dWellZ);
 			
-			if (iWellOrientation == 0)
+			if (iWellOrientation == (int)enPMNumWellOrientation.well_orientation_vertical)
 			{					
 				OpenGL.glEnable(OpenGL.GL_CLIP_PLANE0);  
 				OpenGL.glEnable(OpenGL.GL_CLIP_PLANE1);
@@ -526,7 +524,6 @@ public int iOrientation;
 			double red,green,blue,alpha;
 			float[] colour1;
 			int offset;
-			float[] colour2;
 			red=green=blue=alpha=0;
 			offset=iColour;
 
@@ -856,27 +853,25 @@ public int iOrientation;
 					alpha=1.0;
 					break;
 				case 48:
-					red=fCsGLBackground[0];
-					green=fCsGLBackground[1];
-					blue=fCsGLBackground[2];
+					red=dCsGLBackground[0];
+					green=dCsGLBackground[1];
+					blue=dCsGLBackground[2];
 					alpha=1;
 					break;
 				case 49:
-					red=1.0-fCsGLBackground[0];
-					green=1.0-fCsGLBackground[1];
-					blue=1.0-fCsGLBackground[2];
+					red=1.0-dCsGLBackground[0];
+					green=1.0-dCsGLBackground[1];
+					blue=1.0-dCsGLBackground[2];
 					alpha=1;
 					break;
 			}
 			colour1=new float[4];
 			colour1[0]=(float)red;
 			colour1[1]=(float)green;
-			colour2=colour1;
 			colour1[2] = (float)blue;
 			colour1[3] = (float)alpha;
-			colour2=colour1;
-			OpenGL.glMaterialfv( OpenGL.GL_FRONT_AND_BACK , OpenGL.GL_AMBIENT_AND_DIFFUSE , colour2 ) ;
-			OpenGL.glColor4fv( colour2 ) ;
+			OpenGL.glMaterialfv( OpenGL.GL_FRONT_AND_BACK , OpenGL.GL_AMBIENT_AND_DIFFUSE , colour1 ) ;
+			OpenGL.glColor4fv( colour1 ) ;
 	}
 		
 		bool CsGLDumpToFile()
@@ -891,9 +886,9 @@ public int iOrientation;
 			objData= objBitmap.LockBits(graphicsRect ,
 				ImageLockMode.WriteOnly,PixelFormat.Format32bppArgb);
 			
-			IntPtr jpegBits = objData.Scan0;
+			IntPtr pPixels = objData.Scan0;
 			
-			OpenGL.glReadPixels(0 , 0 , Width , Height , OpenGL.GL_BGRA , OpenGL.GL_UNSIGNED_BYTE , jpegBits);
+			OpenGL.glReadPixels(0 , 0 , Width , Height , OpenGL.GL_BGRA , OpenGL.GL_UNSIGNED_BYTE , pPixels);
 			objBitmap.UnlockBits(objData);
 			objBitmap.RotateFlip(System.Drawing.RotateFlipType.Rotate180FlipX);
 			
@@ -924,7 +919,7 @@ public int iOrientation;
 			OpenGL.glEnd();
 		}
 
-		bool CsGLCalculatePlanes(double[] x, double[] y , double[] z , double[] Planes)
+		bool CsGLCalculatePlanes(double[] dPoint1, double[] dPoint2 , double[] dPoint3 , double[] Planes)
 		{
 			double[] v1 , v2 ;
 			double per ;
@@ -932,18 +927,18 @@ public int iOrientation;
 			v1 = new double[ 3 ] ;
 			v2 = new double[ 3 ] ;
 
-			v1[0] = y[0] - x[0] ;
-			v1[1] = y[1] - x[1] ;
-			v1[2] = y[2] - x[2] ;
-			v2[0] = z[0] - x[0] ;
-			v2[1] = z[1] - x[1] ;
-			v2[2] = z[2] - x[2] ;
+			v1[0] = dPoint2[0] - dPoint1[0] ;
+			v1[1] = dPoint2[1] - dPoint1[1] ;
+			v1[2] = dPoint2[2] - dPoint1[2] ;
+			v2[0] = dPoint3[0] - dPoint1[0] ;
+			v2[1] = dPoint3[1] - dPoint1[1] ;
+			v2[2] = dPoint3[2] - dPoint1[2] ;
 		
 			Planes[0] = v1[1] * v2[2] - v1[2] * v2[1];
 			Planes[1] = v1[2] * v2[0] - v1[0] * v2[2];
 			Planes[2] = v1[0] * v2[1] - v1[1] * v2[0];
 
-			Planes[3] = Planes[0] * x[0] + Planes[1] * x[1] + Planes[2] * x[2] ;
+			Planes[3] = Planes[0] * dPoint1[0] + Planes[1] * dPoint1[1] + Planes[2] * dPoint1[2] ;
 			per = Math.Abs(Planes[0] ) ;
 			if (Math.Abs(Planes[1]) > per)
 				per = Math.Abs(Planes[1]);
@@ -1004,10 +999,7 @@ public int iOrientation;
 		/*--------------------------------------------------------------------------*/
 		private void EnableMainFrmControls()
 		{			
-			CFrmMain MainForm;			
-			MainForm = (CFrmMain)mainForm;
-			
-			MainForm.Switch2DControls();
+			((CFrmMain)mainForm).Switch2DControls();
 		}
 			
 
@@ -1016,9 +1008,8 @@ public int iOrientation;
 			: base()
 		{
 			mainForm=cfrmMain;
-			byte[] initPolyStipple=null;
 			
-			initPolyStipple = new byte[]
+			polyStipple = new byte[]
 			{
 				0xAA , 0xAA , 0xAA , 0xAA , 0x55 , 0x55 , 0x55 , 0x55 , 
 				0xAA , 0xAA , 0xAA , 0xAA , 0x55 , 0x55 , 0x55 , 0x55 , 
@@ -1037,7 +1028,6 @@ public int iOrientation;
 				0xAA , 0xAA , 0xAA , 0xAA , 0x55 , 0x55 , 0x55 , 0x55 , 
 				0xAA , 0xAA , 0xAA , 0xAA , 0x55 , 0x55 , 0x55 , 0x55 , 
 			} ;
-			polyStipple = initPolyStipple;
 			
 			this.PM2DVals = PM2DView ;
 			this.RTData = RTData ;
@@ -1249,9 +1239,9 @@ public bool CsGLDelete()
 			objData= objBitmap.LockBits(graphicsRect ,
 				ImageLockMode.WriteOnly,PixelFormat.Format32bppArgb);
 			
-			IntPtr jpegBits = objData.Scan0;
+			IntPtr pPixels = objData.Scan0;
 			
-			OpenGL.glReadPixels(0 , 0 , Width , Height , OpenGL.GL_BGRA , OpenGL.GL_UNSIGNED_BYTE , jpegBits);
+			OpenGL.glReadPixels(0 , 0 , Width , Height , OpenGL.GL_BGRA , OpenGL.GL_UNSIGNED_BYTE , pPixels);
 			objBitmap.UnlockBits(objData);			
 			objBitmap.RotateFlip(System.Drawing.RotateFlipType.Rotate180FlipX);
 			
@@ -1344,54 +1334,54 @@ public override void glDraw()
 				if (iCount==25)
 				{
 					iCount=0;
-					switch(iButtonClicked)
+					switch((PM3DViewerDigEvents)iButtonClicked)
 					{
-					case 1:
+					case PM3DViewerDigEvents.THICKNESS_ZOOM_IN:
 						Handle3DEvents(C3D_BUTTON_UP);								
 						break;
-					case 2:
+					case PM3DViewerDigEvents.THICKNESS_ZOOM_OUT:
 						Handle3DEvents(C3D_BUTTON_DOWN);								
 						break;
-					case 3:
+					case PM3DViewerDigEvents.RESERVOIR_ZOOM_IN:
 						Handle3DEvents(C3D_BUTTON_ZOOM_IN);	
 						break;
-					case 4:
+					case PM3DViewerDigEvents.RESERVOIR_ZOOM_OUT:
 						Handle3DEvents(C3D_BUTTON_ZOOM_OUT);								
 						break;
-					case 5:
+					case PM3DViewerDigEvents.WELL_ZOOM_IN:
 						Handle3DEvents(C3D_BUTTON_WELL_IN);	
 						break;
-					case 6:
+					case PM3DViewerDigEvents.WELL_ZOOM_OUT:
 						Handle3DEvents(C3D_BUTTON_WELL_OUT);	
 						break;
-					case 7:
+					case PM3DViewerDigEvents.ROTATE_X_UP:
 						Handle3DEvents(C3D_BUTTON_X_ANTI);	
 						break;
-					case 8:
+					case PM3DViewerDigEvents.ROTATE_X_DOWN:
 						Handle3DEvents(C3D_BUTTON_X_ROT);	
 						break;
-					case 9:
+					case PM3DViewerDigEvents.ROTATE_Y_LEFT:
 						Handle3DEvents(C3D_BUTTON_Z_ANTI);	
 						break;
-					case 10:
+					case PM3DViewerDigEvents.ROTATE_Y_RIGHT:
 						Handle3DEvents(C3D_BUTTON_Z_ROT);	
 						break;
-					case 11:
+					case PM3DViewerDigEvents.ROTATE_Z_LEFT:
 						Handle3DEvents(C3D_BUTTON_Y_ANTI);	
 						break;
-					case 12:
+					case PM3DViewerDigEvents.ROTATE_Z_RIGHT:
 						Handle3DEvents(C3D_BUTTON_Y_ROT);	
 						break;
-					case 13:
+					case PM3DViewerDigEvents.PAN_UP:
 						Handle3DEvents(C3D_BUTTON_PAN_UP);	
 						break;
-					case 14:
+					case PM3DViewerDigEvents.PAN_DOWN:
 						Handle3DEvents(C3D_BUTTON_PAN_DOWN);	
 						break;
-					case 15:
+					case PM3DViewerDigEvents.PAN_LEFT:
 						Handle3DEvents(C3D_BUTTON_PAN_RIGHT);	
 						break;
-					case 16:
+					case PM3DViewerDigEvents.PAN_RIGHT:
 						Handle3DEvents(C3D_BUTTON_PAN_LEFT);	
 						break;
 					}
@@ -1433,7 +1423,7 @@ protected override void OnMouseDown(System.Windows.Forms.MouseEventArgs e)
 					isRightMouseActive = true ;
 					break ;
 				case MouseButtons.Middle:
-					iMiddleMouseActive=true;
+					isMiddleMouseActive=true;
 					break ;
 				default  :
 					break ;
@@ -1451,7 +1441,7 @@ protected override void OnMouseUp(System.Windows.Forms.MouseEventArgs e)
 					isRightMouseActive = false ;
 					break ;
 				case MouseButtons.Middle:
-					iMiddleMouseActive=false;
+					isMiddleMouseActive=false;
 				break ;				
 				default  :
 					break ;
@@ -1490,7 +1480,7 @@ protected override void OnMouseMove(System.Windows.Forms.MouseEventArgs e)
 				CsGLDrawScene() ;
 			}
 
-			else if(iMiddleMouseActive)
+			else if(isMiddleMouseActive)
 			{
 				RTData.dPanUpDown += (currentMouseY - oldMouseY ) * 2 ;
 				RTData.dPanRightLeft -= (currentMouseX - oldMouseX ) / 4.0;

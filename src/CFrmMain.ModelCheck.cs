@@ -305,7 +305,7 @@ namespace PMNumDataPrep
         {
             int iFailedLayer = 0, iLoop2, iLoop3;
             string strNodeNum = null;
-            bool bFound, bVar2, bVar4, bReturnValue;
+            bool bFound, bLayerFailed, bResult, bReturnValue;
             bFound = false;
             bReturnValue = true;
             if (PMData.ResGeometry.iNumSubLayers == 1)
@@ -328,19 +328,19 @@ namespace PMNumDataPrep
             if (!bFound)
             {
                 pLayersNode.ToolTipText = RTData.resManager.GetString("ST_PANMESH_GEO_CHK_1_1_2_ERR");
-                bVar4 = false;
+                bResult = false;
             }
             else
             {
                 for (iLoop2 = 0; iLoop2 < PMData.ResGeometry.iNumNodes; iLoop2++)
                 {
-                    bVar2 = false;
+                    bLayerFailed = false;
 
                     for (iLoop3 = 0; iLoop3 < PMData.ResGeometry.iNumSubLayers; iLoop3++)
                     {
                         if (PMData.ResGeometry.Area[iLoop2].thickness[iLoop3] <= 0)
                         {
-                            bVar2 = true;
+                            bLayerFailed = true;
                             iFailedLayer = iLoop3 + 1;
                             bReturnValue = false;
                             break;
@@ -350,7 +350,7 @@ namespace PMNumDataPrep
                     strNodeNum = string.Format(RTData.resManager.GetString("ST_NODE_NUM"), (iLoop2 + 1));
                     pLayersNode.Nodes.Add(new TreeNode(strNodeNum));
 
-                    if (bVar2 == true)
+                    if (bLayerFailed == true)
                     {
                         pLayersNode.Nodes[iLoop2].ImageIndex = 1;
                         pLayersNode.Nodes[iLoop2].SelectedImageIndex = 1;
@@ -363,12 +363,12 @@ namespace PMNumDataPrep
                         pLayersNode.Nodes[iLoop2].ToolTipText = string.Format(RTData.resManager.GetString("ST_NODE_DEPTH_OK"));
                     }
                 }
-                bVar4 = bReturnValue;
+                bResult = bReturnValue;
             }
-            return bVar4;
+            return bResult;
         }
 
-        private bool bCheckPlaneInclinations(TreeNode pPlaneInclinationNodex)
+        private bool bCheckPlaneInclinations(TreeNode pPlaneInclinationNode)
         {
             int iLoop;
             double dPlaneInclination;
@@ -399,34 +399,34 @@ namespace PMNumDataPrep
                 {
                     strPlaneNum = string.Format(RTData.resManager.GetString("ST_PLANE_NUM1"), (iLoop + 1));
                 }
-                pPlaneInclinationNodex.Nodes.Add(new TreeNode(strPlaneNum));
+                pPlaneInclinationNode.Nodes.Add(new TreeNode(strPlaneNum));
                 if (dPlaneInclination > 45)
                 {
-                    pPlaneInclinationNodex.Nodes[iLoop].ImageIndex = 1;
-                    pPlaneInclinationNodex.Nodes[iLoop].SelectedImageIndex = 1;
+                    pPlaneInclinationNode.Nodes[iLoop].ImageIndex = 1;
+                    pPlaneInclinationNode.Nodes[iLoop].SelectedImageIndex = 1;
 
                     if (bFlagLastPlane)
                     {
-                        pPlaneInclinationNodex.Nodes[iLoop].ToolTipText = string.Format(RTData.resManager.GetString("ST_PLANE_INC_ERR2"), (iLoop), 45) + Environment.NewLine + Environment.NewLine + RTData.resManager.GetString("ST_OPEN_NODELAYER");
+                        pPlaneInclinationNode.Nodes[iLoop].ToolTipText = string.Format(RTData.resManager.GetString("ST_PLANE_INC_ERR2"), (iLoop), 45) + Environment.NewLine + Environment.NewLine + RTData.resManager.GetString("ST_OPEN_NODELAYER");
                     }
                     else
                     {
-                        pPlaneInclinationNodex.Nodes[iLoop].ToolTipText = string.Format(RTData.resManager.GetString("ST_PLANE_INC_ERR1"), (iLoop+1),45) + Environment.NewLine + Environment.NewLine + RTData.resManager.GetString("ST_OPEN_NODELAYER");
+                        pPlaneInclinationNode.Nodes[iLoop].ToolTipText = string.Format(RTData.resManager.GetString("ST_PLANE_INC_ERR1"), (iLoop+1),45) + Environment.NewLine + Environment.NewLine + RTData.resManager.GetString("ST_OPEN_NODELAYER");
                     }
                     bReturnValue = false;
                 }
                 else
                 {
-                    pPlaneInclinationNodex.Nodes[iLoop].ImageIndex = 0;
-                    pPlaneInclinationNodex.Nodes[iLoop].SelectedImageIndex = 0;
+                    pPlaneInclinationNode.Nodes[iLoop].ImageIndex = 0;
+                    pPlaneInclinationNode.Nodes[iLoop].SelectedImageIndex = 0;
 
                     if (bFlagLastPlane)
                     {
-                        pPlaneInclinationNodex.Nodes[iLoop].ToolTipText = string.Format(RTData.resManager.GetString("ST_PLANE_INC_OK2"), (iLoop));
+                        pPlaneInclinationNode.Nodes[iLoop].ToolTipText = string.Format(RTData.resManager.GetString("ST_PLANE_INC_OK2"), (iLoop));
                     }
                     else
                     {
-                        pPlaneInclinationNodex.Nodes[iLoop].ToolTipText = string.Format(RTData.resManager.GetString("ST_PLANE_INC_OK1"), (iLoop + 1));
+                        pPlaneInclinationNode.Nodes[iLoop].ToolTipText = string.Format(RTData.resManager.GetString("ST_PLANE_INC_OK1"), (iLoop + 1));
                     }
                 }
             }
@@ -436,7 +436,7 @@ namespace PMNumDataPrep
         /// <summary>
         /// Checks if all polygons are convex. Needed for the mesh code
         /// </summary>
-        private bool bCheckForConvexity(TreeNode pConvexityNodex)
+        private bool bCheckForConvexity(TreeNode pConvexityNode)
         {
             #region variables
             int iLoop, iLoop2;
@@ -575,19 +575,19 @@ namespace PMNumDataPrep
                     iRegionNum = iLoop+1;    
                 }
                 strRegionNum = string.Format(RTData.resManager.GetString("ST_REGION_NUM"), iRegionNum);
-                iRegionNode = pConvexityNodex.Nodes.Add(new TreeNode(strRegionNum));
+                iRegionNode = pConvexityNode.Nodes.Add(new TreeNode(strRegionNum));
                 if (bIsConvex)
                 {
-                    pConvexityNodex.Nodes[iRegionNode].ImageIndex = 0;
-                    pConvexityNodex.Nodes[iRegionNode].SelectedImageIndex = 0;
-                    pConvexityNodex.Nodes[iRegionNode].ToolTipText = string.Format(RTData.resManager.GetString("ST_REGION_CONVEX"));
+                    pConvexityNode.Nodes[iRegionNode].ImageIndex = 0;
+                    pConvexityNode.Nodes[iRegionNode].SelectedImageIndex = 0;
+                    pConvexityNode.Nodes[iRegionNode].ToolTipText = string.Format(RTData.resManager.GetString("ST_REGION_CONVEX"));
                 }
                 else
                 {
-                    pConvexityNodex.Nodes[iRegionNode].ImageIndex = 1;
-                    pConvexityNodex.Nodes[iRegionNode].SelectedImageIndex = 1;                    
+                    pConvexityNode.Nodes[iRegionNode].ImageIndex = 1;
+                    pConvexityNode.Nodes[iRegionNode].SelectedImageIndex = 1;                    
                         
-                        pConvexityNodex.Nodes[iRegionNode].ToolTipText = RegionFailed + Environment.NewLine + Environment.NewLine + RTData.resManager.GetString("ST_OPEN_RES_GEO");
+                        pConvexityNode.Nodes[iRegionNode].ToolTipText = RegionFailed + Environment.NewLine + Environment.NewLine + RTData.resManager.GetString("ST_OPEN_RES_GEO");
                     
                 }
             }
@@ -597,7 +597,7 @@ namespace PMNumDataPrep
         /// <summary>
         /// Check radial composite length constraints
         /// </summary>
-        private bool bCheckRadialRegion(TreeNode pRadialRegionNodex)
+        private bool bCheckRadialRegion(TreeNode pRadialRegionNode)
         {
             double dWellZ = 0, dWellDev = 0;
             int iLoop;
@@ -607,13 +607,13 @@ namespace PMNumDataPrep
             
             if (PMData.ResGeometry.iNumRadialRegions <= 1)
             {
-                pRadialRegionNodex.ToolTipText = RTData.resManager.GetString("ST_PANMESH_GEO_CHK_1_3_A");
+                pRadialRegionNode.ToolTipText = RTData.resManager.GetString("ST_PANMESH_GEO_CHK_1_3_A");
                 bResult = true;
             }
             else
             {
                 strPolyNode = RTData.resManager.GetString("ST_RADIAL_REGION_POLYGON");
-                pRadialRegionNodex.Nodes.Add(new TreeNode(strPolyNode));
+                pRadialRegionNode.Nodes.Add(new TreeNode(strPolyNode));
 
                 bRadialLengthFail = false;
                 bRegionLengthFail = false;
@@ -633,50 +633,50 @@ namespace PMNumDataPrep
                 {
                     if (bRegionLengthFail)
                     {
-                        pRadialRegionNodex.Nodes[0].ToolTipText = (RTData.resManager.GetString("ST_RADIALREGION_TOOBIG1"));
+                        pRadialRegionNode.Nodes[0].ToolTipText = (RTData.resManager.GetString("ST_RADIALREGION_TOOBIG1"));
                     }
                     else
                     {
-                        pRadialRegionNodex.Nodes[0].ToolTipText = (RTData.resManager.GetString("ST_RADIALREGION_TOOBIG2"));
+                        pRadialRegionNode.Nodes[0].ToolTipText = (RTData.resManager.GetString("ST_RADIALREGION_TOOBIG2"));
                     }
                 }
                 else if (bRegionLengthFail)
                 {
-                    pRadialRegionNodex.Nodes[0].ToolTipText = (RTData.resManager.GetString("ST_RADIALREGION_TOOBIG3"));
+                    pRadialRegionNode.Nodes[0].ToolTipText = (RTData.resManager.GetString("ST_RADIALREGION_TOOBIG3"));
                 }
                 
                 if (bRadialLengthFail || bRegionLengthFail)
                 {
-                    pRadialRegionNodex.Nodes[0].ImageIndex = 1;
-                    pRadialRegionNodex.Nodes[0].SelectedImageIndex = 1;
-                    pRadialRegionNodex.Nodes[0].ToolTipText += Environment.NewLine + Environment.NewLine + RTData.resManager.GetString("ST_OPEN_RADIALREGION");
+                    pRadialRegionNode.Nodes[0].ImageIndex = 1;
+                    pRadialRegionNode.Nodes[0].SelectedImageIndex = 1;
+                    pRadialRegionNode.Nodes[0].ToolTipText += Environment.NewLine + Environment.NewLine + RTData.resManager.GetString("ST_OPEN_RADIALREGION");
                   
                     bReturnValue = false;
                 }
                 else
                 {
-                    pRadialRegionNodex.Nodes[0].ImageIndex = 0;
-                    pRadialRegionNodex.Nodes[0].SelectedImageIndex = 0;
-                    pRadialRegionNodex.Nodes[0].ToolTipText = (RTData.resManager.GetString("ST_RADIALREGION_OK"));
+                    pRadialRegionNode.Nodes[0].ImageIndex = 0;
+                    pRadialRegionNode.Nodes[0].SelectedImageIndex = 0;
+                    pRadialRegionNode.Nodes[0].ToolTipText = (RTData.resManager.GetString("ST_RADIALREGION_OK"));
                 }
 
                 for (iLoop = 0; iLoop < PMData.ResGeometry.iNumSubLayers; iLoop++)
                 {
                     strPolyNode = string.Format(RTData.resManager.GetString("ST_RADIAL_REGION_LAYER"),iLoop+1);
-                    pRadialRegionNodex.Nodes.Add(new TreeNode(strPolyNode));
+                    pRadialRegionNode.Nodes.Add(new TreeNode(strPolyNode));
                    
                     if (PMData.MaterialProperties.Well[iLoop].dDamageRadius >= PMData.ResGeometry.dRegionWidths[0])
                     {
-                        pRadialRegionNodex.Nodes[iLoop+1].ToolTipText = RTData.resManager.GetString("ST_RADIAL_REGION_LAYER_ERR") + Environment.NewLine + Environment.NewLine + RTData.resManager.GetString("ST_OPEN_RADIALREGION");
-                        pRadialRegionNodex.Nodes[iLoop+1].ImageIndex = 1;
-                        pRadialRegionNodex.Nodes[iLoop+1].SelectedImageIndex = 1;
+                        pRadialRegionNode.Nodes[iLoop+1].ToolTipText = RTData.resManager.GetString("ST_RADIAL_REGION_LAYER_ERR") + Environment.NewLine + Environment.NewLine + RTData.resManager.GetString("ST_OPEN_RADIALREGION");
+                        pRadialRegionNode.Nodes[iLoop+1].ImageIndex = 1;
+                        pRadialRegionNode.Nodes[iLoop+1].SelectedImageIndex = 1;
                         bReturnValue = false;
                     }
                     else
                     {
-                        pRadialRegionNodex.Nodes[iLoop+1].ToolTipText = RTData.resManager.GetString("ST_RADIAL_REGION_LAYER_OK");
-                        pRadialRegionNodex.Nodes[iLoop+1].ImageIndex = 0;
-                        pRadialRegionNodex.Nodes[iLoop+1].SelectedImageIndex = 0;
+                        pRadialRegionNode.Nodes[iLoop+1].ToolTipText = RTData.resManager.GetString("ST_RADIAL_REGION_LAYER_OK");
+                        pRadialRegionNode.Nodes[iLoop+1].ImageIndex = 0;
+                        pRadialRegionNode.Nodes[iLoop+1].SelectedImageIndex = 0;
                     }
                 }
                 bResult = bReturnValue;

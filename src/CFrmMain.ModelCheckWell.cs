@@ -60,16 +60,16 @@ namespace PMNumDataPrep
             double dInvSign = 1;                // sign of the z-axis
             int iLay;                           // auxiliary variable: sublayer index
 
-            dYVal = PMData.WellConfig.dXPosition;
-            dXVal = PMData.WellConfig.dYPosition;
+            dXVal = PMData.WellConfig.dXPosition;
+            dYVal = PMData.WellConfig.dYPosition;
             dInvSign = -1;
 
             dUpperZVal = (PMData.IFPlanes[0].d -
-                (PMData.IFPlanes[0].a * dYVal + PMData.IFPlanes[0].b * dXVal))
+                (PMData.IFPlanes[0].a * dXVal + PMData.IFPlanes[0].b * dYVal))
                 / PMData.IFPlanes[0].c;
             dBottomZVal = (PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].d -
-                           (PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].a * dYVal +
-                            PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].b * dXVal)) /
+                           (PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].a * dXVal +
+                            PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].b * dYVal)) /
                             PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].c;
 
             if (dInvSign * PMData.WellConfig.dZPosition >= dUpperZVal)
@@ -82,10 +82,10 @@ namespace PMNumDataPrep
                 for (iLay = 0; iLay < PMData.ResGeometry.iNumSubLayers; iLay++)
                 {
                     dUpperZVal = (PMData.IFPlanes[iLay].d -
-                        (PMData.IFPlanes[iLay].a * dYVal + PMData.IFPlanes[iLay].b * dXVal))
+                        (PMData.IFPlanes[iLay].a * dXVal + PMData.IFPlanes[iLay].b * dYVal))
                         / PMData.IFPlanes[iLay].c;
                     dBottomZVal = (PMData.IFPlanes[iLay + 1].d -
-                        (PMData.IFPlanes[iLay + 1].a * dYVal + PMData.IFPlanes[iLay + 1].b * dXVal))
+                        (PMData.IFPlanes[iLay + 1].a * dXVal + PMData.IFPlanes[iLay + 1].b * dYVal))
                         / PMData.IFPlanes[iLay + 1].c;
 
                     

@@ -1021,16 +1021,16 @@ namespace PMNumDataPrep
 			bool b = true;
 			Graphics myGraphics;
 			Bitmap	TempBitmap;
-			Bitmap fenzi = null;
+			Bitmap obj3DBitmap = null;
 			TempBitmap = null;
 			myGraphics = null;
 
 			if(RTData.bElevation == b )
 			{
 				using (Bitmap obj3DScreen = PM3DViewer.Dump3DScreen())
-					fenzi = new Bitmap(obj3DScreen);
-				e.Graphics.DrawImage(fenzi, e.MarginBounds.Left, e.MarginBounds.Top, e.MarginBounds.Width, e.MarginBounds.Height);
-				fenzi.Dispose();
+					obj3DBitmap = new Bitmap(obj3DScreen);
+				e.Graphics.DrawImage(obj3DBitmap, e.MarginBounds.Left, e.MarginBounds.Top, e.MarginBounds.Width, e.MarginBounds.Height);
+				obj3DBitmap.Dispose();
 			}
 			else // print 2D
 			{

@@ -532,7 +532,7 @@ namespace PMNumDataPrep
 		{
 			return objC2DCalculation.GetNumberOfSelectedNodes();
 		}
-        private void js()
+        private void DisposeComponents()
         {
             if (components != null)
             {

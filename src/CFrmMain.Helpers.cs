@@ -22,13 +22,11 @@ namespace PMNumDataPrep
 		void SaveRestoreBatchSetting(int iAction)
 		{
 			const int ACTION_SAVE = 1;
-			string szTemp=null;
 			
 			if(iAction == ACTION_SAVE)
 			{
 				Module1.dw=RTData.bBatchMode;
 				Module1.dz=RTData.iBatchNum;
-				szTemp=szBatchName;
 			}
 			else
 			{	
@@ -256,8 +254,7 @@ namespace PMNumDataPrep
 		
 		private void ShowHelp(string strHelpPath)
 		{
-			CFrmHelp hlp=default(CFrmHelp);
-			hlp=new CFrmHelp();
+			CFrmHelp hlp=new CFrmHelp();
 		
 			hlp.SetHelpFilePath(strHelpPath);
 			hlp.ShowDialog();

@@ -19,7 +19,6 @@ namespace PMNumDataPrep
             pString = null;
             bool bReturnValue = true;
             iNodeNo = 0;
-            pMaterial = new REGIONAL_MATERIAL_PROPS();
             if (PMData.ResGeometry.iNumRadialRegions == 2)
             {
                 pMaterial = PMData.MaterialProperties.Regional[iLayer, 0];
@@ -36,7 +35,7 @@ namespace PMNumDataPrep
                 {
                     pMaterialPropsNodeLayer.Nodes[iNodeNo].ImageIndex = 0;
                     pMaterialPropsNodeLayer.Nodes[iNodeNo].SelectedImageIndex = 0;
-                    pMaterialPropsNodeLayer.Nodes[iNodeNo].ToolTipText = String.Format(RTData.resManager.GetString("ST_PANMESH_MATPROPS_OK"), (Convert.ToInt32(1)).ToString(), (iLayer + 1).ToString());
+                    pMaterialPropsNodeLayer.Nodes[iNodeNo].ToolTipText = String.Format(RTData.resManager.GetString("ST_PANMESH_MATPROPS_OK"), 1.ToString(), (iLayer + 1).ToString());
                 }
                 iNodeNo = 1;
             }
@@ -282,8 +281,6 @@ namespace PMNumDataPrep
 
        public void SetUpViewLayer()
         {
-                int iOne=1;
-                int iZero=0;
                 if (RTData.iCurrentSubLayer >= PMData.ResGeometry.iNumSubLayers)
                 {
                     RTData.iCurrentSubLayer = PMData.ResGeometry.iNumSubLayers - 1;
@@ -293,28 +290,28 @@ namespace PMNumDataPrep
                 {
                     if ( PMData.ResGeometry.iNumSubLayers >0 )
                     {
-                         numLayerView.Minimum = (decimal)(iOne);
-                         numLayerView.Maximum = (decimal)PMData.ResGeometry.iNumSubLayers;
-                         if ( numLayerView.Maximum == (decimal)(iZero) )
-                            numLayerView.Maximum = (decimal)(iOne);
+                         numLayerView.Minimum = 1;
+                         numLayerView.Maximum = PMData.ResGeometry.iNumSubLayers;
+                         if ( numLayerView.Maximum == 0 )
+                            numLayerView.Maximum = 1;
                         
                         numLayerView.Enabled = true;
-                       if ( numLayerView.Maximum == (decimal)(iOne) )
+                       if ( numLayerView.Maximum == 1 )
                            numLayerView.Enabled = false;
 
                        if (RTData.iCurrentSubLayer < 0)
                            RTData.iCurrentSubLayer = 0;
-                        numLayerView.Value = (decimal)(RTData.iCurrentSubLayer + 1);
+                        numLayerView.Value = RTData.iCurrentSubLayer + 1;
 
                     }
                 }
                 else
                 {
-                    numLayerView.Minimum = (decimal)(iOne);
-                    numLayerView.Maximum = (decimal)(iOne);
+                    numLayerView.Minimum = 1;
+                    numLayerView.Maximum = 1;
                     if (RTData.iCurrentSubLayer < 0)
                         RTData.iCurrentSubLayer = 0;
-                    numLayerView.Value = (decimal)(iOne);
+                    numLayerView.Value = 1;
                 }
         }
         #endregion
@@ -445,7 +442,6 @@ namespace PMNumDataPrep
         bool SetupPVTData()
         {
             REGIONAL_MATERIAL_PROPS pMaterial = null;
-            pMaterial = new REGIONAL_MATERIAL_PROPS();
             pMaterial = PMData.MaterialProperties.Regional[RTData.iCurrentSubLayer, RTData.iCurrentRegion];
             pMaterial.dPorosity = CUnitConversion.fGetDialogValue(txtPOROSITYEDIT,
                                                                      CUnitConversion.POROSITY_UNIT);
@@ -472,7 +468,6 @@ namespace PMNumDataPrep
             if (!bMaterialPropertiesChanged)
                 return;
             bMaterialPropertiesChanged = false;
-            pMaterial = new REGIONAL_MATERIAL_PROPS();
             pMaterial = PMData.MaterialProperties.Regional[RTData.iCurrentSubLayer, RTData.iCurrentRegion];
             if (rdOil.Checked == true)
                 RTData.iFluidType = RTData.OIL; 
@@ -523,10 +518,9 @@ namespace PMNumDataPrep
         private void DisplayMaterialParameters()
         {
             REGIONAL_MATERIAL_PROPS pMaterial = null;
-            pMaterial = new REGIONAL_MATERIAL_PROPS();
             pMaterial = PMData.MaterialProperties.Regional[RTData.iCurrentSubLayer, RTData.iCurrentRegion];
-            numLAYERSPIN.Value = (decimal)(RTData.iCurrentSubLayer + 1);
-            numREGIONSPIN.Value = (decimal)(RTData.iCurrentRegion + 1);
+            numLAYERSPIN.Value = RTData.iCurrentSubLayer + 1;
+            numREGIONSPIN.Value = RTData.iCurrentRegion + 1;
 
             if (RTData.iFluidType == RTData.OIL)
             {

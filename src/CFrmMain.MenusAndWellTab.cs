@@ -93,14 +93,12 @@ namespace PMNumDataPrep
 
         private void whiteToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
         {
-            Color c = Color.White;
-            RTData.cPenColor = c;
+            RTData.cPenColor = Color.White;
         }
 
         private void redToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
         {
-            Color c = Color.Red;
-            RTData.cPenColor = c;
+            RTData.cPenColor = Color.Red;
         }
 
 
@@ -461,8 +459,7 @@ namespace PMNumDataPrep
             CUnitConversion.DisplayParameterValue(4, txtWellBoreRadius, lblWellBoreRadius, PMData.WellConfig.dWellBoreRadius);
 
             // Number of Open Intervals
-            decimal dc = PMData.WellConfig.iNumPerforations;
-            this.numDropCompletion.Value = dc;
+            this.numDropCompletion.Value = PMData.WellConfig.iNumPerforations;
 
             ToggleWellBoreOpenIntervalTextBox(PMData.WellConfig.iNumPerforations);
             for (int i = 0; i < 6; i++)
@@ -914,8 +911,7 @@ namespace PMNumDataPrep
 
         private void numDropCompletion_ValueChanged(object sender, System.EventArgs e)
         {
-            decimal value = this.numDropCompletion.Value;
-            PMData.WellConfig.iNumPerforations = (int)value;
+            PMData.WellConfig.iNumPerforations = (int)this.numDropCompletion.Value;
             ToggleWellBoreOpenIntervalTextBox(PMData.WellConfig.iNumPerforations);
         }
 

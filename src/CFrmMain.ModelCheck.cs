@@ -705,7 +705,6 @@ namespace PMNumDataPrep
         {
             bool bReturnValue = true;
             int iPerforationsNode, iDeviationNode, iAzimuthNode, iDepthNode, iRadiusNode, iPositionNode;
-            bool bResult;
             iPositionNode = 0;
             pWellConfigNode.Nodes.Add(new TreeNode(RTData.resManager.GetString("ST_WELL_POS")));
             pWellPositionNode = pWellConfigNode.Nodes[iPositionNode];
@@ -750,8 +749,7 @@ namespace PMNumDataPrep
                 ExpandNode(pWellPerforationsNode);
             bReturnValue = false;
             }
-            bResult = bReturnValue;
-            return bResult;
+            return bReturnValue;
         }
 
         private bool bCheckHorizontalWellPosition(TreeNode pWellPositionNode)

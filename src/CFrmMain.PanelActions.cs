@@ -19,16 +19,11 @@ namespace PMNumDataPrep
 		private void ProcessZooming_MouseMove(MouseEventArgs e)
 		{
 			// Declarations
-			Point [] A;
+			Point [] ptZoomBox;
 			Pen drawPen = null;
-			A = null;
-			Point B;
-			Point C;
-			Point D;
-			Point E;
+			ptZoomBox = null;
 
-			Rectangle gr = ReservoirPanel.Bounds;
-			Rectangle bb = ReservoirPanel.Bounds;
+			Rectangle rPanel = ReservoirPanel.Bounds;
 
 			// Release the temporary graphic and bitmap of the previous move
 			if (objTempHdc != null)
@@ -38,7 +33,7 @@ namespace PMNumDataPrep
 			}
 
 			// Create the temporary bitmap
-			objTempBitmap = new Bitmap(bb.Width, gr.Height, PixelFormat.Format32bppArgb);
+			objTempBitmap = new Bitmap(rPanel.Width, rPanel.Height, PixelFormat.Format32bppArgb);
 			objC2DCalculation.objTempBitmap = objTempBitmap;
 
 			// Create a new graphic based on the temporary bitmap
@@ -51,18 +46,13 @@ namespace PMNumDataPrep
 			drawPen = objC2DCalculation.DrawingTools.objForeGroundPen_1;
 			RTData.ptEnd.X = e.X;
 			RTData.ptEnd.Y = e.Y;
-			A = new Point[5]		;
-			B = new Point(RTData.ptStart.X,	RTData.ptStart.Y);	
-			A[0] = B;
-			C = new Point(RTData.ptEnd.X,	RTData.ptStart.Y);	
-			A[1] = C;
-			E = new Point(RTData.ptEnd.X,	RTData.ptEnd.Y);	
-			A[2] = E;
-			D = new Point(RTData.ptStart.X,	RTData.ptEnd.Y);	
-			A[3] = new Point(RTData.ptStart.X,	RTData.ptEnd.Y);
-			D = new Point(RTData.ptStart.X, RTData.ptStart.Y);
-			A[4] = D;
-			objTempHdc.DrawLines(drawPen, A);
+			ptZoomBox = new Point[5];
+			ptZoomBox[0] = new Point(RTData.ptStart.X,	RTData.ptStart.Y);
+			ptZoomBox[1] = new Point(RTData.ptEnd.X,	RTData.ptStart.Y);
+			ptZoomBox[2] = new Point(RTData.ptEnd.X,	RTData.ptEnd.Y);
+			ptZoomBox[3] = new Point(RTData.ptStart.X,	RTData.ptEnd.Y);
+			ptZoomBox[4] = new Point(RTData.ptStart.X, RTData.ptStart.Y);
+			objTempHdc.DrawLines(drawPen, ptZoomBox);
 
 			objC2DCalculation.bRedraw = true;
 		}
@@ -545,8 +535,7 @@ namespace PMNumDataPrep
 			int i;
 
 			// Set the point for the line.
-			Point P = e.Location;
-			RTData.ptStart = P;
+			RTData.ptStart = e.Location;
 			objC2DCalculation.bDrawingLine = false;
 
 			// If the object being selected is a line, then delete it
@@ -593,8 +582,7 @@ namespace PMNumDataPrep
 		private void ReservoirPanel_LeftMouseDoubleClick2D(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			// Edit the object under the mouse
-			Point P = e.Location;
-			RTData.ptStart = P;
+			RTData.ptStart = e.Location;
 			EditObject();
 		}
 
@@ -630,8 +618,7 @@ namespace PMNumDataPrep
 
 				if(objCFrmNodeLayerConfig.dataGridView1.ColumnCount < PMData.ResGeometry.iNumSubLayers + 8)
 				{
-					decimal dValue = (decimal) PMData.ResGeometry.iNumSubLayers;
-					objCFrmNodeLayerConfig.numericUpDown1.Value = dValue;
+					objCFrmNodeLayerConfig.numericUpDown1.Value = PMData.ResGeometry.iNumSubLayers;
 				}
 
 
@@ -791,12 +778,12 @@ namespace PMNumDataPrep
 				TurnOff3DView();
 				Switch2DControls();
 
-				((Control)PM3DViewer).Parent.Parent.Parent.Controls[0].Visible = false;// Outer View Panel -> Outer Panel -> Inner View Panel -> Inner Panel
-				((Control)PM3DViewer).Parent.Parent.Parent.Controls[1].Visible = true;
-				((Control)PM3DViewer).Hide();
-				((Control)PM3DViewer).Refresh();
+				PM3DViewer.Parent.Parent.Parent.Controls[0].Visible = false;// Outer View Panel -> Outer Panel -> Inner View Panel -> Inner Panel
+				PM3DViewer.Parent.Parent.Parent.Controls[1].Visible = true;
+				PM3DViewer.Hide();
+				PM3DViewer.Refresh();
 
-				ReservoirPanel.Controls.Remove((Control)PM3DViewer);
+				ReservoirPanel.Controls.Remove(PM3DViewer);
 			}
 		}
 
@@ -907,10 +894,10 @@ namespace PMNumDataPrep
 
 			if( RTData.bElevation == b )
 			{
-				((Control)PM3DViewer).Hide();
+				PM3DViewer.Hide();
 				PM3DViewer.InitGLContext();
 				ReservoirPanel.Refresh();
-				((Control)PM3DViewer).Show();
+				PM3DViewer.Show();
 			}
 			else
 			{
@@ -1069,7 +1056,7 @@ namespace PMNumDataPrep
 		{
 			string szhelpfilename = null;
 
-			if(String.Compare(((Keys)e.KeyCode).ToString(),"F1") == 0)
+			if(String.Compare(e.KeyCode.ToString(),"F1") == 0)
 			{ 
 				// F1 Online help
 				szhelpfilename = objC2DCalculation.GetRunTimeFolder() + "\\help\\pansys.chm";
@@ -1227,8 +1214,7 @@ namespace PMNumDataPrep
 
 		private void Handle3DEvents_MouseUp(object sender, MouseEventArgs e)
 		{
-			int i = -1;
-			Toggle3DFlags(i, false);
+			Toggle3DFlags(-1, false);
 		}
 
 

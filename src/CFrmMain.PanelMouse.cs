@@ -183,8 +183,7 @@ namespace PMNumDataPrep
 							objC2DCalculation.SetReservoirGeometry(tmp, RTData.ptStart.X, RTData.ptStart.Y);
 						}
 
-						IntPtr Handle = ReservoirPanel.Handle;
-						objC2DCalculation.DrawMarker(Handle, RTData.ptStart, false);
+						objC2DCalculation.DrawMarker(ReservoirPanel.Handle, RTData.ptStart, false);
 
 						RTData.bDrawing = true;
 
@@ -193,8 +192,7 @@ namespace PMNumDataPrep
 				}
 				else
 				{
-					IntPtr Handle = ReservoirPanel.Handle;
-					objC2DCalculation.DrawStandardShape(Handle);
+					objC2DCalculation.DrawStandardShape(ReservoirPanel.Handle);
 
 					// make nodes invisible in configuration tree
 					objCFrmNodeLayerConfig.PopulateDataGrid(true, 0, 0);
@@ -469,7 +467,6 @@ namespace PMNumDataPrep
 		{
 			Stream s = null;
 			Assembly assembly = null;
-			String[] resNames = null;
 			s = null;
 			if (RTData.bElevation)
 			{
@@ -478,7 +475,6 @@ namespace PMNumDataPrep
 			else
 			{
 				assembly = Assembly.GetExecutingAssembly();
-				resNames = assembly.GetManifestResourceNames();
 
 				if (objC2DCalculation.iMouseMode == CPublic.Mouse_Draw)
 				{
@@ -523,7 +519,6 @@ namespace PMNumDataPrep
 			bool bQuick = true;
 			Stream s = null;
 			Assembly assembly = null;
-			String[] resNames = null;
 			s = null;
 			tBtnSelect.Checked = false;
 			tBtnMove.Checked = false;
@@ -532,7 +527,6 @@ namespace PMNumDataPrep
 			tBtnPan.Checked = false;
 
 			assembly = Assembly.GetExecutingAssembly();
-			resNames = assembly.GetManifestResourceNames();
 
 			if (objC2DCalculation.iMouseMode == CPublic.Mouse_Draw)
 			{

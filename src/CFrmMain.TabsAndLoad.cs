@@ -426,10 +426,7 @@ namespace PMNumDataPrep
 
             txtX.Text = "";
 
-            string szBtachCount = RTData.resManager.GetString("ST_PANMESH_GEN_23") + Convert.ToString(RTData.iBatchNum);
-            txtRunsInBatch.Text = szBtachCount;
-            REGIONAL_MATERIAL_PROPS pRMat;
-            pRMat = PMData.MaterialProperties.Regional[0, 0];
+            txtRunsInBatch.Text = RTData.resManager.GetString("ST_PANMESH_GEN_23") + Convert.ToString(RTData.iBatchNum);
 
             objC2DCalculation.InitUTMSystem();
             objC2DCalculation.InitialiseReservoir();

@@ -108,8 +108,7 @@ namespace PMNumDataPrep
 
         private void Handle3DEvents_MouseLeave(object sender, EventArgs e)
         {
-            int index = -1;
-            Toggle3DFlags(index, false);
+            Toggle3DFlags(-1, false);
         }
 
         private void rdOil_CheckedChanged(object sender, EventArgs e)
@@ -1150,9 +1149,7 @@ namespace PMNumDataPrep
 
         private void numREFLAYERSPIN_ValueChanged(object sender, EventArgs e)
         {
-            decimal val = this.numREFLAYERSPIN.Value;
-
-            objC2DCalculation.iProductionLayer = (int)val;
+            objC2DCalculation.iProductionLayer = (int)this.numREFLAYERSPIN.Value;
 
             // Only if it changes manually
             if (objC2DCalculation.iProductionLayer != objC2DCalculation.GetReferenceLayer())
@@ -1167,8 +1164,7 @@ namespace PMNumDataPrep
             objC2DCalculation.iProductionLayer = objC2DCalculation.GetReferenceLayer();
 
             // and back in display
-            decimal val = (decimal)objC2DCalculation.iProductionLayer;
-            this.numREFLAYERSPIN.Value = val;
+            this.numREFLAYERSPIN.Value = objC2DCalculation.iProductionLayer;
             objC2DCalculation.bReferenceLayerSetByUser = false;
         }
 

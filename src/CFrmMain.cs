@@ -399,7 +399,7 @@ namespace PMNumDataPrep
 				objC2DCalculation.rScreen = rect;
 			}
             
-            RTData.iFluidType = (int)(((RESERVOIR_COPY1)PSResData).iFluidType);
+            RTData.iFluidType = ((RESERVOIR_COPY1)PSResData).iFluidType;
             RTData.fInitZFactor = ((RESERVOIR_COPY1)PSResData).fInitZFactor;
             fInitZFactor = RTData.fInitZFactor;
 
@@ -440,19 +440,19 @@ namespace PMNumDataPrep
 			switch (iFluidType)
 			{
 				case 0: //eFluidTypes.FT_OIL:
-					pRegProp.dFVF            = (double)objPanSys.Reservoir.lpLayers[objPanSys.iCurrentLayer].OilPVT.fOilFVF;
-					pRegProp.dViscosity      = (double)objPanSys.Reservoir.lpLayers[objPanSys.iCurrentLayer].OilPVT.fOilViscosity;
-					pRegProp.dCompressibility= (double)objPanSys.Reservoir.lpLayers[objPanSys.iCurrentLayer].OilPVT.fSystemCompress;
+					pRegProp.dFVF            = objPanSys.Reservoir.lpLayers[objPanSys.iCurrentLayer].OilPVT.fOilFVF;
+					pRegProp.dViscosity      = objPanSys.Reservoir.lpLayers[objPanSys.iCurrentLayer].OilPVT.fOilViscosity;
+					pRegProp.dCompressibility= objPanSys.Reservoir.lpLayers[objPanSys.iCurrentLayer].OilPVT.fSystemCompress;
 					break;
 				case 1: //eFluidTypes.FT_GAS:
                 case 2: //eFluidTypes.FT_CONDENSATE:
-					pRegProp.dFVF            = (double)objPanSys.Reservoir.lpLayers[objPanSys.iCurrentLayer].GasPVT.fGasFVF;
-					pRegProp.dViscosity      = (double)objPanSys.Reservoir.lpLayers[objPanSys.iCurrentLayer].GasPVT.fGasViscosity;
-					pRegProp.dCompressibility= (double)objPanSys.Reservoir.lpLayers[objPanSys.iCurrentLayer].GasPVT.fSystemCompress;
+					pRegProp.dFVF            = objPanSys.Reservoir.lpLayers[objPanSys.iCurrentLayer].GasPVT.fGasFVF;
+					pRegProp.dViscosity      = objPanSys.Reservoir.lpLayers[objPanSys.iCurrentLayer].GasPVT.fGasViscosity;
+					pRegProp.dCompressibility= objPanSys.Reservoir.lpLayers[objPanSys.iCurrentLayer].GasPVT.fSystemCompress;
 					break;
 			}
 
-			pRegProp.dPorosity = (double)objPanSys.Reservoir.lpLayers[objPanSys.iCurrentLayer].RockProp.fAvPorosity;
+			pRegProp.dPorosity = objPanSys.Reservoir.lpLayers[objPanSys.iCurrentLayer].RockProp.fAvPorosity;
 
 			bReturn = true;
 			return bReturn;
@@ -500,7 +500,7 @@ namespace PMNumDataPrep
         [return: MarshalAs(UnmanagedType.U1)]
 		public bool CheckAllParameters()
 		{
-			bool bReturn = false, bRet;
+			bool bReturn = false;
 			int iCheckIndex = 0;
 
 			bReturn = false;
@@ -524,8 +524,7 @@ namespace PMNumDataPrep
 					objCFileManager.WritePanMeshIniFile();
 				RTData.bgDataToSave = true;
 			}
-			bRet = bReturn;
-			return bRet;
+			return bReturn;
 		}
 
 		public int GetNumberOfSelectedNodes()
@@ -536,11 +535,7 @@ namespace PMNumDataPrep
         {
             if (components != null)
             {
-                IDisposable obj1Disp = components;
-                if (obj1Disp != null)
-                {
-                    obj1Disp.Dispose();
-                }
+                components.Dispose();
             }
         }
 		private void SetupComplexParameters(int iRun)

@@ -21,9 +21,8 @@ namespace PMNumDataPrep
 		
 		void SaveRestoreBatchSetting(int iAction)
 		{
-			const int ACTION_SAVE = 1;
 			
-			if(iAction == ACTION_SAVE)
+			if(iAction == (int)RDPConstants.ACTION_SAVE)
 			{
 				Module1.dw=RTData.bBatchMode;
 				Module1.dz=RTData.iBatchNum;

@@ -167,7 +167,7 @@ namespace PMNumDataPrep
 
             }
 
-            if (!CUnitConversion.bValidateTitleValue(20, pMaterial.dXPerm, ref sMessage))
+            if (!CUnitConversion.bValidateTitleValue(puConstants.eXPerm, pMaterial.dXPerm, ref sMessage))
             {
                 bCheckValue = true;
                 sMessage.Append(RTData.resManager.GetString("ST_PANMESH_MAT_ERR_7"));
@@ -176,7 +176,7 @@ namespace PMNumDataPrep
 
             }
 
-            if (!CUnitConversion.bValidateTitleValue(20, pMaterial.dYPerm, ref sMessage))
+            if (!CUnitConversion.bValidateTitleValue(puConstants.eXPerm, pMaterial.dYPerm, ref sMessage))
             {
                 bCheckValue = true;
                 sMessage.Append(RTData.resManager.GetString("ST_PANMESH_MAT_ERR_7Y"));
@@ -185,7 +185,7 @@ namespace PMNumDataPrep
 
             }
 
-            if (!CUnitConversion.bValidateTitleValue(20, pMaterial.dZPerm, ref sMessage))
+            if (!CUnitConversion.bValidateTitleValue(puConstants.eXPerm, pMaterial.dZPerm, ref sMessage))
             {
                 bCheckValue = true;
                 sMessage.Append(RTData.resManager.GetString("ST_PANMESH_MAT_ERR_7Z"));
@@ -685,7 +685,7 @@ namespace PMNumDataPrep
             if (PMData.ResGeometry.iNumRadialRegions < 2)
                 objC2DCalculation.bCheckIfInReservoir(PMData.WellConfig.dXPosition,
                                                       PMData.WellConfig.dYPosition,
-                                                      2,
+                                                      puConstants.CHECKIF_UPPERPLANE,
                                                       ref RTData.iWellRegion);
             if (RTData.iCurrentRegion != RTData.iWellRegion)
                 bFoundRegion = false;

@@ -80,7 +80,7 @@ namespace PMNumDataPrep
 
         private void blendToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
         {
-            RTData.iDrawingMode = 7;
+            RTData.iDrawingMode = (int)SgTkCxModeConstants.SgTkCxCOMPLMENT;
             RTData.iAlphaBlending = 200;
         }
 
@@ -315,7 +315,7 @@ namespace PMNumDataPrep
             bool OK = true;
 
             if ((RTData.bMapPorted == OK) && (RTData.bMapCoordsInit == false)) { }
-            else if (PMData.WellConfig.iOrientation == 1)
+            else if (PMData.WellConfig.iOrientation == RTData.HORIZONTAL)
             {
                 MessageBox.Show(RTData.resManager.GetString("ST_PANMESH_NORADCOMPOSITE_HOR"));
             }
@@ -453,10 +453,10 @@ namespace PMNumDataPrep
             CUnitConversion.DisplayParameterValue(6, txtYCoordinate, lblYCoordinate, PMData.WellConfig.dYPosition);
             CUnitConversion.DisplayParameterValue(5, txtZCoordinate, lblZCoordinate, PMData.WellConfig.dZPosition);
             CUnitConversion.DisplayParameterValue(5, txtMDTopOfReservoir, lblMDTopOfReservoir, PMData.WellConfig.dCompletionsOffset);
-            CUnitConversion.DisplayParameterValue(22, txtDeviationFromVertical, lblDeviationFromVertical, PMData.WellConfig.dDeviation);
-            CUnitConversion.DisplayParameterValue(22, txtDipFromHorizontal, lblDipFromHorizontal, PMData.WellConfig.dDip);
-            CUnitConversion.DisplayParameterValue(22, txtAzimunthCWNorth, lblAzimunthCWNorth, PMData.WellConfig.dAzimuth);
-            CUnitConversion.DisplayParameterValue(4, txtWellBoreRadius, lblWellBoreRadius, PMData.WellConfig.dWellBoreRadius);
+            CUnitConversion.DisplayParameterValue(CUnitConversion.ANGULAR_UNIT, txtDeviationFromVertical, lblDeviationFromVertical, PMData.WellConfig.dDeviation);
+            CUnitConversion.DisplayParameterValue(CUnitConversion.ANGULAR_UNIT, txtDipFromHorizontal, lblDipFromHorizontal, PMData.WellConfig.dDip);
+            CUnitConversion.DisplayParameterValue(CUnitConversion.ANGULAR_UNIT, txtAzimunthCWNorth, lblAzimunthCWNorth, PMData.WellConfig.dAzimuth);
+            CUnitConversion.DisplayParameterValue(CUnitConversion.LENGTH_UNIT_SMALL, txtWellBoreRadius, lblWellBoreRadius, PMData.WellConfig.dWellBoreRadius);
 
             // Number of Open Intervals
             this.numDropCompletion.Value = PMData.WellConfig.iNumPerforations;
@@ -464,13 +464,13 @@ namespace PMNumDataPrep
             ToggleWellBoreOpenIntervalTextBox(PMData.WellConfig.iNumPerforations);
             for (int i = 0; i < 6; i++)
             {
-                CUnitConversion.DisplayParameterValue(4, txtStart[i], lblOpenIntervals[i], PMData.WellConfig.perforations[i].dStart + PMData.WellConfig.dCompletionsOffset);
-                CUnitConversion.DisplayParameterValue(4, txtEnd[i], lblOpenIntervals[i], PMData.WellConfig.perforations[i].dEnd + PMData.WellConfig.dCompletionsOffset);
+                CUnitConversion.DisplayParameterValue(CUnitConversion.LENGTH_UNIT_SMALL, txtStart[i], lblOpenIntervals[i], PMData.WellConfig.perforations[i].dStart + PMData.WellConfig.dCompletionsOffset);
+                CUnitConversion.DisplayParameterValue(CUnitConversion.LENGTH_UNIT_SMALL, txtEnd[i], lblOpenIntervals[i], PMData.WellConfig.perforations[i].dEnd + PMData.WellConfig.dCompletionsOffset);
             }
 
             // Orientation
 
-            if (PMData.WellConfig.iOrientation == 1)
+            if (PMData.WellConfig.iOrientation == RTData.HORIZONTAL)
             {
                 this.rbOrientationVertical.Checked = true;
                 this.rbOrientationVertical.Checked = false;
@@ -497,16 +497,16 @@ namespace PMNumDataPrep
             PMData.WellConfig.dYPosition = CUnitConversion.fGetDialogValue(txtYCoordinate, 6);
             PMData.WellConfig.dZPosition = CUnitConversion.fGetDialogValue(txtZCoordinate, 5);
             PMData.WellConfig.dCompletionsOffset = CUnitConversion.fGetDialogValue(txtMDTopOfReservoir, 5);
-            PMData.WellConfig.dDeviation = CUnitConversion.fGetDialogValue(txtDeviationFromVertical, 22);
-            PMData.WellConfig.dDip = CUnitConversion.fGetDialogValue(txtDipFromHorizontal, 22);
-            PMData.WellConfig.dAzimuth = CUnitConversion.fGetDialogValue(txtAzimunthCWNorth, 22);
-            PMData.WellConfig.dWellBoreRadius = CUnitConversion.fGetDialogValue(txtWellBoreRadius, 4);
+            PMData.WellConfig.dDeviation = CUnitConversion.fGetDialogValue(txtDeviationFromVertical, CUnitConversion.ANGULAR_UNIT);
+            PMData.WellConfig.dDip = CUnitConversion.fGetDialogValue(txtDipFromHorizontal, CUnitConversion.ANGULAR_UNIT);
+            PMData.WellConfig.dAzimuth = CUnitConversion.fGetDialogValue(txtAzimunthCWNorth, CUnitConversion.ANGULAR_UNIT);
+            PMData.WellConfig.dWellBoreRadius = CUnitConversion.fGetDialogValue(txtWellBoreRadius, CUnitConversion.LENGTH_UNIT_SMALL);
 
             // Open intervals are shown from the measured depth of the reservoir top
             for (int i = 0; i < 6; i++)
             {
-                PMData.WellConfig.perforations[i].dStart = CUnitConversion.fGetDialogValue(txtStart[i], 4) - PMData.WellConfig.dCompletionsOffset;
-                PMData.WellConfig.perforations[i].dEnd = CUnitConversion.fGetDialogValue(txtEnd[i], 4) - PMData.WellConfig.dCompletionsOffset;
+                PMData.WellConfig.perforations[i].dStart = CUnitConversion.fGetDialogValue(txtStart[i], CUnitConversion.LENGTH_UNIT_SMALL) - PMData.WellConfig.dCompletionsOffset;
+                PMData.WellConfig.perforations[i].dEnd = CUnitConversion.fGetDialogValue(txtEnd[i], CUnitConversion.LENGTH_UNIT_SMALL) - PMData.WellConfig.dCompletionsOffset;
             }
 
             if (RTData.bUsingUTM)
@@ -556,10 +556,10 @@ namespace PMNumDataPrep
             }
 
             // Checks on coordinates
-            if (PMData.WellConfig.iOrientation == 1) 	/* Horizonal Configuration */
+            if (PMData.WellConfig.iOrientation == RTData.HORIZONTAL) 	/* Horizonal Configuration */
             {
                 // Check if model has no defined well geometry
-                if (objC2DCalculation.bCheckIfInReservoir(PMData.WellConfig.dXPosition, PMData.WellConfig.dYPosition, 2, ref RTData.iWellRegion) == false)
+                if (objC2DCalculation.bCheckIfInReservoir(PMData.WellConfig.dXPosition, PMData.WellConfig.dYPosition, puConstants.CHECKIF_UPPERPLANE, ref RTData.iWellRegion) == false)
                 {
                     txtXCoordinate.ForeColor = Color.Red;
                     this.lblXCoordinate.ForeColor = Color.Red;
@@ -614,7 +614,7 @@ namespace PMNumDataPrep
                 bToShowRedFlag = false;
 
                 // Check if the well lies outside the model //
-                if (objC2DCalculation.bCheckIfInReservoir(PMData.WellConfig.dXPosition, PMData.WellConfig.dYPosition, 2, ref RTData.iWellRegion) == false)
+                if (objC2DCalculation.bCheckIfInReservoir(PMData.WellConfig.dXPosition, PMData.WellConfig.dYPosition, puConstants.CHECKIF_UPPERPLANE, ref RTData.iWellRegion) == false)
                 {
                     bBadPosition = true;
                 }
@@ -687,7 +687,7 @@ namespace PMNumDataPrep
         {
             int i;
 
-            if (PMData.WellConfig.iOrientation == 1)
+            if (PMData.WellConfig.iOrientation == RTData.HORIZONTAL)
             {
                 // Horizontal
                 for (i = 0; i < PMData.WellConfig.iNumPerforations; i++)
@@ -894,7 +894,7 @@ namespace PMNumDataPrep
                 }
 
                 txtDeviationFromVertical.Enabled = true; //Enable the deviation box.
-                PMData.WellConfig.iOrientation = 0;
+                PMData.WellConfig.iOrientation = puConstants.VERTICAL_WELL;
             }
             else
             {
@@ -904,7 +904,7 @@ namespace PMNumDataPrep
                 }
 
                 txtDeviationFromVertical.Enabled = false; //and disable it
-                PMData.WellConfig.iOrientation = 1;
+                PMData.WellConfig.iOrientation = RTData.HORIZONTAL;
             }
         }
 

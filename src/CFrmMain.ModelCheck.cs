@@ -177,7 +177,7 @@ namespace PMNumDataPrep
             iConvexNode = 1;
             pResGeomNode.Nodes.Add(new TreeNode(RTData.resManager.GetString("ST_CONVEXITY")));
             iRadialRegionNode = iConvexNode+1;
-            if (PMData.WellConfig.iOrientation == 0) // vertical - add 
+            if (PMData.WellConfig.iOrientation == puConstants.VERTICAL_WELL) // vertical - add 
             {
                 pResGeomNode.Nodes.Add(new TreeNode(RTData.resManager.GetString("ST_RADIAL_REGION")));
             }
@@ -216,7 +216,7 @@ namespace PMNumDataPrep
             }
 
             // only on vertical wells
-            if (PMData.WellConfig.iOrientation == 0) // vertical
+            if (PMData.WellConfig.iOrientation == puConstants.VERTICAL_WELL) // vertical
             {
                 pRadialRegionNode = pResGeomNode.Nodes[iRadialRegionNode];
                 pRadialRegionNode.ToolTipText = RTData.resManager.GetString("ST_PANMESH_GEO_CHK_1_3");
@@ -473,14 +473,14 @@ namespace PMNumDataPrep
 
             #region initial allocation
             pPolyGeometry = new PANMESH_GEOMETRY();
-            pPolyGeometry.Area = new NODE[1000];
+            pPolyGeometry.Area = new NODE[puConstants.NUM_MAXIMUM_NODES];
 
-            for (int iLoop3 = 0; iLoop3 < 1000; iLoop3++)
+            for (int iLoop3 = 0; iLoop3 < puConstants.NUM_MAXIMUM_NODES; iLoop3++)
             {
                 pPolyGeometry.Area[iLoop3] = new NODE();
             }
 
-            pPolyGeometry.dRegionWidths = new double[31];
+            pPolyGeometry.dRegionWidths = new double[puConstants.MAX_NUMBER_OF_LAYER];
             s1 = new DPOINT();
             e = new DPOINT();
             s2 = new DPOINT();
@@ -690,7 +690,7 @@ namespace PMNumDataPrep
         {
             bool bReturnValue;
            
-            if (PMData.WellConfig.iOrientation == 1) // horizontal well
+            if (PMData.WellConfig.iOrientation == RTData.HORIZONTAL) // horizontal well
             {
                bReturnValue = bCheckHorizontalWellConfiguration(pWellConfigNode);
             }
@@ -755,7 +755,7 @@ namespace PMNumDataPrep
         private bool bCheckHorizontalWellPosition(TreeNode pWellPositionNode)
         {
             bool bReturnValue;
-            if (!objC2DCalculation.bCheckIfInReservoir(PMData.WellConfig.dXPosition, PMData.WellConfig.dYPosition, 2, ref RTData.iWellRegion))
+            if (!objC2DCalculation.bCheckIfInReservoir(PMData.WellConfig.dXPosition, PMData.WellConfig.dYPosition, puConstants.CHECKIF_UPPERPLANE, ref RTData.iWellRegion))
             {
                 pWellPositionNode.ImageIndex = 1;
                 pWellPositionNode.SelectedImageIndex = 1;

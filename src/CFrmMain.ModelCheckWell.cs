@@ -132,7 +132,7 @@ namespace PMNumDataPrep
                 dDistPtAB = -1.0 * dSuma / dAa;
                 dXIntersect = dXpt + (dXvert - dXpt) * dDistPtAB;
                 dYIntersect = dYpt + (dYvert - dYpt) * dDistPtAB;
-                if (objC2DCalculation.bCheckIfInReservoir(dXIntersect, dYIntersect, 2, ref iLayer))
+                if (objC2DCalculation.bCheckIfInReservoir(dXIntersect, dYIntersect, puConstants.CHECKIF_UPPERPLANE, ref iLayer))
                 {
                     // Error: Well axis crosses current layer
                     return false;
@@ -150,7 +150,7 @@ namespace PMNumDataPrep
                 dDistPtAB = -1.0 * dSuma / dAa;
                 dXIntersect = dXpt + (dXvert - dXpt) * dDistPtAB;
                 dYIntersect = dYpt + (dYvert - dYpt) * dDistPtAB;
-                if (objC2DCalculation.bCheckIfInReservoir(dXIntersect, dYIntersect, 2, ref iLayer))
+                if (objC2DCalculation.bCheckIfInReservoir(dXIntersect, dYIntersect, puConstants.CHECKIF_UPPERPLANE, ref iLayer))
                 {
                     // Error: Well axis crosses current layer
                     return false;
@@ -185,7 +185,7 @@ namespace PMNumDataPrep
         {
             bool bWellDeviationCheck;   // flag for successful well deviation check
             double dDepth0 = 0, dDepth1 = 0;    // values returned by the well slant check
-            if (PMData.WellConfig.iOrientation == 1)
+            if (PMData.WellConfig.iOrientation == RTData.HORIZONTAL)
             {
                 pWellDeviationNode.ImageIndex = 0;
                 pWellDeviationNode.SelectedImageIndex = 0;
@@ -384,7 +384,7 @@ namespace PMNumDataPrep
             bDamageRadiusDepth = false;
 
             // Check well position in reservoir
-            if (!objC2DCalculation.bCheckIfInReservoir(PMData.WellConfig.dXPosition, PMData.WellConfig.dYPosition, 2, ref RTData.iWellRegion))
+            if (!objC2DCalculation.bCheckIfInReservoir(PMData.WellConfig.dXPosition, PMData.WellConfig.dYPosition, puConstants.CHECKIF_UPPERPLANE, ref RTData.iWellRegion))
                 bWellPosOutOfReservoir = true;
 
             // Check if damaged area will be outside reservoir

@@ -543,7 +543,7 @@ namespace PMNumDataPrep
 
 			if (objC2DCalculation.bCheckIfRegionLine(RTData.ptStart, ref i) == true)
 			{
-				if(objC2DCalculation.iMouseMode != 1)
+				if(objC2DCalculation.iMouseMode != CPublic.Mouse_Select)
 				{
 					return;
 				}
@@ -592,7 +592,7 @@ namespace PMNumDataPrep
 			// Create new objects for the forms to be opened on the same data but different references.
 			CFrmBoundaryParamaterConfig objCFrmBoundaryParamaterConfig = null;
 
-			if(objC2DCalculation.iMouseMode != 1)
+			if(objC2DCalculation.iMouseMode != CPublic.Mouse_Select)
 			{
 				return;
 			}
@@ -634,7 +634,7 @@ namespace PMNumDataPrep
 			}
 			else if(objC2DCalculation.bCheckIfWell())
 			{
-				tbCtlPanMesh.SelectedIndex = 1;
+				tbCtlPanMesh.SelectedIndex = (int)Panmesh_Module_Tab_Positions.WELL;
 			}
 			else if (objC2DCalculation.bCheckIfInRegion())
 			{
@@ -642,7 +642,7 @@ namespace PMNumDataPrep
 				{
 					RTData.iCurrentRegion++;
 				}
-				tbCtlPanMesh.SelectedIndex = 2;
+				tbCtlPanMesh.SelectedIndex = (int)Panmesh_Module_Tab_Positions.PVT;
 			}
 		}
 
@@ -905,7 +905,7 @@ namespace PMNumDataPrep
 				szErrorMsg = new StringBuilder();
 
 				iRetVal = objC2DCalculation.CheckGeometry(szErrorMsg);
-				if(iRetVal == 2)	// General error detected
+				if(iRetVal == puConstants.GEOMETRY_ERR_GENERAL)	// General error detected
 				{
 					MessageBox.Show(RTData.resManager.GetString("MESSAGE9"), RTData.resManager.GetString("ST_INFO_MSG"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					return;
@@ -1067,13 +1067,13 @@ namespace PMNumDataPrep
 
 		private void txtDAMAGERADEDIT_TextChanged(object sender, System.EventArgs e)
 		{
-			PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dMechSkin = CUnitConversion.fGetDialogValue(txtMECHSKINEDIT, 8);			
+			PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dMechSkin = CUnitConversion.fGetDialogValue(txtMECHSKINEDIT, CUnitConversion.MECH_SKIN_UNIT);			
 			if(PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dMechSkin > 0)
 			{
-				PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamageRadius = CUnitConversion.fGetDialogValue(txtDAMAGERADEDIT, 4);				
+				PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamageRadius = CUnitConversion.fGetDialogValue(txtDAMAGERADEDIT, CUnitConversion.LENGTH_UNIT_SMALL);				
 
 				objC2DCalculation.CalculateKD(PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamageRadius, RTData.iCurrentSubLayer);
-				CUnitConversion.DisplayParameterValue(7, txtDAMAGEKEDIT, lblDAMAGEKEDIT, PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamagePerm);
+				CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UTIT, txtDAMAGEKEDIT, lblDAMAGEKEDIT, PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamagePerm);
 			}
 		}
 
@@ -1145,67 +1145,67 @@ namespace PMNumDataPrep
 	
 			if(s.Name == tBtnReservoirThicknessZoomIn.Name)
 			{
-				i = 1;
+				i = (int)PM3DViewerDigEvents.THICKNESS_ZOOM_IN;
 			}
 			else if(s.Name == tBtnReservoirThicknessZoomOut.Name)
 			{
-				i = 2;
+				i = (int)PM3DViewerDigEvents.THICKNESS_ZOOM_OUT;
 			}
 			else if(s.Name == tBtnReservoirZoomIn.Name)
 			{
-				i = 3;
+				i = (int)PM3DViewerDigEvents.RESERVOIR_ZOOM_IN;
 			}
 			else if(s.Name == tBtnReservoirZoomOut.Name)
 			{
-				i = 4;
+				i = (int)PM3DViewerDigEvents.RESERVOIR_ZOOM_OUT;
 			}
 			else if(s.Name == tBtnWellZoomIn.Name)
 			{
-				i = 5;
+				i = (int)PM3DViewerDigEvents.WELL_ZOOM_IN;
 			}
 			else if(s.Name == tBtnWellZoomOut.Name)
 			{
-				i = 6;
+				i = (int)PM3DViewerDigEvents.WELL_ZOOM_OUT;
 			}
 			else if(s.Name == tBtnRotateXUp.Name)
 			{
-				i = 7;
+				i = (int)PM3DViewerDigEvents.ROTATE_X_UP;
 			}
 			else if(s.Name == tBtnRotateXDown.Name)
 			{
-				i = 8;
+				i = (int)PM3DViewerDigEvents.ROTATE_X_DOWN;
 			}
 			else if(s.Name == tBtnRotateYLeft.Name)
 			{
-				i = 9;
+				i = (int)PM3DViewerDigEvents.ROTATE_Y_LEFT;
 			}
 			else if(s.Name == tBtnRotateYRight.Name)
 			{
-				i = 10;
+				i = (int)PM3DViewerDigEvents.ROTATE_Y_RIGHT;
 			}
 			else if(s.Name == tBtnRotateZLeft.Name)
 			{
-				i = 11;
+				i = (int)PM3DViewerDigEvents.ROTATE_Z_LEFT;
 			}
 			else if(s.Name == tBtnRotateZRight.Name)
 			{
-				i = 12;
+				i = (int)PM3DViewerDigEvents.ROTATE_Z_RIGHT;
 			}
 			else if(s.Name == tBtnPanUp.Name)
 			{
-				i = 13;
+				i = (int)PM3DViewerDigEvents.PAN_UP;
 			}
 			else if(s.Name == tBtnPanDown.Name)
 			{
-				i = 14;
+				i = (int)PM3DViewerDigEvents.PAN_DOWN;
 			}
 			else if(s.Name == tBtnPanLeft.Name)
 			{
-				i = 15;
+				i = (int)PM3DViewerDigEvents.PAN_LEFT;
 			}
 			else if(s.Name == tBtnPanRight.Name)
 			{
-				i = 16;
+				i = (int)PM3DViewerDigEvents.PAN_RIGHT;
 			}
 			Toggle3DFlags(i, true);
 

@@ -84,7 +84,7 @@ namespace PMNumDataPrep
 			RTData.ptStart.Y = e.Y;
 			RTData.ptEnd.X = e.X;
 			RTData.ptEnd.Y = e.Y;
-			bool bZoomKey = (Control.ModifierKeys == Keys.ControlKey) | ((Control.ModifierKeys == Keys.Control) & (objC2DCalculation.iMouseMode == 0));
+			bool bZoomKey = (Control.ModifierKeys == Keys.ControlKey) | ((Control.ModifierKeys == Keys.Control) & (objC2DCalculation.iMouseMode == CPublic.Mouse_Zoom));
 			// Until the map coordinates are set, a click picks a reference point of the map
 			if (RTData.bMapPorted && !RTData.bMapCoordsInit && !RTData.bElevation && !bZoomKey &&
 				objC2DCalculation.iMouseMode != CPublic.Mouse_Zoom && objC2DCalculation.iMouseMode != CPublic.Mouse_Pan)

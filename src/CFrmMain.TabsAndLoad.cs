@@ -18,7 +18,7 @@ namespace PMNumDataPrep
             StringBuilder szMessageBuffer = new StringBuilder();
             EnableMaterialParametersTextboxes();
 
-            if (CUnitConversion.bValidateTitleValue(2, pMaterial.dPorosity, ref szMessageBuffer))
+            if (CUnitConversion.bValidateTitleValue(CUnitConversion.POROSITY_UNIT, pMaterial.dPorosity, ref szMessageBuffer))
             {
                 txtPOROSITYEDIT.ForeColor = Color.Black;
                 lblPOROSITYEDIT.ForeColor = Color.Black;
@@ -31,7 +31,7 @@ namespace PMNumDataPrep
                 label16.ForeColor = Color.Red;
             }
 
-            if (CUnitConversion.bValidateTitleValue(12, pMaterial.dPressure, ref szMessageBuffer))
+            if (CUnitConversion.bValidateTitleValue(CUnitConversion.PRESSURE_UNIT, pMaterial.dPressure, ref szMessageBuffer))
             {
                 txtPRESSEDIT.ForeColor = Color.Black;
                 lblPRESSEDIT.ForeColor = Color.Black;
@@ -44,7 +44,7 @@ namespace PMNumDataPrep
                 label27.ForeColor = Color.Red;
             }
 
-            if (CUnitConversion.bValidateTitleValue(17, pMaterial.dCompressibility, ref szMessageBuffer))
+            if (CUnitConversion.bValidateTitleValue(CUnitConversion.COMPRESSIBILITY_UNIT, pMaterial.dCompressibility, ref szMessageBuffer))
             {
                 txtCOMPEDIT.ForeColor = Color.Black;
                 lblCOMPEDIT.ForeColor = Color.Black;
@@ -58,9 +58,9 @@ namespace PMNumDataPrep
             }
 
             // dFVF.
-            if (RTData.iFluidType == 0)
+            if (RTData.iFluidType == RTData.OIL)
             { //OIL
-                if (CUnitConversion.bValidateTitleValue(15, pMaterial.dFVF, ref szMessageBuffer))
+                if (CUnitConversion.bValidateTitleValue(CUnitConversion.FOURTH_FVF_UNIT, pMaterial.dFVF, ref szMessageBuffer))
                 {
                     txtFVFEDIT.ForeColor = Color.Black;
                     lblFVFEDIT.ForeColor = Color.Black;
@@ -73,7 +73,7 @@ namespace PMNumDataPrep
                     label13.ForeColor = Color.Red;
                 }
 
-                if (CUnitConversion.bValidateTitleValue(13, pMaterial.dViscosity, ref szMessageBuffer))
+                if (CUnitConversion.bValidateTitleValue(CUnitConversion.THIRD_VISCOSITY_UNIT, pMaterial.dViscosity, ref szMessageBuffer))
                 {
                     txtVISCOSITYEDIT.ForeColor = Color.Black;
                     lblVISCOSITYEDIT.ForeColor = Color.Black;
@@ -88,7 +88,7 @@ namespace PMNumDataPrep
             }
             else
             { // Gas
-                if (CUnitConversion.bValidateTitleValue(16, pMaterial.dFVF, ref szMessageBuffer))
+                if (CUnitConversion.bValidateTitleValue(CUnitConversion.THIRD_FVF_UNIT, pMaterial.dFVF, ref szMessageBuffer))
                 {
                     txtFVFEDIT.ForeColor = Color.Black;
                     lblFVFEDIT.ForeColor = Color.Black;
@@ -101,7 +101,7 @@ namespace PMNumDataPrep
                     label13.ForeColor = Color.Red;
                 }
 
-                if (CUnitConversion.bValidateTitleValue(14, pMaterial.dViscosity, ref szMessageBuffer))
+                if (CUnitConversion.bValidateTitleValue(CUnitConversion.FOURTH_VISCOSITY_UNIT, pMaterial.dViscosity, ref szMessageBuffer))
                 {
                     txtVISCOSITYEDIT.ForeColor = Color.Black;
                     lblVISCOSITYEDIT.ForeColor = Color.Black;
@@ -115,7 +115,7 @@ namespace PMNumDataPrep
                 }
             }
 
-            if (CUnitConversion.bValidateTitleValue(20, pMaterial.dXPerm, ref szMessageBuffer))
+            if (CUnitConversion.bValidateTitleValue(puConstants.eXPerm, pMaterial.dXPerm, ref szMessageBuffer))
             {
                 txtPERMXEDIT.ForeColor = Color.Black;
                 lblPERMXEDIT.ForeColor = Color.Black;
@@ -128,7 +128,7 @@ namespace PMNumDataPrep
                 label17.ForeColor = Color.Red;
             }
 
-            if (CUnitConversion.bValidateTitleValue(20, pMaterial.dYPerm, ref szMessageBuffer))
+            if (CUnitConversion.bValidateTitleValue(puConstants.eXPerm, pMaterial.dYPerm, ref szMessageBuffer))
             {
                 txtPERMYEDIT.ForeColor = Color.Black;
                 lblPERMYEDIT.ForeColor = Color.Black;
@@ -141,7 +141,7 @@ namespace PMNumDataPrep
                 label18.ForeColor = Color.Red;
             }
 
-            if (CUnitConversion.bValidateTitleValue(20, pMaterial.dZPerm, ref szMessageBuffer))
+            if (CUnitConversion.bValidateTitleValue(puConstants.eXPerm, pMaterial.dZPerm, ref szMessageBuffer))
             {
                 txtPERMZEDIT.ForeColor = Color.Black;
                 lblPERMZEDIT.ForeColor = Color.Black;
@@ -291,7 +291,7 @@ namespace PMNumDataPrep
             }
             RTData.iCurrentSubLayer = Convert.ToInt32(numLAYERSPIN.Value) - 1;
 
-            if (RTData.iCurrentSubLayer == 0 && RTData.iFluidType != 0)
+            if (RTData.iCurrentSubLayer == 0 && RTData.iFluidType != RTData.OIL)
             {
                 this.txtDSKINEDIT.Enabled = true;
             }
@@ -446,14 +446,14 @@ namespace PMNumDataPrep
 
         private void tbCtlPanMesh_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Return && tbCtlPanMesh.SelectedIndex == 4)
+            if (e.KeyCode == Keys.Return && tbCtlPanMesh.SelectedIndex == (int)Panmesh_Module_Tab_Positions.MODEL_CHECK)
                 {
                 if (tnSelectedNode == null)
                     return;
                 tvModelCheck_NodeDblClk_OR_Enter(tnSelectedNode);
 
                 }
-            if (e.KeyCode == Keys.Z && tbCtlPanMesh.SelectedIndex == 0 && ModifierKeys == Keys.Control && objC2DCalculation.GetLastModel() && objCFrmNodeLayerConfig != null)
+            if (e.KeyCode == Keys.Z && tbCtlPanMesh.SelectedIndex == (int)Panmesh_Module_Tab_Positions.RESERVOIR && ModifierKeys == Keys.Control && objC2DCalculation.GetLastModel() && objCFrmNodeLayerConfig != null)
             {
                 objCFrmNodeLayerConfig.Update(true, 0, 0);
                 objCFrmNodeLayerConfig.Refresh();
@@ -461,7 +461,7 @@ namespace PMNumDataPrep
                 return;
             }
 
-            if (e.KeyCode == Keys.Y && tbCtlPanMesh.SelectedIndex == 0 && ModifierKeys == Keys.Control && objC2DCalculation.GetNextModel() && objCFrmNodeLayerConfig != null)
+            if (e.KeyCode == Keys.Y && tbCtlPanMesh.SelectedIndex == (int)Panmesh_Module_Tab_Positions.RESERVOIR && ModifierKeys == Keys.Control && objC2DCalculation.GetNextModel() && objCFrmNodeLayerConfig != null)
             {
                 objCFrmNodeLayerConfig.Update(true, 0, 0);
                 objCFrmNodeLayerConfig.Refresh();
@@ -469,7 +469,7 @@ namespace PMNumDataPrep
                 return;
             }
 
-            if (e.KeyCode == Keys.Back && tbCtlPanMesh.SelectedIndex == 0)
+            if (e.KeyCode == Keys.Back && tbCtlPanMesh.SelectedIndex == (int)Panmesh_Module_Tab_Positions.RESERVOIR)
             {
                 objC2DCalculation.bCanBackSpace = true;
                 if (PMData.ResGeometry.iNumNodes != 0 && RTData.bUsingTemplate == false)
@@ -507,8 +507,8 @@ namespace PMNumDataPrep
 
             }
 
-            if (e.KeyCode == Keys.Return && tbCtlPanMesh.SelectedIndex == 0)
-                if (objC2DCalculation.iMouseMode == 1)
+            if (e.KeyCode == Keys.Return && tbCtlPanMesh.SelectedIndex == (int)Panmesh_Module_Tab_Positions.RESERVOIR)
+                if (objC2DCalculation.iMouseMode == CPublic.Mouse_Select)
                 {
                     if (!objC2DCalculation.bSomethingSelected)
                     {
@@ -519,7 +519,7 @@ namespace PMNumDataPrep
 
                     if (objC2DCalculation.iSelectedWell > -1)
                     {
-                        tbCtlPanMesh.SelectedIndex = 1;
+                        tbCtlPanMesh.SelectedIndex = (int)Panmesh_Module_Tab_Positions.WELL;
                     }
                     else if (objC2DCalculation.iSelectedNode > -1)
                     {
@@ -544,8 +544,8 @@ namespace PMNumDataPrep
                     }
                 }
 
-            if (e.KeyCode == Keys.Delete && tbCtlPanMesh.SelectedIndex == 0)
-                if (objC2DCalculation.iMouseMode == 1)
+            if (e.KeyCode == Keys.Delete && tbCtlPanMesh.SelectedIndex == (int)Panmesh_Module_Tab_Positions.RESERVOIR)
+                if (objC2DCalculation.iMouseMode == CPublic.Mouse_Select)
                 {
 
                     if (!objC2DCalculation.bSomethingSelected)

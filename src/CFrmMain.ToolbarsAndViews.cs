@@ -115,7 +115,7 @@ namespace PMNumDataPrep
         {
             bool b = true;
             REGIONAL_MATERIAL_PROPS mtrl = null;
-            RTData.iFluidType = 0;
+            RTData.iFluidType = RTData.OIL;
             int iReg, iSubLay;
 
             iSubLay = (int)numLAYERSPIN.Value - 1;
@@ -139,7 +139,7 @@ namespace PMNumDataPrep
         {
             bool b = true;
             REGIONAL_MATERIAL_PROPS mtrl = null;
-            RTData.iFluidType = 0;
+            RTData.iFluidType = RTData.OIL;
             int iReg, iSubLay;
 
             iSubLay = (int)numLAYERSPIN.Value - 1;
@@ -151,7 +151,7 @@ namespace PMNumDataPrep
                 txtDSKINEDIT.Enabled = true;
                 checkBox3.Enabled = false;
                 checkBox3.Checked = false;
-                RTData.iFluidType = 1;    // Gas 
+                RTData.iFluidType = RTData.GAS;
 
                 CUnitConversion.DisplayParameterValue((int)PanSysData.DialogItems.GAS_FVF, txtFVFEDIT, lblFVFEDIT, mtrl.dFVF);
                 CUnitConversion.DisplayParameterValue((int)PanSysData.DialogItems.GAS_VISCOSITY, txtVISCOSITYEDIT, lblVISCOSITYEDIT, mtrl.dViscosity);
@@ -164,7 +164,7 @@ namespace PMNumDataPrep
         {
             bool b = true;
             REGIONAL_MATERIAL_PROPS mtrl = null;
-            RTData.iFluidType = 0;
+            RTData.iFluidType = RTData.OIL;
             int iReg, iSubLay;
 
             iSubLay = (int)numLAYERSPIN.Value - 1;
@@ -175,7 +175,7 @@ namespace PMNumDataPrep
             {
                 txtDSKINEDIT.Enabled = true;
                 checkBox3.Enabled = true;
-                RTData.iFluidType = 2;    // Condensate                
+                RTData.iFluidType = RTData.COND;
 
                 CUnitConversion.DisplayParameterValue((int)PanSysData.DialogItems.GAS_FVF, txtFVFEDIT, lblFVFEDIT, mtrl.dFVF);
                 CUnitConversion.DisplayParameterValue((int)PanSysData.DialogItems.GAS_VISCOSITY, txtVISCOSITYEDIT, lblVISCOSITYEDIT, mtrl.dViscosity);

@@ -508,7 +508,7 @@ namespace PMNumDataPrep
 
 			if (DisplayModelCheck() == false)
 			{
-				tbCtlPanMesh.SelectedIndex = 4;
+				tbCtlPanMesh.SelectedIndex = (int)Panmesh_Module_Tab_Positions.MODEL_CHECK;
 				Show();
 			}
 			else
@@ -571,7 +571,7 @@ namespace PMNumDataPrep
 			}
 
 			fThickness = fD2 - fD1;
-			if (PMData.WellConfig.iOrientation == 0)	// Vertical well
+			if (PMData.WellConfig.iOrientation == puConstants.VERTICAL_WELL)	// Vertical well
 			{
 				PMData.ComplexParameters[iRun].fNonDarcySkin = PMData.MaterialProperties.Well[0].dRateSkin / ((fOpenArea * fOpenArea) / (fThickness * fThickness));
 			}

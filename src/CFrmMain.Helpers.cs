@@ -36,10 +36,7 @@ namespace PMNumDataPrep
 		
 		void SwitchTo2D()
 		{
-			bool bElevation;
-			bElevation=true;
-			
-			if(bElevation==RTData.bElevation)
+			if(RTData.bElevation)
 			{
 				RTData.bElevation=false;
 				Switch2DControls();

@@ -37,8 +37,6 @@ namespace PMNumDataPrep
         }
         private void removeRegionsToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
         {
-            bool reset3D = true;
-
             // Check for lines...
             for (int i = 0; i < PMData.ResGeometry.ArealConfig.iNoLines; i++)
             {
@@ -54,7 +52,7 @@ namespace PMNumDataPrep
 
             // If we were in 3D, then need to update everything
 
-            if (reset3D == RTData.bElevation)
+            if (RTData.bElevation)
             {
                 this.TurnOn3DViewDetail();
             }
@@ -231,13 +229,12 @@ namespace PMNumDataPrep
 
         private void clearReservoirToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
         {
-            bool OK = true;
             const bool clearNodeLayers = true;
 
             bool result = objC2DCalculation.bHandleError(this, 104, RTData.resManager.GetString("MESSAGE3"));
-            if (result == OK)
+            if (result)
             {
-                if (RTData.bElevation == OK)
+                if (RTData.bElevation)
                 {
                     RTData.bElevation = false;
                     TurnOff3DView();
@@ -312,9 +309,8 @@ namespace PMNumDataPrep
 
         private void tBtnRadialRegion_Click(System.Object sender, System.EventArgs e)
         {
-            bool OK = true;
 
-            if ((RTData.bMapPorted == OK) && (RTData.bMapCoordsInit == false)) { }
+            if ((RTData.bMapPorted) && (RTData.bMapCoordsInit == false)) { }
             else if (PMData.WellConfig.iOrientation == RTData.HORIZONTAL)
             {
                 MessageBox.Show(RTData.resManager.GetString("ST_PANMESH_NORADCOMPOSITE_HOR"));
@@ -394,9 +390,8 @@ namespace PMNumDataPrep
 
         private void tBtnNodeLayerConfig_Click(System.Object sender, System.EventArgs e)
         {
-            bool OK = true;
 
-            if ((RTData.bMapPorted == OK) && (RTData.bMapCoordsInit == false)) { }
+            if ((RTData.bMapPorted) && (RTData.bMapCoordsInit == false)) { }
             else
             {
                 if (objCFrmNodeLayerConfig == null)

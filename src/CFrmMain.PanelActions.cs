@@ -251,13 +251,12 @@ namespace PMNumDataPrep
 
 		private void OutputCoordinates_MouseMove(MouseEventArgs e)
 		{
-			bool b = true;
 			string szResult = null;
 			int i;
 			double dWX = 0, dWY = 0;
 
 			// Diasble the coordinate window textboxes if the map has been activated but has not been properly initialised
-			if(!RTData.bMapCoordsInit && RTData.bShowMap == b)
+			if(!RTData.bMapCoordsInit && RTData.bShowMap)
 			{
 				txtX.Text = "Scale";
 				txtY.Text = "Not Set";
@@ -321,7 +320,6 @@ namespace PMNumDataPrep
 
 		private void ReservoirPanel_LeftMouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			bool b = true;
 
 			iMouseState = 1; // Left Mouse Mode
 
@@ -354,7 +352,7 @@ namespace PMNumDataPrep
 			if(objC2DCalculation.bMovingNode)
 			{
 				objC2DCalculation.MovingNode(false, 0);
-				objCFrmNodeLayerConfig.PopulateDataGrid(b, 0, 0);
+				objCFrmNodeLayerConfig.PopulateDataGrid(true, 0, 0);
 				objC2DCalculation.DoPaint();
 				objKeyWindow.DrawAnnotWnd();
 				
@@ -366,7 +364,7 @@ namespace PMNumDataPrep
 			if(objC2DCalculation.bMovingEdge)
 			{
 				objC2DCalculation.MovingEdge(false, 0);
-				objCFrmNodeLayerConfig.PopulateDataGrid(b, 0, 0);
+				objCFrmNodeLayerConfig.PopulateDataGrid(true, 0, 0);
 				objC2DCalculation.DoPaint();
 				objKeyWindow.DrawAnnotWnd();
 				
@@ -378,7 +376,7 @@ namespace PMNumDataPrep
 			if(objC2DCalculation.bMovingLine)
 			{
 				objC2DCalculation.MovingLine(false, 0);
-				objCFrmNodeLayerConfig.PopulateDataGrid(b, 0, 0);
+				objCFrmNodeLayerConfig.PopulateDataGrid(true, 0, 0);
 				objC2DCalculation.DoPaint();
 
 				objKeyWindow.DrawAnnotWnd();
@@ -455,7 +453,7 @@ namespace PMNumDataPrep
 				// Need to be able to cancel a line and another point without confusing the program
 				if( PMData.ResGeometry.iNumNodes == 1)
 				{
-					objCFrmNodeLayerConfig.PopulateDataGrid(b, 0, 0);
+					objCFrmNodeLayerConfig.PopulateDataGrid(true, 0, 0);
 					objC2DCalculation.DoPaint();
 					objKeyWindow.DrawAnnotWnd();
 					return;
@@ -484,7 +482,7 @@ namespace PMNumDataPrep
 					PMData.ResGeometry.bDrawn = true;
 				}
 
-				objCFrmNodeLayerConfig.PopulateDataGrid(b, 0, 0);
+				objCFrmNodeLayerConfig.PopulateDataGrid(true, 0, 0);
 				objC2DCalculation.DoPaint();
 
 				objKeyWindow.DrawAnnotWnd();
@@ -771,8 +769,7 @@ namespace PMNumDataPrep
 		private void planToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
 			//Toggle back to 2D
-			bool b = true;
-			if( RTData.bElevation == b )
+			if( RTData.bElevation )
 			{
 				RTData.bElevation = false;
 				TurnOff3DView();
@@ -811,8 +808,7 @@ namespace PMNumDataPrep
 
 		private void showToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
-			bool b = true;
-			if( RTData.bMapPorted == b )
+			if( RTData.bMapPorted )
 			{
 				RTData.bUsingMap = true;
 				RTData.bShowMap = true;
@@ -887,12 +883,11 @@ namespace PMNumDataPrep
 		// Sets the type of solid model used to draw the mesh
 		private void Set3DViewType( int iType )
 		{
-			bool b = true;
 			StringBuilder szErrorMsg = null;
 
 			RTData.iCsGLViewType = iType;
 
-			if( RTData.bElevation == b )
+			if( RTData.bElevation )
 			{
 				PM3DViewer.Hide();
 				PM3DViewer.InitGLContext();
@@ -1005,14 +1000,13 @@ namespace PMNumDataPrep
 
 		private void PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
 		{
-			bool b = true;
 			Graphics myGraphics;
 			Bitmap	TempBitmap;
 			Bitmap obj3DBitmap = null;
 			TempBitmap = null;
 			myGraphics = null;
 
-			if(RTData.bElevation == b )
+			if(RTData.bElevation )
 			{
 				using (Bitmap obj3DScreen = PM3DViewer.Dump3DScreen())
 					obj3DBitmap = new Bitmap(obj3DScreen);

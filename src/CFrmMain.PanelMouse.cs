@@ -516,7 +516,6 @@ namespace PMNumDataPrep
 
 		private void SetCheckCursorHint()
 		{
-			bool bQuick = true;
 			Stream s = null;
 			Assembly assembly = null;
 			s = null;
@@ -545,7 +544,7 @@ namespace PMNumDataPrep
 				}
 
                 // if the map coordinates need to be set, use the cross-hair until the map coords are set
-				if (!RTData.bMapCoordsInit && RTData.bShowMap == bQuick)
+				if (!RTData.bMapCoordsInit && RTData.bShowMap)
 				{
 					ReservoirPanel.Cursor = Cursors.Cross;
 				}
@@ -557,7 +556,7 @@ namespace PMNumDataPrep
 				ReservoirPanel.Cursor = Cursors.Arrow;
 				lblHints.Text = string.Format("Mode: Left click to select well bore, node, line, or reservoir");
 
-				if (!RTData.bMapCoordsInit && RTData.bShowMap == bQuick)
+				if (!RTData.bMapCoordsInit && RTData.bShowMap)
 				{
 					ReservoirPanel.Cursor = Cursors.Cross;
 				}
@@ -570,7 +569,7 @@ namespace PMNumDataPrep
 				SetResourceCursor(s);
 				lblHints.Text = string.Format("Mode: Move well bore, node, line, or reservoir (CTRL + Move Node)");
 
-				if (!RTData.bMapCoordsInit && RTData.bShowMap == bQuick)
+				if (!RTData.bMapCoordsInit && RTData.bShowMap)
 				{
 					ReservoirPanel.Cursor = Cursors.Cross;
 				}

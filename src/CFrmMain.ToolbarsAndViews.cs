@@ -113,7 +113,6 @@ namespace PMNumDataPrep
 
         private void rdOil_CheckedChanged(object sender, EventArgs e)
         {
-            bool b = true;
             REGIONAL_MATERIAL_PROPS mtrl = null;
             RTData.iFluidType = RTData.OIL;
             int iReg, iSubLay;
@@ -122,7 +121,7 @@ namespace PMNumDataPrep
             iReg = (int)numREGIONSPIN.Value - 1;
             mtrl = PMData.MaterialProperties.Regional[iSubLay, iReg];            
 
-            if (rdOil.Checked == b)
+            if (rdOil.Checked)
             {
                 // Update display
                 txtDSKINEDIT.Enabled = false;
@@ -137,7 +136,6 @@ namespace PMNumDataPrep
 
         private void rdGas_CheckedChanged(object sender, EventArgs e)
         {
-            bool b = true;
             REGIONAL_MATERIAL_PROPS mtrl = null;
             RTData.iFluidType = RTData.OIL;
             int iReg, iSubLay;
@@ -146,7 +144,7 @@ namespace PMNumDataPrep
             iReg = (int)numREGIONSPIN.Value - 1;
             mtrl = PMData.MaterialProperties.Regional[iSubLay, iReg];
 
-            if (rdGas.Checked == b)
+            if (rdGas.Checked)
             {
                 txtDSKINEDIT.Enabled = true;
                 checkBox3.Enabled = false;
@@ -162,7 +160,6 @@ namespace PMNumDataPrep
 
         private void rdCondensate_CheckedChanged(object sender, EventArgs e)
         {
-            bool b = true;
             REGIONAL_MATERIAL_PROPS mtrl = null;
             RTData.iFluidType = RTData.OIL;
             int iReg, iSubLay;
@@ -171,7 +168,7 @@ namespace PMNumDataPrep
             iReg = (int)numREGIONSPIN.Value - 1;
             mtrl = PMData.MaterialProperties.Regional[iSubLay, iReg];
 
-            if (rdCondensate.Checked == b)
+            if (rdCondensate.Checked)
             {
                 txtDSKINEDIT.Enabled = true;
                 checkBox3.Enabled = true;

@@ -399,7 +399,7 @@ namespace PMNumDataPrep
 				objC2DCalculation.rScreen = rect;
 			}
             
-            RTData.iFluidType = (int)(((RESERVOIR_COPY1)PSResData).iFluidType);
+            RTData.iFluidType = ((RESERVOIR_COPY1)PSResData).iFluidType;
             RTData.fInitZFactor = ((RESERVOIR_COPY1)PSResData).fInitZFactor;
             fInitZFactor = RTData.fInitZFactor;
 
@@ -440,19 +440,19 @@ namespace PMNumDataPrep
 			switch (iFluidType)
 			{
 				case 0: //eFluidTypes.FT_OIL:
-					pRegProp.dFVF            = (double)objPanSys.Reservoir.lpLayers[objPanSys.iCurrentLayer].OilPVT.fOilFVF;
-					pRegProp.dViscosity      = (double)objPanSys.Reservoir.lpLayers[objPanSys.iCurrentLayer].OilPVT.fOilViscosity;
-					pRegProp.dCompressibility= (double)objPanSys.Reservoir.lpLayers[objPanSys.iCurrentLayer].OilPVT.fSystemCompress;
+					pRegProp.dFVF            = objPanSys.Reservoir.lpLayers[objPanSys.iCurrentLayer].OilPVT.fOilFVF;
+					pRegProp.dViscosity      = objPanSys.Reservoir.lpLayers[objPanSys.iCurrentLayer].OilPVT.fOilViscosity;
+					pRegProp.dCompressibility= objPanSys.Reservoir.lpLayers[objPanSys.iCurrentLayer].OilPVT.fSystemCompress;
 					break;
 				case 1: //eFluidTypes.FT_GAS:
                 case 2: //eFluidTypes.FT_CONDENSATE:
-					pRegProp.dFVF            = (double)objPanSys.Reservoir.lpLayers[objPanSys.iCurrentLayer].GasPVT.fGasFVF;
-					pRegProp.dViscosity      = (double)objPanSys.Reservoir.lpLayers[objPanSys.iCurrentLayer].GasPVT.fGasViscosity;
-					pRegProp.dCompressibility= (double)objPanSys.Reservoir.lpLayers[objPanSys.iCurrentLayer].GasPVT.fSystemCompress;
+					pRegProp.dFVF            = objPanSys.Reservoir.lpLayers[objPanSys.iCurrentLayer].GasPVT.fGasFVF;
+					pRegProp.dViscosity      = objPanSys.Reservoir.lpLayers[objPanSys.iCurrentLayer].GasPVT.fGasViscosity;
+					pRegProp.dCompressibility= objPanSys.Reservoir.lpLayers[objPanSys.iCurrentLayer].GasPVT.fSystemCompress;
 					break;
 			}
 
-			pRegProp.dPorosity = (double)objPanSys.Reservoir.lpLayers[objPanSys.iCurrentLayer].RockProp.fAvPorosity;
+			pRegProp.dPorosity = objPanSys.Reservoir.lpLayers[objPanSys.iCurrentLayer].RockProp.fAvPorosity;
 
 			bReturn = true;
 			return bReturn;
@@ -500,7 +500,7 @@ namespace PMNumDataPrep
         [return: MarshalAs(UnmanagedType.U1)]
 		public bool CheckAllParameters()
 		{
-			bool bReturn = false, bRet;
+			bool bReturn = false;
 			int iCheckIndex = 0;
 
 			bReturn = false;
@@ -508,7 +508,7 @@ namespace PMNumDataPrep
 
 			if (DisplayModelCheck() == false)
 			{
-				tbCtlPanMesh.SelectedIndex = 4;
+				tbCtlPanMesh.SelectedIndex = (int)Panmesh_Module_Tab_Positions.MODEL_CHECK;
 				Show();
 			}
 			else
@@ -524,23 +524,18 @@ namespace PMNumDataPrep
 					objCFileManager.WritePanMeshIniFile();
 				RTData.bgDataToSave = true;
 			}
-			bRet = bReturn;
-			return bRet;
+			return bReturn;
 		}
 
 		public int GetNumberOfSelectedNodes()
 		{
 			return objC2DCalculation.GetNumberOfSelectedNodes();
 		}
-        private void js()
+        private void DisposeComponents()
         {
             if (components != null)
             {
-                IDisposable obj1Disp = components;
-                if (obj1Disp != null)
-                {
-                    obj1Disp.Dispose();
-                }
+                components.Dispose();
             }
         }
 		private void SetupComplexParameters(int iRun)
@@ -576,7 +571,7 @@ namespace PMNumDataPrep
 			}
 
 			fThickness = fD2 - fD1;
-			if (PMData.WellConfig.iOrientation == 0)	// Vertical well
+			if (PMData.WellConfig.iOrientation == puConstants.VERTICAL_WELL)	// Vertical well
 			{
 				PMData.ComplexParameters[iRun].fNonDarcySkin = PMData.MaterialProperties.Well[0].dRateSkin / ((fOpenArea * fOpenArea) / (fThickness * fThickness));
 			}

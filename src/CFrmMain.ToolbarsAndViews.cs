@@ -108,22 +108,20 @@ namespace PMNumDataPrep
 
         private void Handle3DEvents_MouseLeave(object sender, EventArgs e)
         {
-            int index = -1;
-            Toggle3DFlags(index, false);
+            Toggle3DFlags(-1, false);
         }
 
         private void rdOil_CheckedChanged(object sender, EventArgs e)
         {
-            bool b = true;
             REGIONAL_MATERIAL_PROPS mtrl = null;
-            RTData.iFluidType = 0;
+            RTData.iFluidType = RTData.OIL;
             int iReg, iSubLay;
 
             iSubLay = (int)numLAYERSPIN.Value - 1;
             iReg = (int)numREGIONSPIN.Value - 1;
             mtrl = PMData.MaterialProperties.Regional[iSubLay, iReg];            
 
-            if (rdOil.Checked == b)
+            if (rdOil.Checked)
             {
                 // Update display
                 txtDSKINEDIT.Enabled = false;
@@ -138,21 +136,20 @@ namespace PMNumDataPrep
 
         private void rdGas_CheckedChanged(object sender, EventArgs e)
         {
-            bool b = true;
             REGIONAL_MATERIAL_PROPS mtrl = null;
-            RTData.iFluidType = 0;
+            RTData.iFluidType = RTData.OIL;
             int iReg, iSubLay;
 
             iSubLay = (int)numLAYERSPIN.Value - 1;
             iReg = (int)numREGIONSPIN.Value - 1;
             mtrl = PMData.MaterialProperties.Regional[iSubLay, iReg];
 
-            if (rdGas.Checked == b)
+            if (rdGas.Checked)
             {
                 txtDSKINEDIT.Enabled = true;
                 checkBox3.Enabled = false;
                 checkBox3.Checked = false;
-                RTData.iFluidType = 1;    // Gas 
+                RTData.iFluidType = RTData.GAS;
 
                 CUnitConversion.DisplayParameterValue((int)PanSysData.DialogItems.GAS_FVF, txtFVFEDIT, lblFVFEDIT, mtrl.dFVF);
                 CUnitConversion.DisplayParameterValue((int)PanSysData.DialogItems.GAS_VISCOSITY, txtVISCOSITYEDIT, lblVISCOSITYEDIT, mtrl.dViscosity);
@@ -163,20 +160,19 @@ namespace PMNumDataPrep
 
         private void rdCondensate_CheckedChanged(object sender, EventArgs e)
         {
-            bool b = true;
             REGIONAL_MATERIAL_PROPS mtrl = null;
-            RTData.iFluidType = 0;
+            RTData.iFluidType = RTData.OIL;
             int iReg, iSubLay;
 
             iSubLay = (int)numLAYERSPIN.Value - 1;
             iReg = (int)numREGIONSPIN.Value - 1;
             mtrl = PMData.MaterialProperties.Regional[iSubLay, iReg];
 
-            if (rdCondensate.Checked == b)
+            if (rdCondensate.Checked)
             {
                 txtDSKINEDIT.Enabled = true;
                 checkBox3.Enabled = true;
-                RTData.iFluidType = 2;    // Condensate                
+                RTData.iFluidType = RTData.COND;
 
                 CUnitConversion.DisplayParameterValue((int)PanSysData.DialogItems.GAS_FVF, txtFVFEDIT, lblFVFEDIT, mtrl.dFVF);
                 CUnitConversion.DisplayParameterValue((int)PanSysData.DialogItems.GAS_VISCOSITY, txtVISCOSITYEDIT, lblVISCOSITYEDIT, mtrl.dViscosity);
@@ -1150,9 +1146,7 @@ namespace PMNumDataPrep
 
         private void numREFLAYERSPIN_ValueChanged(object sender, EventArgs e)
         {
-            decimal val = this.numREFLAYERSPIN.Value;
-
-            objC2DCalculation.iProductionLayer = (int)val;
+            objC2DCalculation.iProductionLayer = (int)this.numREFLAYERSPIN.Value;
 
             // Only if it changes manually
             if (objC2DCalculation.iProductionLayer != objC2DCalculation.GetReferenceLayer())
@@ -1167,8 +1161,7 @@ namespace PMNumDataPrep
             objC2DCalculation.iProductionLayer = objC2DCalculation.GetReferenceLayer();
 
             // and back in display
-            decimal val = (decimal)objC2DCalculation.iProductionLayer;
-            this.numREFLAYERSPIN.Value = val;
+            this.numREFLAYERSPIN.Value = objC2DCalculation.iProductionLayer;
             objC2DCalculation.bReferenceLayerSetByUser = false;
         }
 

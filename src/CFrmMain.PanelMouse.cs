@@ -84,7 +84,7 @@ namespace PMNumDataPrep
 			RTData.ptStart.Y = e.Y;
 			RTData.ptEnd.X = e.X;
 			RTData.ptEnd.Y = e.Y;
-			bool bZoomKey = (Control.ModifierKeys == Keys.ControlKey) | ((Control.ModifierKeys == Keys.Control) & (objC2DCalculation.iMouseMode == 0));
+			bool bZoomKey = (Control.ModifierKeys == Keys.ControlKey) | ((Control.ModifierKeys == Keys.Control) & (objC2DCalculation.iMouseMode == CPublic.Mouse_Zoom));
 			// Until the map coordinates are set, a click picks a reference point of the map
 			if (RTData.bMapPorted && !RTData.bMapCoordsInit && !RTData.bElevation && !bZoomKey &&
 				objC2DCalculation.iMouseMode != CPublic.Mouse_Zoom && objC2DCalculation.iMouseMode != CPublic.Mouse_Pan)
@@ -183,8 +183,7 @@ namespace PMNumDataPrep
 							objC2DCalculation.SetReservoirGeometry(tmp, RTData.ptStart.X, RTData.ptStart.Y);
 						}
 
-						IntPtr Handle = ReservoirPanel.Handle;
-						objC2DCalculation.DrawMarker(Handle, RTData.ptStart, false);
+						objC2DCalculation.DrawMarker(ReservoirPanel.Handle, RTData.ptStart, false);
 
 						RTData.bDrawing = true;
 
@@ -193,8 +192,7 @@ namespace PMNumDataPrep
 				}
 				else
 				{
-					IntPtr Handle = ReservoirPanel.Handle;
-					objC2DCalculation.DrawStandardShape(Handle);
+					objC2DCalculation.DrawStandardShape(ReservoirPanel.Handle);
 
 					// make nodes invisible in configuration tree
 					objCFrmNodeLayerConfig.PopulateDataGrid(true, 0, 0);
@@ -469,7 +467,6 @@ namespace PMNumDataPrep
 		{
 			Stream s = null;
 			Assembly assembly = null;
-			String[] resNames = null;
 			s = null;
 			if (RTData.bElevation)
 			{
@@ -478,7 +475,6 @@ namespace PMNumDataPrep
 			else
 			{
 				assembly = Assembly.GetExecutingAssembly();
-				resNames = assembly.GetManifestResourceNames();
 
 				if (objC2DCalculation.iMouseMode == CPublic.Mouse_Draw)
 				{
@@ -520,10 +516,8 @@ namespace PMNumDataPrep
 
 		private void SetCheckCursorHint()
 		{
-			bool bQuick = true;
 			Stream s = null;
 			Assembly assembly = null;
-			String[] resNames = null;
 			s = null;
 			tBtnSelect.Checked = false;
 			tBtnMove.Checked = false;
@@ -532,7 +526,6 @@ namespace PMNumDataPrep
 			tBtnPan.Checked = false;
 
 			assembly = Assembly.GetExecutingAssembly();
-			resNames = assembly.GetManifestResourceNames();
 
 			if (objC2DCalculation.iMouseMode == CPublic.Mouse_Draw)
 			{
@@ -551,7 +544,7 @@ namespace PMNumDataPrep
 				}
 
                 // if the map coordinates need to be set, use the cross-hair until the map coords are set
-				if (!RTData.bMapCoordsInit && RTData.bShowMap == bQuick)
+				if (!RTData.bMapCoordsInit && RTData.bShowMap)
 				{
 					ReservoirPanel.Cursor = Cursors.Cross;
 				}
@@ -563,7 +556,7 @@ namespace PMNumDataPrep
 				ReservoirPanel.Cursor = Cursors.Arrow;
 				lblHints.Text = string.Format("Mode: Left click to select well bore, node, line, or reservoir");
 
-				if (!RTData.bMapCoordsInit && RTData.bShowMap == bQuick)
+				if (!RTData.bMapCoordsInit && RTData.bShowMap)
 				{
 					ReservoirPanel.Cursor = Cursors.Cross;
 				}
@@ -576,7 +569,7 @@ namespace PMNumDataPrep
 				SetResourceCursor(s);
 				lblHints.Text = string.Format("Mode: Move well bore, node, line, or reservoir (CTRL + Move Node)");
 
-				if (!RTData.bMapCoordsInit && RTData.bShowMap == bQuick)
+				if (!RTData.bMapCoordsInit && RTData.bShowMap)
 				{
 					ReservoirPanel.Cursor = Cursors.Cross;
 				}

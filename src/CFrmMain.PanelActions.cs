@@ -19,16 +19,11 @@ namespace PMNumDataPrep
 		private void ProcessZooming_MouseMove(MouseEventArgs e)
 		{
 			// Declarations
-			Point [] A;
+			Point [] ptZoomBox;
 			Pen drawPen = null;
-			A = null;
-			Point B;
-			Point C;
-			Point D;
-			Point E;
+			ptZoomBox = null;
 
-			Rectangle gr = ReservoirPanel.Bounds;
-			Rectangle bb = ReservoirPanel.Bounds;
+			Rectangle rPanel = ReservoirPanel.Bounds;
 
 			// Release the temporary graphic and bitmap of the previous move
 			if (objTempHdc != null)
@@ -38,7 +33,7 @@ namespace PMNumDataPrep
 			}
 
 			// Create the temporary bitmap
-			objTempBitmap = new Bitmap(bb.Width, gr.Height, PixelFormat.Format32bppArgb);
+			objTempBitmap = new Bitmap(rPanel.Width, rPanel.Height, PixelFormat.Format32bppArgb);
 			objC2DCalculation.objTempBitmap = objTempBitmap;
 
 			// Create a new graphic based on the temporary bitmap
@@ -51,18 +46,13 @@ namespace PMNumDataPrep
 			drawPen = objC2DCalculation.DrawingTools.objForeGroundPen_1;
 			RTData.ptEnd.X = e.X;
 			RTData.ptEnd.Y = e.Y;
-			A = new Point[5]		;
-			B = new Point(RTData.ptStart.X,	RTData.ptStart.Y);	
-			A[0] = B;
-			C = new Point(RTData.ptEnd.X,	RTData.ptStart.Y);	
-			A[1] = C;
-			E = new Point(RTData.ptEnd.X,	RTData.ptEnd.Y);	
-			A[2] = E;
-			D = new Point(RTData.ptStart.X,	RTData.ptEnd.Y);	
-			A[3] = new Point(RTData.ptStart.X,	RTData.ptEnd.Y);
-			D = new Point(RTData.ptStart.X, RTData.ptStart.Y);
-			A[4] = D;
-			objTempHdc.DrawLines(drawPen, A);
+			ptZoomBox = new Point[5];
+			ptZoomBox[0] = new Point(RTData.ptStart.X,	RTData.ptStart.Y);
+			ptZoomBox[1] = new Point(RTData.ptEnd.X,	RTData.ptStart.Y);
+			ptZoomBox[2] = new Point(RTData.ptEnd.X,	RTData.ptEnd.Y);
+			ptZoomBox[3] = new Point(RTData.ptStart.X,	RTData.ptEnd.Y);
+			ptZoomBox[4] = new Point(RTData.ptStart.X, RTData.ptStart.Y);
+			objTempHdc.DrawLines(drawPen, ptZoomBox);
 
 			objC2DCalculation.bRedraw = true;
 		}
@@ -261,13 +251,12 @@ namespace PMNumDataPrep
 
 		private void OutputCoordinates_MouseMove(MouseEventArgs e)
 		{
-			bool b = true;
 			string szResult = null;
 			int i;
 			double dWX = 0, dWY = 0;
 
 			// Diasble the coordinate window textboxes if the map has been activated but has not been properly initialised
-			if(!RTData.bMapCoordsInit && RTData.bShowMap == b)
+			if(!RTData.bMapCoordsInit && RTData.bShowMap)
 			{
 				txtX.Text = "Scale";
 				txtY.Text = "Not Set";
@@ -331,7 +320,6 @@ namespace PMNumDataPrep
 
 		private void ReservoirPanel_LeftMouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			bool b = true;
 
 			iMouseState = 1; // Left Mouse Mode
 
@@ -364,7 +352,7 @@ namespace PMNumDataPrep
 			if(objC2DCalculation.bMovingNode)
 			{
 				objC2DCalculation.MovingNode(false, 0);
-				objCFrmNodeLayerConfig.PopulateDataGrid(b, 0, 0);
+				objCFrmNodeLayerConfig.PopulateDataGrid(true, 0, 0);
 				objC2DCalculation.DoPaint();
 				objKeyWindow.DrawAnnotWnd();
 				
@@ -376,7 +364,7 @@ namespace PMNumDataPrep
 			if(objC2DCalculation.bMovingEdge)
 			{
 				objC2DCalculation.MovingEdge(false, 0);
-				objCFrmNodeLayerConfig.PopulateDataGrid(b, 0, 0);
+				objCFrmNodeLayerConfig.PopulateDataGrid(true, 0, 0);
 				objC2DCalculation.DoPaint();
 				objKeyWindow.DrawAnnotWnd();
 				
@@ -388,7 +376,7 @@ namespace PMNumDataPrep
 			if(objC2DCalculation.bMovingLine)
 			{
 				objC2DCalculation.MovingLine(false, 0);
-				objCFrmNodeLayerConfig.PopulateDataGrid(b, 0, 0);
+				objCFrmNodeLayerConfig.PopulateDataGrid(true, 0, 0);
 				objC2DCalculation.DoPaint();
 
 				objKeyWindow.DrawAnnotWnd();
@@ -465,7 +453,7 @@ namespace PMNumDataPrep
 				// Need to be able to cancel a line and another point without confusing the program
 				if( PMData.ResGeometry.iNumNodes == 1)
 				{
-					objCFrmNodeLayerConfig.PopulateDataGrid(b, 0, 0);
+					objCFrmNodeLayerConfig.PopulateDataGrid(true, 0, 0);
 					objC2DCalculation.DoPaint();
 					objKeyWindow.DrawAnnotWnd();
 					return;
@@ -494,7 +482,7 @@ namespace PMNumDataPrep
 					PMData.ResGeometry.bDrawn = true;
 				}
 
-				objCFrmNodeLayerConfig.PopulateDataGrid(b, 0, 0);
+				objCFrmNodeLayerConfig.PopulateDataGrid(true, 0, 0);
 				objC2DCalculation.DoPaint();
 
 				objKeyWindow.DrawAnnotWnd();
@@ -545,8 +533,7 @@ namespace PMNumDataPrep
 			int i;
 
 			// Set the point for the line.
-			Point P = e.Location;
-			RTData.ptStart = P;
+			RTData.ptStart = e.Location;
 			objC2DCalculation.bDrawingLine = false;
 
 			// If the object being selected is a line, then delete it
@@ -554,7 +541,7 @@ namespace PMNumDataPrep
 
 			if (objC2DCalculation.bCheckIfRegionLine(RTData.ptStart, ref i) == true)
 			{
-				if(objC2DCalculation.iMouseMode != 1)
+				if(objC2DCalculation.iMouseMode != CPublic.Mouse_Select)
 				{
 					return;
 				}
@@ -593,8 +580,7 @@ namespace PMNumDataPrep
 		private void ReservoirPanel_LeftMouseDoubleClick2D(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			// Edit the object under the mouse
-			Point P = e.Location;
-			RTData.ptStart = P;
+			RTData.ptStart = e.Location;
 			EditObject();
 		}
 
@@ -604,7 +590,7 @@ namespace PMNumDataPrep
 			// Create new objects for the forms to be opened on the same data but different references.
 			CFrmBoundaryParamaterConfig objCFrmBoundaryParamaterConfig = null;
 
-			if(objC2DCalculation.iMouseMode != 1)
+			if(objC2DCalculation.iMouseMode != CPublic.Mouse_Select)
 			{
 				return;
 			}
@@ -630,8 +616,7 @@ namespace PMNumDataPrep
 
 				if(objCFrmNodeLayerConfig.dataGridView1.ColumnCount < PMData.ResGeometry.iNumSubLayers + 8)
 				{
-					decimal dValue = (decimal) PMData.ResGeometry.iNumSubLayers;
-					objCFrmNodeLayerConfig.numericUpDown1.Value = dValue;
+					objCFrmNodeLayerConfig.numericUpDown1.Value = PMData.ResGeometry.iNumSubLayers;
 				}
 
 
@@ -647,7 +632,7 @@ namespace PMNumDataPrep
 			}
 			else if(objC2DCalculation.bCheckIfWell())
 			{
-				tbCtlPanMesh.SelectedIndex = 1;
+				tbCtlPanMesh.SelectedIndex = (int)Panmesh_Module_Tab_Positions.WELL;
 			}
 			else if (objC2DCalculation.bCheckIfInRegion())
 			{
@@ -655,7 +640,7 @@ namespace PMNumDataPrep
 				{
 					RTData.iCurrentRegion++;
 				}
-				tbCtlPanMesh.SelectedIndex = 2;
+				tbCtlPanMesh.SelectedIndex = (int)Panmesh_Module_Tab_Positions.PVT;
 			}
 		}
 
@@ -784,19 +769,18 @@ namespace PMNumDataPrep
 		private void planToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
 			//Toggle back to 2D
-			bool b = true;
-			if( RTData.bElevation == b )
+			if( RTData.bElevation )
 			{
 				RTData.bElevation = false;
 				TurnOff3DView();
 				Switch2DControls();
 
-				((Control)PM3DViewer).Parent.Parent.Parent.Controls[0].Visible = false;// Outer View Panel -> Outer Panel -> Inner View Panel -> Inner Panel
-				((Control)PM3DViewer).Parent.Parent.Parent.Controls[1].Visible = true;
-				((Control)PM3DViewer).Hide();
-				((Control)PM3DViewer).Refresh();
+				PM3DViewer.Parent.Parent.Parent.Controls[0].Visible = false;// Outer View Panel -> Outer Panel -> Inner View Panel -> Inner Panel
+				PM3DViewer.Parent.Parent.Parent.Controls[1].Visible = true;
+				PM3DViewer.Hide();
+				PM3DViewer.Refresh();
 
-				ReservoirPanel.Controls.Remove((Control)PM3DViewer);
+				ReservoirPanel.Controls.Remove(PM3DViewer);
 			}
 		}
 
@@ -824,8 +808,7 @@ namespace PMNumDataPrep
 
 		private void showToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
-			bool b = true;
-			if( RTData.bMapPorted == b )
+			if( RTData.bMapPorted )
 			{
 				RTData.bUsingMap = true;
 				RTData.bShowMap = true;
@@ -900,17 +883,16 @@ namespace PMNumDataPrep
 		// Sets the type of solid model used to draw the mesh
 		private void Set3DViewType( int iType )
 		{
-			bool b = true;
 			StringBuilder szErrorMsg = null;
 
 			RTData.iCsGLViewType = iType;
 
-			if( RTData.bElevation == b )
+			if( RTData.bElevation )
 			{
-				((Control)PM3DViewer).Hide();
+				PM3DViewer.Hide();
 				PM3DViewer.InitGLContext();
 				ReservoirPanel.Refresh();
-				((Control)PM3DViewer).Show();
+				PM3DViewer.Show();
 			}
 			else
 			{
@@ -918,7 +900,7 @@ namespace PMNumDataPrep
 				szErrorMsg = new StringBuilder();
 
 				iRetVal = objC2DCalculation.CheckGeometry(szErrorMsg);
-				if(iRetVal == 2)	// General error detected
+				if(iRetVal == puConstants.GEOMETRY_ERR_GENERAL)	// General error detected
 				{
 					MessageBox.Show(RTData.resManager.GetString("MESSAGE9"), RTData.resManager.GetString("ST_INFO_MSG"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					return;
@@ -1018,19 +1000,18 @@ namespace PMNumDataPrep
 
 		private void PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
 		{
-			bool b = true;
 			Graphics myGraphics;
 			Bitmap	TempBitmap;
-			Bitmap fenzi = null;
+			Bitmap obj3DBitmap = null;
 			TempBitmap = null;
 			myGraphics = null;
 
-			if(RTData.bElevation == b )
+			if(RTData.bElevation )
 			{
 				using (Bitmap obj3DScreen = PM3DViewer.Dump3DScreen())
-					fenzi = new Bitmap(obj3DScreen);
-				e.Graphics.DrawImage(fenzi, e.MarginBounds.Left, e.MarginBounds.Top, e.MarginBounds.Width, e.MarginBounds.Height);
-				fenzi.Dispose();
+					obj3DBitmap = new Bitmap(obj3DScreen);
+				e.Graphics.DrawImage(obj3DBitmap, e.MarginBounds.Left, e.MarginBounds.Top, e.MarginBounds.Width, e.MarginBounds.Height);
+				obj3DBitmap.Dispose();
 			}
 			else // print 2D
 			{
@@ -1069,7 +1050,7 @@ namespace PMNumDataPrep
 		{
 			string szhelpfilename = null;
 
-			if(String.Compare(((Keys)e.KeyCode).ToString(),"F1") == 0)
+			if(String.Compare(e.KeyCode.ToString(),"F1") == 0)
 			{ 
 				// F1 Online help
 				szhelpfilename = objC2DCalculation.GetRunTimeFolder() + "\\help\\pansys.chm";
@@ -1080,13 +1061,13 @@ namespace PMNumDataPrep
 
 		private void txtDAMAGERADEDIT_TextChanged(object sender, System.EventArgs e)
 		{
-			PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dMechSkin = CUnitConversion.fGetDialogValue(txtMECHSKINEDIT, 8);			
+			PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dMechSkin = CUnitConversion.fGetDialogValue(txtMECHSKINEDIT, CUnitConversion.MECH_SKIN_UNIT);			
 			if(PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dMechSkin > 0)
 			{
-				PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamageRadius = CUnitConversion.fGetDialogValue(txtDAMAGERADEDIT, 4);				
+				PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamageRadius = CUnitConversion.fGetDialogValue(txtDAMAGERADEDIT, CUnitConversion.LENGTH_UNIT_SMALL);				
 
 				objC2DCalculation.CalculateKD(PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamageRadius, RTData.iCurrentSubLayer);
-				CUnitConversion.DisplayParameterValue(7, txtDAMAGEKEDIT, lblDAMAGEKEDIT, PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamagePerm);
+				CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UTIT, txtDAMAGEKEDIT, lblDAMAGEKEDIT, PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamagePerm);
 			}
 		}
 
@@ -1158,67 +1139,67 @@ namespace PMNumDataPrep
 	
 			if(s.Name == tBtnReservoirThicknessZoomIn.Name)
 			{
-				i = 1;
+				i = (int)PM3DViewerDigEvents.THICKNESS_ZOOM_IN;
 			}
 			else if(s.Name == tBtnReservoirThicknessZoomOut.Name)
 			{
-				i = 2;
+				i = (int)PM3DViewerDigEvents.THICKNESS_ZOOM_OUT;
 			}
 			else if(s.Name == tBtnReservoirZoomIn.Name)
 			{
-				i = 3;
+				i = (int)PM3DViewerDigEvents.RESERVOIR_ZOOM_IN;
 			}
 			else if(s.Name == tBtnReservoirZoomOut.Name)
 			{
-				i = 4;
+				i = (int)PM3DViewerDigEvents.RESERVOIR_ZOOM_OUT;
 			}
 			else if(s.Name == tBtnWellZoomIn.Name)
 			{
-				i = 5;
+				i = (int)PM3DViewerDigEvents.WELL_ZOOM_IN;
 			}
 			else if(s.Name == tBtnWellZoomOut.Name)
 			{
-				i = 6;
+				i = (int)PM3DViewerDigEvents.WELL_ZOOM_OUT;
 			}
 			else if(s.Name == tBtnRotateXUp.Name)
 			{
-				i = 7;
+				i = (int)PM3DViewerDigEvents.ROTATE_X_UP;
 			}
 			else if(s.Name == tBtnRotateXDown.Name)
 			{
-				i = 8;
+				i = (int)PM3DViewerDigEvents.ROTATE_X_DOWN;
 			}
 			else if(s.Name == tBtnRotateYLeft.Name)
 			{
-				i = 9;
+				i = (int)PM3DViewerDigEvents.ROTATE_Y_LEFT;
 			}
 			else if(s.Name == tBtnRotateYRight.Name)
 			{
-				i = 10;
+				i = (int)PM3DViewerDigEvents.ROTATE_Y_RIGHT;
 			}
 			else if(s.Name == tBtnRotateZLeft.Name)
 			{
-				i = 11;
+				i = (int)PM3DViewerDigEvents.ROTATE_Z_LEFT;
 			}
 			else if(s.Name == tBtnRotateZRight.Name)
 			{
-				i = 12;
+				i = (int)PM3DViewerDigEvents.ROTATE_Z_RIGHT;
 			}
 			else if(s.Name == tBtnPanUp.Name)
 			{
-				i = 13;
+				i = (int)PM3DViewerDigEvents.PAN_UP;
 			}
 			else if(s.Name == tBtnPanDown.Name)
 			{
-				i = 14;
+				i = (int)PM3DViewerDigEvents.PAN_DOWN;
 			}
 			else if(s.Name == tBtnPanLeft.Name)
 			{
-				i = 15;
+				i = (int)PM3DViewerDigEvents.PAN_LEFT;
 			}
 			else if(s.Name == tBtnPanRight.Name)
 			{
-				i = 16;
+				i = (int)PM3DViewerDigEvents.PAN_RIGHT;
 			}
 			Toggle3DFlags(i, true);
 
@@ -1227,8 +1208,7 @@ namespace PMNumDataPrep
 
 		private void Handle3DEvents_MouseUp(object sender, MouseEventArgs e)
 		{
-			int i = -1;
-			Toggle3DFlags(i, false);
+			Toggle3DFlags(-1, false);
 		}
 
 

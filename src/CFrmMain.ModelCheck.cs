@@ -177,7 +177,7 @@ namespace PMNumDataPrep
             iConvexNode = 1;
             pResGeomNode.Nodes.Add(new TreeNode(RTData.resManager.GetString("ST_CONVEXITY")));
             iRadialRegionNode = iConvexNode+1;
-            if (PMData.WellConfig.iOrientation == 0) // vertical - add 
+            if (PMData.WellConfig.iOrientation == puConstants.VERTICAL_WELL) // vertical - add 
             {
                 pResGeomNode.Nodes.Add(new TreeNode(RTData.resManager.GetString("ST_RADIAL_REGION")));
             }
@@ -216,7 +216,7 @@ namespace PMNumDataPrep
             }
 
             // only on vertical wells
-            if (PMData.WellConfig.iOrientation == 0) // vertical
+            if (PMData.WellConfig.iOrientation == puConstants.VERTICAL_WELL) // vertical
             {
                 pRadialRegionNode = pResGeomNode.Nodes[iRadialRegionNode];
                 pRadialRegionNode.ToolTipText = RTData.resManager.GetString("ST_PANMESH_GEO_CHK_1_3");
@@ -305,7 +305,7 @@ namespace PMNumDataPrep
         {
             int iFailedLayer = 0, iLoop2, iLoop3;
             string strNodeNum = null;
-            bool bFound, bVar2, bVar4, bReturnValue;
+            bool bFound, bLayerFailed, bResult, bReturnValue;
             bFound = false;
             bReturnValue = true;
             if (PMData.ResGeometry.iNumSubLayers == 1)
@@ -328,19 +328,19 @@ namespace PMNumDataPrep
             if (!bFound)
             {
                 pLayersNode.ToolTipText = RTData.resManager.GetString("ST_PANMESH_GEO_CHK_1_1_2_ERR");
-                bVar4 = false;
+                bResult = false;
             }
             else
             {
                 for (iLoop2 = 0; iLoop2 < PMData.ResGeometry.iNumNodes; iLoop2++)
                 {
-                    bVar2 = false;
+                    bLayerFailed = false;
 
                     for (iLoop3 = 0; iLoop3 < PMData.ResGeometry.iNumSubLayers; iLoop3++)
                     {
                         if (PMData.ResGeometry.Area[iLoop2].thickness[iLoop3] <= 0)
                         {
-                            bVar2 = true;
+                            bLayerFailed = true;
                             iFailedLayer = iLoop3 + 1;
                             bReturnValue = false;
                             break;
@@ -350,7 +350,7 @@ namespace PMNumDataPrep
                     strNodeNum = string.Format(RTData.resManager.GetString("ST_NODE_NUM"), (iLoop2 + 1));
                     pLayersNode.Nodes.Add(new TreeNode(strNodeNum));
 
-                    if (bVar2 == true)
+                    if (bLayerFailed == true)
                     {
                         pLayersNode.Nodes[iLoop2].ImageIndex = 1;
                         pLayersNode.Nodes[iLoop2].SelectedImageIndex = 1;
@@ -363,12 +363,12 @@ namespace PMNumDataPrep
                         pLayersNode.Nodes[iLoop2].ToolTipText = string.Format(RTData.resManager.GetString("ST_NODE_DEPTH_OK"));
                     }
                 }
-                bVar4 = bReturnValue;
+                bResult = bReturnValue;
             }
-            return bVar4;
+            return bResult;
         }
 
-        private bool bCheckPlaneInclinations(TreeNode pPlaneInclinationNodex)
+        private bool bCheckPlaneInclinations(TreeNode pPlaneInclinationNode)
         {
             int iLoop;
             double dPlaneInclination;
@@ -399,34 +399,34 @@ namespace PMNumDataPrep
                 {
                     strPlaneNum = string.Format(RTData.resManager.GetString("ST_PLANE_NUM1"), (iLoop + 1));
                 }
-                pPlaneInclinationNodex.Nodes.Add(new TreeNode(strPlaneNum));
+                pPlaneInclinationNode.Nodes.Add(new TreeNode(strPlaneNum));
                 if (dPlaneInclination > 45)
                 {
-                    pPlaneInclinationNodex.Nodes[iLoop].ImageIndex = 1;
-                    pPlaneInclinationNodex.Nodes[iLoop].SelectedImageIndex = 1;
+                    pPlaneInclinationNode.Nodes[iLoop].ImageIndex = 1;
+                    pPlaneInclinationNode.Nodes[iLoop].SelectedImageIndex = 1;
 
                     if (bFlagLastPlane)
                     {
-                        pPlaneInclinationNodex.Nodes[iLoop].ToolTipText = string.Format(RTData.resManager.GetString("ST_PLANE_INC_ERR2"), (iLoop), 45) + Environment.NewLine + Environment.NewLine + RTData.resManager.GetString("ST_OPEN_NODELAYER");
+                        pPlaneInclinationNode.Nodes[iLoop].ToolTipText = string.Format(RTData.resManager.GetString("ST_PLANE_INC_ERR2"), (iLoop), 45) + Environment.NewLine + Environment.NewLine + RTData.resManager.GetString("ST_OPEN_NODELAYER");
                     }
                     else
                     {
-                        pPlaneInclinationNodex.Nodes[iLoop].ToolTipText = string.Format(RTData.resManager.GetString("ST_PLANE_INC_ERR1"), (iLoop+1),45) + Environment.NewLine + Environment.NewLine + RTData.resManager.GetString("ST_OPEN_NODELAYER");
+                        pPlaneInclinationNode.Nodes[iLoop].ToolTipText = string.Format(RTData.resManager.GetString("ST_PLANE_INC_ERR1"), (iLoop+1),45) + Environment.NewLine + Environment.NewLine + RTData.resManager.GetString("ST_OPEN_NODELAYER");
                     }
                     bReturnValue = false;
                 }
                 else
                 {
-                    pPlaneInclinationNodex.Nodes[iLoop].ImageIndex = 0;
-                    pPlaneInclinationNodex.Nodes[iLoop].SelectedImageIndex = 0;
+                    pPlaneInclinationNode.Nodes[iLoop].ImageIndex = 0;
+                    pPlaneInclinationNode.Nodes[iLoop].SelectedImageIndex = 0;
 
                     if (bFlagLastPlane)
                     {
-                        pPlaneInclinationNodex.Nodes[iLoop].ToolTipText = string.Format(RTData.resManager.GetString("ST_PLANE_INC_OK2"), (iLoop));
+                        pPlaneInclinationNode.Nodes[iLoop].ToolTipText = string.Format(RTData.resManager.GetString("ST_PLANE_INC_OK2"), (iLoop));
                     }
                     else
                     {
-                        pPlaneInclinationNodex.Nodes[iLoop].ToolTipText = string.Format(RTData.resManager.GetString("ST_PLANE_INC_OK1"), (iLoop + 1));
+                        pPlaneInclinationNode.Nodes[iLoop].ToolTipText = string.Format(RTData.resManager.GetString("ST_PLANE_INC_OK1"), (iLoop + 1));
                     }
                 }
             }
@@ -436,7 +436,7 @@ namespace PMNumDataPrep
         /// <summary>
         /// Checks if all polygons are convex. Needed for the mesh code
         /// </summary>
-        private bool bCheckForConvexity(TreeNode pConvexityNodex)
+        private bool bCheckForConvexity(TreeNode pConvexityNode)
         {
             #region variables
             int iLoop, iLoop2;
@@ -473,14 +473,14 @@ namespace PMNumDataPrep
 
             #region initial allocation
             pPolyGeometry = new PANMESH_GEOMETRY();
-            pPolyGeometry.Area = new NODE[1000];
+            pPolyGeometry.Area = new NODE[puConstants.NUM_MAXIMUM_NODES];
 
-            for (int iLoop3 = 0; iLoop3 < 1000; iLoop3++)
+            for (int iLoop3 = 0; iLoop3 < puConstants.NUM_MAXIMUM_NODES; iLoop3++)
             {
                 pPolyGeometry.Area[iLoop3] = new NODE();
             }
 
-            pPolyGeometry.dRegionWidths = new double[31];
+            pPolyGeometry.dRegionWidths = new double[puConstants.MAX_NUMBER_OF_LAYER];
             s1 = new DPOINT();
             e = new DPOINT();
             s2 = new DPOINT();
@@ -575,19 +575,19 @@ namespace PMNumDataPrep
                     iRegionNum = iLoop+1;    
                 }
                 strRegionNum = string.Format(RTData.resManager.GetString("ST_REGION_NUM"), iRegionNum);
-                iRegionNode = pConvexityNodex.Nodes.Add(new TreeNode(strRegionNum));
+                iRegionNode = pConvexityNode.Nodes.Add(new TreeNode(strRegionNum));
                 if (bIsConvex)
                 {
-                    pConvexityNodex.Nodes[iRegionNode].ImageIndex = 0;
-                    pConvexityNodex.Nodes[iRegionNode].SelectedImageIndex = 0;
-                    pConvexityNodex.Nodes[iRegionNode].ToolTipText = string.Format(RTData.resManager.GetString("ST_REGION_CONVEX"));
+                    pConvexityNode.Nodes[iRegionNode].ImageIndex = 0;
+                    pConvexityNode.Nodes[iRegionNode].SelectedImageIndex = 0;
+                    pConvexityNode.Nodes[iRegionNode].ToolTipText = string.Format(RTData.resManager.GetString("ST_REGION_CONVEX"));
                 }
                 else
                 {
-                    pConvexityNodex.Nodes[iRegionNode].ImageIndex = 1;
-                    pConvexityNodex.Nodes[iRegionNode].SelectedImageIndex = 1;                    
+                    pConvexityNode.Nodes[iRegionNode].ImageIndex = 1;
+                    pConvexityNode.Nodes[iRegionNode].SelectedImageIndex = 1;                    
                         
-                        pConvexityNodex.Nodes[iRegionNode].ToolTipText = RegionFailed + Environment.NewLine + Environment.NewLine + RTData.resManager.GetString("ST_OPEN_RES_GEO");
+                        pConvexityNode.Nodes[iRegionNode].ToolTipText = RegionFailed + Environment.NewLine + Environment.NewLine + RTData.resManager.GetString("ST_OPEN_RES_GEO");
                     
                 }
             }
@@ -597,7 +597,7 @@ namespace PMNumDataPrep
         /// <summary>
         /// Check radial composite length constraints
         /// </summary>
-        private bool bCheckRadialRegion(TreeNode pRadialRegionNodex)
+        private bool bCheckRadialRegion(TreeNode pRadialRegionNode)
         {
             double dWellZ = 0, dWellDev = 0;
             int iLoop;
@@ -607,13 +607,13 @@ namespace PMNumDataPrep
             
             if (PMData.ResGeometry.iNumRadialRegions <= 1)
             {
-                pRadialRegionNodex.ToolTipText = RTData.resManager.GetString("ST_PANMESH_GEO_CHK_1_3_A");
+                pRadialRegionNode.ToolTipText = RTData.resManager.GetString("ST_PANMESH_GEO_CHK_1_3_A");
                 bResult = true;
             }
             else
             {
                 strPolyNode = RTData.resManager.GetString("ST_RADIAL_REGION_POLYGON");
-                pRadialRegionNodex.Nodes.Add(new TreeNode(strPolyNode));
+                pRadialRegionNode.Nodes.Add(new TreeNode(strPolyNode));
 
                 bRadialLengthFail = false;
                 bRegionLengthFail = false;
@@ -633,50 +633,50 @@ namespace PMNumDataPrep
                 {
                     if (bRegionLengthFail)
                     {
-                        pRadialRegionNodex.Nodes[0].ToolTipText = (RTData.resManager.GetString("ST_RADIALREGION_TOOBIG1"));
+                        pRadialRegionNode.Nodes[0].ToolTipText = (RTData.resManager.GetString("ST_RADIALREGION_TOOBIG1"));
                     }
                     else
                     {
-                        pRadialRegionNodex.Nodes[0].ToolTipText = (RTData.resManager.GetString("ST_RADIALREGION_TOOBIG2"));
+                        pRadialRegionNode.Nodes[0].ToolTipText = (RTData.resManager.GetString("ST_RADIALREGION_TOOBIG2"));
                     }
                 }
                 else if (bRegionLengthFail)
                 {
-                    pRadialRegionNodex.Nodes[0].ToolTipText = (RTData.resManager.GetString("ST_RADIALREGION_TOOBIG3"));
+                    pRadialRegionNode.Nodes[0].ToolTipText = (RTData.resManager.GetString("ST_RADIALREGION_TOOBIG3"));
                 }
                 
                 if (bRadialLengthFail || bRegionLengthFail)
                 {
-                    pRadialRegionNodex.Nodes[0].ImageIndex = 1;
-                    pRadialRegionNodex.Nodes[0].SelectedImageIndex = 1;
-                    pRadialRegionNodex.Nodes[0].ToolTipText += Environment.NewLine + Environment.NewLine + RTData.resManager.GetString("ST_OPEN_RADIALREGION");
+                    pRadialRegionNode.Nodes[0].ImageIndex = 1;
+                    pRadialRegionNode.Nodes[0].SelectedImageIndex = 1;
+                    pRadialRegionNode.Nodes[0].ToolTipText += Environment.NewLine + Environment.NewLine + RTData.resManager.GetString("ST_OPEN_RADIALREGION");
                   
                     bReturnValue = false;
                 }
                 else
                 {
-                    pRadialRegionNodex.Nodes[0].ImageIndex = 0;
-                    pRadialRegionNodex.Nodes[0].SelectedImageIndex = 0;
-                    pRadialRegionNodex.Nodes[0].ToolTipText = (RTData.resManager.GetString("ST_RADIALREGION_OK"));
+                    pRadialRegionNode.Nodes[0].ImageIndex = 0;
+                    pRadialRegionNode.Nodes[0].SelectedImageIndex = 0;
+                    pRadialRegionNode.Nodes[0].ToolTipText = (RTData.resManager.GetString("ST_RADIALREGION_OK"));
                 }
 
                 for (iLoop = 0; iLoop < PMData.ResGeometry.iNumSubLayers; iLoop++)
                 {
                     strPolyNode = string.Format(RTData.resManager.GetString("ST_RADIAL_REGION_LAYER"),iLoop+1);
-                    pRadialRegionNodex.Nodes.Add(new TreeNode(strPolyNode));
+                    pRadialRegionNode.Nodes.Add(new TreeNode(strPolyNode));
                    
                     if (PMData.MaterialProperties.Well[iLoop].dDamageRadius >= PMData.ResGeometry.dRegionWidths[0])
                     {
-                        pRadialRegionNodex.Nodes[iLoop+1].ToolTipText = RTData.resManager.GetString("ST_RADIAL_REGION_LAYER_ERR") + Environment.NewLine + Environment.NewLine + RTData.resManager.GetString("ST_OPEN_RADIALREGION");
-                        pRadialRegionNodex.Nodes[iLoop+1].ImageIndex = 1;
-                        pRadialRegionNodex.Nodes[iLoop+1].SelectedImageIndex = 1;
+                        pRadialRegionNode.Nodes[iLoop+1].ToolTipText = RTData.resManager.GetString("ST_RADIAL_REGION_LAYER_ERR") + Environment.NewLine + Environment.NewLine + RTData.resManager.GetString("ST_OPEN_RADIALREGION");
+                        pRadialRegionNode.Nodes[iLoop+1].ImageIndex = 1;
+                        pRadialRegionNode.Nodes[iLoop+1].SelectedImageIndex = 1;
                         bReturnValue = false;
                     }
                     else
                     {
-                        pRadialRegionNodex.Nodes[iLoop+1].ToolTipText = RTData.resManager.GetString("ST_RADIAL_REGION_LAYER_OK");
-                        pRadialRegionNodex.Nodes[iLoop+1].ImageIndex = 0;
-                        pRadialRegionNodex.Nodes[iLoop+1].SelectedImageIndex = 0;
+                        pRadialRegionNode.Nodes[iLoop+1].ToolTipText = RTData.resManager.GetString("ST_RADIAL_REGION_LAYER_OK");
+                        pRadialRegionNode.Nodes[iLoop+1].ImageIndex = 0;
+                        pRadialRegionNode.Nodes[iLoop+1].SelectedImageIndex = 0;
                     }
                 }
                 bResult = bReturnValue;
@@ -690,7 +690,7 @@ namespace PMNumDataPrep
         {
             bool bReturnValue;
            
-            if (PMData.WellConfig.iOrientation == 1) // horizontal well
+            if (PMData.WellConfig.iOrientation == RTData.HORIZONTAL) // horizontal well
             {
                bReturnValue = bCheckHorizontalWellConfiguration(pWellConfigNode);
             }
@@ -705,7 +705,6 @@ namespace PMNumDataPrep
         {
             bool bReturnValue = true;
             int iPerforationsNode, iDeviationNode, iAzimuthNode, iDepthNode, iRadiusNode, iPositionNode;
-            bool bResult;
             iPositionNode = 0;
             pWellConfigNode.Nodes.Add(new TreeNode(RTData.resManager.GetString("ST_WELL_POS")));
             pWellPositionNode = pWellConfigNode.Nodes[iPositionNode];
@@ -750,14 +749,13 @@ namespace PMNumDataPrep
                 ExpandNode(pWellPerforationsNode);
             bReturnValue = false;
             }
-            bResult = bReturnValue;
-            return bResult;
+            return bReturnValue;
         }
 
         private bool bCheckHorizontalWellPosition(TreeNode pWellPositionNode)
         {
             bool bReturnValue;
-            if (!objC2DCalculation.bCheckIfInReservoir(PMData.WellConfig.dXPosition, PMData.WellConfig.dYPosition, 2, ref RTData.iWellRegion))
+            if (!objC2DCalculation.bCheckIfInReservoir(PMData.WellConfig.dXPosition, PMData.WellConfig.dYPosition, puConstants.CHECKIF_UPPERPLANE, ref RTData.iWellRegion))
             {
                 pWellPositionNode.ImageIndex = 1;
                 pWellPositionNode.SelectedImageIndex = 1;

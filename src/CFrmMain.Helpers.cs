@@ -21,14 +21,11 @@ namespace PMNumDataPrep
 		
 		void SaveRestoreBatchSetting(int iAction)
 		{
-			const int ACTION_SAVE = 1;
-			string szTemp=null;
 			
-			if(iAction == ACTION_SAVE)
+			if(iAction == (int)RDPConstants.ACTION_SAVE)
 			{
 				Module1.dw=RTData.bBatchMode;
 				Module1.dz=RTData.iBatchNum;
-				szTemp=szBatchName;
 			}
 			else
 			{	
@@ -39,10 +36,7 @@ namespace PMNumDataPrep
 		
 		void SwitchTo2D()
 		{
-			bool bElevation;
-			bElevation=true;
-			
-			if(bElevation==RTData.bElevation)
+			if(RTData.bElevation)
 			{
 				RTData.bElevation=false;
 				Switch2DControls();
@@ -256,8 +250,7 @@ namespace PMNumDataPrep
 		
 		private void ShowHelp(string strHelpPath)
 		{
-			CFrmHelp hlp=default(CFrmHelp);
-			hlp=new CFrmHelp();
+			CFrmHelp hlp=new CFrmHelp();
 		
 			hlp.SetHelpFilePath(strHelpPath);
 			hlp.ShowDialog();

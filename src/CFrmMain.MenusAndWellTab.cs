@@ -37,8 +37,6 @@ namespace PMNumDataPrep
         }
         private void removeRegionsToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
         {
-            bool reset3D = true;
-
             // Check for lines...
             for (int i = 0; i < PMData.ResGeometry.ArealConfig.iNoLines; i++)
             {
@@ -54,7 +52,7 @@ namespace PMNumDataPrep
 
             // If we were in 3D, then need to update everything
 
-            if (reset3D == RTData.bElevation)
+            if (RTData.bElevation)
             {
                 this.TurnOn3DViewDetail();
             }
@@ -80,7 +78,7 @@ namespace PMNumDataPrep
 
         private void blendToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
         {
-            RTData.iDrawingMode = 7;
+            RTData.iDrawingMode = (int)SgTkCxModeConstants.SgTkCxCOMPLMENT;
             RTData.iAlphaBlending = 200;
         }
 
@@ -93,14 +91,12 @@ namespace PMNumDataPrep
 
         private void whiteToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
         {
-            Color c = Color.White;
-            RTData.cPenColor = c;
+            RTData.cPenColor = Color.White;
         }
 
         private void redToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
         {
-            Color c = Color.Red;
-            RTData.cPenColor = c;
+            RTData.cPenColor = Color.Red;
         }
 
 
@@ -233,13 +229,12 @@ namespace PMNumDataPrep
 
         private void clearReservoirToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
         {
-            bool OK = true;
             const bool clearNodeLayers = true;
 
             bool result = objC2DCalculation.bHandleError(this, 104, RTData.resManager.GetString("MESSAGE3"));
-            if (result == OK)
+            if (result)
             {
-                if (RTData.bElevation == OK)
+                if (RTData.bElevation)
                 {
                     RTData.bElevation = false;
                     TurnOff3DView();
@@ -314,10 +309,9 @@ namespace PMNumDataPrep
 
         private void tBtnRadialRegion_Click(System.Object sender, System.EventArgs e)
         {
-            bool OK = true;
 
-            if ((RTData.bMapPorted == OK) && (RTData.bMapCoordsInit == false)) { }
-            else if (PMData.WellConfig.iOrientation == 1)
+            if ((RTData.bMapPorted) && (RTData.bMapCoordsInit == false)) { }
+            else if (PMData.WellConfig.iOrientation == RTData.HORIZONTAL)
             {
                 MessageBox.Show(RTData.resManager.GetString("ST_PANMESH_NORADCOMPOSITE_HOR"));
             }
@@ -396,9 +390,8 @@ namespace PMNumDataPrep
 
         private void tBtnNodeLayerConfig_Click(System.Object sender, System.EventArgs e)
         {
-            bool OK = true;
 
-            if ((RTData.bMapPorted == OK) && (RTData.bMapCoordsInit == false)) { }
+            if ((RTData.bMapPorted) && (RTData.bMapCoordsInit == false)) { }
             else
             {
                 if (objCFrmNodeLayerConfig == null)
@@ -455,25 +448,24 @@ namespace PMNumDataPrep
             CUnitConversion.DisplayParameterValue(6, txtYCoordinate, lblYCoordinate, PMData.WellConfig.dYPosition);
             CUnitConversion.DisplayParameterValue(5, txtZCoordinate, lblZCoordinate, PMData.WellConfig.dZPosition);
             CUnitConversion.DisplayParameterValue(5, txtMDTopOfReservoir, lblMDTopOfReservoir, PMData.WellConfig.dCompletionsOffset);
-            CUnitConversion.DisplayParameterValue(22, txtDeviationFromVertical, lblDeviationFromVertical, PMData.WellConfig.dDeviation);
-            CUnitConversion.DisplayParameterValue(22, txtDipFromHorizontal, lblDipFromHorizontal, PMData.WellConfig.dDip);
-            CUnitConversion.DisplayParameterValue(22, txtAzimunthCWNorth, lblAzimunthCWNorth, PMData.WellConfig.dAzimuth);
-            CUnitConversion.DisplayParameterValue(4, txtWellBoreRadius, lblWellBoreRadius, PMData.WellConfig.dWellBoreRadius);
+            CUnitConversion.DisplayParameterValue(CUnitConversion.ANGULAR_UNIT, txtDeviationFromVertical, lblDeviationFromVertical, PMData.WellConfig.dDeviation);
+            CUnitConversion.DisplayParameterValue(CUnitConversion.ANGULAR_UNIT, txtDipFromHorizontal, lblDipFromHorizontal, PMData.WellConfig.dDip);
+            CUnitConversion.DisplayParameterValue(CUnitConversion.ANGULAR_UNIT, txtAzimunthCWNorth, lblAzimunthCWNorth, PMData.WellConfig.dAzimuth);
+            CUnitConversion.DisplayParameterValue(CUnitConversion.LENGTH_UNIT_SMALL, txtWellBoreRadius, lblWellBoreRadius, PMData.WellConfig.dWellBoreRadius);
 
             // Number of Open Intervals
-            decimal dc = PMData.WellConfig.iNumPerforations;
-            this.numDropCompletion.Value = dc;
+            this.numDropCompletion.Value = PMData.WellConfig.iNumPerforations;
 
             ToggleWellBoreOpenIntervalTextBox(PMData.WellConfig.iNumPerforations);
             for (int i = 0; i < 6; i++)
             {
-                CUnitConversion.DisplayParameterValue(4, txtStart[i], lblOpenIntervals[i], PMData.WellConfig.perforations[i].dStart + PMData.WellConfig.dCompletionsOffset);
-                CUnitConversion.DisplayParameterValue(4, txtEnd[i], lblOpenIntervals[i], PMData.WellConfig.perforations[i].dEnd + PMData.WellConfig.dCompletionsOffset);
+                CUnitConversion.DisplayParameterValue(CUnitConversion.LENGTH_UNIT_SMALL, txtStart[i], lblOpenIntervals[i], PMData.WellConfig.perforations[i].dStart + PMData.WellConfig.dCompletionsOffset);
+                CUnitConversion.DisplayParameterValue(CUnitConversion.LENGTH_UNIT_SMALL, txtEnd[i], lblOpenIntervals[i], PMData.WellConfig.perforations[i].dEnd + PMData.WellConfig.dCompletionsOffset);
             }
 
             // Orientation
 
-            if (PMData.WellConfig.iOrientation == 1)
+            if (PMData.WellConfig.iOrientation == RTData.HORIZONTAL)
             {
                 this.rbOrientationVertical.Checked = true;
                 this.rbOrientationVertical.Checked = false;
@@ -500,16 +492,16 @@ namespace PMNumDataPrep
             PMData.WellConfig.dYPosition = CUnitConversion.fGetDialogValue(txtYCoordinate, 6);
             PMData.WellConfig.dZPosition = CUnitConversion.fGetDialogValue(txtZCoordinate, 5);
             PMData.WellConfig.dCompletionsOffset = CUnitConversion.fGetDialogValue(txtMDTopOfReservoir, 5);
-            PMData.WellConfig.dDeviation = CUnitConversion.fGetDialogValue(txtDeviationFromVertical, 22);
-            PMData.WellConfig.dDip = CUnitConversion.fGetDialogValue(txtDipFromHorizontal, 22);
-            PMData.WellConfig.dAzimuth = CUnitConversion.fGetDialogValue(txtAzimunthCWNorth, 22);
-            PMData.WellConfig.dWellBoreRadius = CUnitConversion.fGetDialogValue(txtWellBoreRadius, 4);
+            PMData.WellConfig.dDeviation = CUnitConversion.fGetDialogValue(txtDeviationFromVertical, CUnitConversion.ANGULAR_UNIT);
+            PMData.WellConfig.dDip = CUnitConversion.fGetDialogValue(txtDipFromHorizontal, CUnitConversion.ANGULAR_UNIT);
+            PMData.WellConfig.dAzimuth = CUnitConversion.fGetDialogValue(txtAzimunthCWNorth, CUnitConversion.ANGULAR_UNIT);
+            PMData.WellConfig.dWellBoreRadius = CUnitConversion.fGetDialogValue(txtWellBoreRadius, CUnitConversion.LENGTH_UNIT_SMALL);
 
             // Open intervals are shown from the measured depth of the reservoir top
             for (int i = 0; i < 6; i++)
             {
-                PMData.WellConfig.perforations[i].dStart = CUnitConversion.fGetDialogValue(txtStart[i], 4) - PMData.WellConfig.dCompletionsOffset;
-                PMData.WellConfig.perforations[i].dEnd = CUnitConversion.fGetDialogValue(txtEnd[i], 4) - PMData.WellConfig.dCompletionsOffset;
+                PMData.WellConfig.perforations[i].dStart = CUnitConversion.fGetDialogValue(txtStart[i], CUnitConversion.LENGTH_UNIT_SMALL) - PMData.WellConfig.dCompletionsOffset;
+                PMData.WellConfig.perforations[i].dEnd = CUnitConversion.fGetDialogValue(txtEnd[i], CUnitConversion.LENGTH_UNIT_SMALL) - PMData.WellConfig.dCompletionsOffset;
             }
 
             if (RTData.bUsingUTM)
@@ -559,10 +551,10 @@ namespace PMNumDataPrep
             }
 
             // Checks on coordinates
-            if (PMData.WellConfig.iOrientation == 1) 	/* Horizonal Configuration */
+            if (PMData.WellConfig.iOrientation == RTData.HORIZONTAL) 	/* Horizonal Configuration */
             {
                 // Check if model has no defined well geometry
-                if (objC2DCalculation.bCheckIfInReservoir(PMData.WellConfig.dXPosition, PMData.WellConfig.dYPosition, 2, ref RTData.iWellRegion) == false)
+                if (objC2DCalculation.bCheckIfInReservoir(PMData.WellConfig.dXPosition, PMData.WellConfig.dYPosition, puConstants.CHECKIF_UPPERPLANE, ref RTData.iWellRegion) == false)
                 {
                     txtXCoordinate.ForeColor = Color.Red;
                     this.lblXCoordinate.ForeColor = Color.Red;
@@ -617,7 +609,7 @@ namespace PMNumDataPrep
                 bToShowRedFlag = false;
 
                 // Check if the well lies outside the model //
-                if (objC2DCalculation.bCheckIfInReservoir(PMData.WellConfig.dXPosition, PMData.WellConfig.dYPosition, 2, ref RTData.iWellRegion) == false)
+                if (objC2DCalculation.bCheckIfInReservoir(PMData.WellConfig.dXPosition, PMData.WellConfig.dYPosition, puConstants.CHECKIF_UPPERPLANE, ref RTData.iWellRegion) == false)
                 {
                     bBadPosition = true;
                 }
@@ -690,7 +682,7 @@ namespace PMNumDataPrep
         {
             int i;
 
-            if (PMData.WellConfig.iOrientation == 1)
+            if (PMData.WellConfig.iOrientation == RTData.HORIZONTAL)
             {
                 // Horizontal
                 for (i = 0; i < PMData.WellConfig.iNumPerforations; i++)
@@ -897,7 +889,7 @@ namespace PMNumDataPrep
                 }
 
                 txtDeviationFromVertical.Enabled = true; //Enable the deviation box.
-                PMData.WellConfig.iOrientation = 0;
+                PMData.WellConfig.iOrientation = puConstants.VERTICAL_WELL;
             }
             else
             {
@@ -907,15 +899,14 @@ namespace PMNumDataPrep
                 }
 
                 txtDeviationFromVertical.Enabled = false; //and disable it
-                PMData.WellConfig.iOrientation = 1;
+                PMData.WellConfig.iOrientation = RTData.HORIZONTAL;
             }
         }
 
 
         private void numDropCompletion_ValueChanged(object sender, System.EventArgs e)
         {
-            decimal value = this.numDropCompletion.Value;
-            PMData.WellConfig.iNumPerforations = (int)value;
+            PMData.WellConfig.iNumPerforations = (int)this.numDropCompletion.Value;
             ToggleWellBoreOpenIntervalTextBox(PMData.WellConfig.iNumPerforations);
         }
 

@@ -15,43 +15,43 @@ namespace PMNumDataPrep
             }
             else
             {
-                CUnitConversion.TitleData_PM.iNoOfTitles = ((TITLEDATA_Info*)titleData)->iNoOfTitles;
+                CUnitConversion.TitleData_PM.iNoOfTitles = titleData->iNoOfTitles;
                 for (count = 0; count < 31; count++)
                 {
-                    CUnitConversion.TitleData_PM.getTitleData[count].szTitleName = new string(((TITLEDATA_Info*)titleData)->getTitleData[count].szTitleName);
-                    CUnitConversion.TitleData_PM.getTitleData[count].szTitleSymbol = new string(((TITLEDATA_Info*)titleData)->getTitleData[count].szTitleSymbol);
-                    CUnitConversion.TitleData_PM.getTitleData[count].dLower = ((TITLEDATA_Info*)titleData)->getTitleData[count].dLower;
-                    CUnitConversion.TitleData_PM.getTitleData[count].dUpper = ((TITLEDATA_Info*)titleData)->getTitleData[count].dUpper;
-                    CUnitConversion.TitleData_PM.getTitleData[count].szUnitName = new string(((TITLEDATA_Info*)titleData)->getTitleData[count].szUnitName);
-                    CUnitConversion.TitleData_PM.getTitleData[count].dShift = ((TITLEDATA_Info*)titleData)->getTitleData[count].dShift;
-                    CUnitConversion.TitleData_PM.getTitleData[count].dMultiply = ((TITLEDATA_Info*)titleData)->getTitleData[count].dMultiply;
-                    CUnitConversion.TitleData_PM.getTitleData[count].szFloatFormat = new string(((TITLEDATA_Info*)titleData)->getTitleData[count].szFloatFormat);
-                    CUnitConversion.TitleData_PM.getTitleData[count].szExpFormat = new string(((TITLEDATA_Info*)titleData)->getTitleData[count].szExpFormat);
-                    CUnitConversion.TitleData_PM.getTitleData[count].iReserved1 = ((TITLEDATA_Info*)titleData)->getTitleData[count].iReserved1;
-                    CUnitConversion.TitleData_PM.getTitleData[count].iReserved2 = ((TITLEDATA_Info*)titleData)->getTitleData[count].iReserved2;
+                    CUnitConversion.TitleData_PM.getTitleData[count].szTitleName = new string(titleData->getTitleData[count].szTitleName);
+                    CUnitConversion.TitleData_PM.getTitleData[count].szTitleSymbol = new string(titleData->getTitleData[count].szTitleSymbol);
+                    CUnitConversion.TitleData_PM.getTitleData[count].dLower = titleData->getTitleData[count].dLower;
+                    CUnitConversion.TitleData_PM.getTitleData[count].dUpper = titleData->getTitleData[count].dUpper;
+                    CUnitConversion.TitleData_PM.getTitleData[count].szUnitName = new string(titleData->getTitleData[count].szUnitName);
+                    CUnitConversion.TitleData_PM.getTitleData[count].dShift = titleData->getTitleData[count].dShift;
+                    CUnitConversion.TitleData_PM.getTitleData[count].dMultiply = titleData->getTitleData[count].dMultiply;
+                    CUnitConversion.TitleData_PM.getTitleData[count].szFloatFormat = new string(titleData->getTitleData[count].szFloatFormat);
+                    CUnitConversion.TitleData_PM.getTitleData[count].szExpFormat = new string(titleData->getTitleData[count].szExpFormat);
+                    CUnitConversion.TitleData_PM.getTitleData[count].iReserved1 = titleData->getTitleData[count].iReserved1;
+                    CUnitConversion.TitleData_PM.getTitleData[count].iReserved2 = titleData->getTitleData[count].iReserved2;
                 }
             }
         }
         public unsafe static void InitialiseFromPMVars(PANMESHVariables* pmVars)
         {
-            CFrmMain.RTData.bPanMeshDataValid = ((PANMESHVariables*)pmVars)->bPanMeshDataValid;
-            CFrmMain.RTData.bPanMeshDataInit = ((PANMESHVariables*)pmVars)->bPanMeshDataInit;
-            CFrmMain.RTData.bDoingPanMesh = ((PANMESHVariables*)pmVars)->bDoingPanMesh;
-            CFrmMain.objC2DCalculation.bDoingPanMeshTCX = ((PANMESHVariables*)pmVars)->bDoingPanMeshTCX;
-            CFrmMain.RTData.bBatchMode = ((PANMESHVariables*)pmVars)->bBatchMode;
-            CFrmMain.RTData.bgDataToSave = ((PANMESHVariables*)pmVars)->bgDataToSave;
-            CFrmMain.RTData.dSimTime = ((PANMESHVariables*)pmVars)->dSimTime;
+            CFrmMain.RTData.bPanMeshDataValid = pmVars->bPanMeshDataValid;
+            CFrmMain.RTData.bPanMeshDataInit = pmVars->bPanMeshDataInit;
+            CFrmMain.RTData.bDoingPanMesh = pmVars->bDoingPanMesh;
+            CFrmMain.objC2DCalculation.bDoingPanMeshTCX = pmVars->bDoingPanMeshTCX;
+            CFrmMain.RTData.bBatchMode = pmVars->bBatchMode;
+            CFrmMain.RTData.bgDataToSave = pmVars->bgDataToSave;
+            CFrmMain.RTData.dSimTime = pmVars->dSimTime;
         }
         public unsafe static void InitialisePMVars(PANMESHVariables* pmVars)
         {
-            ((PANMESHVariables*)pmVars)->bPanMeshDataValid = CFrmMain.RTData.bPanMeshDataValid;
-            ((PANMESHVariables*)pmVars)->bPanMeshDataInit = CFrmMain.RTData.bPanMeshDataInit;
-            ((PANMESHVariables*)pmVars)->bDoingPanMesh = CFrmMain.RTData.bDoingPanMesh;
-            ((PANMESHVariables*)pmVars)->bDoingPanMeshTCX = CFrmMain.objC2DCalculation.bDoingPanMeshTCX;
-            ((PANMESHVariables*)pmVars)->bBatchMode = CFrmMain.RTData.bBatchMode;
-            ((PANMESHVariables*)pmVars)->bgDataToSave = CFrmMain.RTData.bgDataToSave;
-            ((PANMESHVariables*)pmVars)->iProductionLayer = CFrmMain.RTData.iProductionLayer;
-            ((PANMESHVariables*)pmVars)->iProductionRegion = CFrmMain.RTData.iProductionRegion;
+            pmVars->bPanMeshDataValid = CFrmMain.RTData.bPanMeshDataValid;
+            pmVars->bPanMeshDataInit = CFrmMain.RTData.bPanMeshDataInit;
+            pmVars->bDoingPanMesh = CFrmMain.RTData.bDoingPanMesh;
+            pmVars->bDoingPanMeshTCX = CFrmMain.objC2DCalculation.bDoingPanMeshTCX;
+            pmVars->bBatchMode = CFrmMain.RTData.bBatchMode;
+            pmVars->bgDataToSave = CFrmMain.RTData.bgDataToSave;
+            pmVars->iProductionLayer = CFrmMain.RTData.iProductionLayer;
+            pmVars->iProductionRegion = CFrmMain.RTData.iProductionRegion;
         }
     }
 }

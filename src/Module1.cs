@@ -19,8 +19,8 @@ namespace PMNumDataPrep
 			z_RTData_iSelectedNode, z_RTData_iXAxisShift, z_RTData_iYAxisShift, z_RTData_lMapHeight, z_RTData_lMapWidth;
 
 		// batch mode and run count (RTData.bBatchMode, RTData.iBatchNum), SaveRestoreBatchSetting
-		internal static bool dw;
-		internal static int dz;
+		internal static bool bSavedBatchMode;
+		internal static int iSavedBatchNum;
 
 		// last mouse position seen by ReservoirPanel_MouseMove
 		internal static int xOldMouseEventPosition, yOldMouseEventPosition;

@@ -46,7 +46,7 @@ namespace PMNumDataPrep.Tests
             CFrmMain.RTData = null;
             CFrmMain.PMData = null;
             CFrmMain.objC2DCalculation = null;
-            typeof(CFrmMain).Assembly.GetType("PMNumDataPrep.Module1").GetField("dz", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
+            typeof(CFrmMain).Assembly.GetType("PMNumDataPrep.Module1").GetField("iSavedBatchNum", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
             CFrmMain frm = new CFrmMain(new RESERVOIR_COPY1 { iNoOfLayers = 1, iNoOfWells = 1, bLayerActive = true, fRadialPerm = 100, fAbsPerm = 10,
                 fAvPorosity = 0.2, fLayerPressure = 5000, fLayerTemperature = 200, fLayerThickness = 100, fWellboreRadius = 0.354,
                 fFVF = 1.2, fViscosity = 1.0, fSystemCompress = 1.0e-5, fInitZFactor = 1.0 });

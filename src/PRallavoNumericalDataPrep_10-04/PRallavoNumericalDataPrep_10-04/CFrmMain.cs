@@ -26,14 +26,14 @@ namespace PMNumDataPrep
 			
 			if(iAction == ACTION_SAVE)
 			{
-				Module1.dw=RTData.bBatchMode;
-				Module1.dz=RTData.iBatchNum;
+				Module1.bSavedBatchMode=RTData.bBatchMode;
+				Module1.iSavedBatchNum=RTData.iBatchNum;
 				szTemp=szBatchName;
 			}
 			else
 			{	
-				RTData.bBatchMode=Module1.dw;
-				RTData.iBatchNum=Module1.dz;
+				RTData.bBatchMode=Module1.bSavedBatchMode;
+				RTData.iBatchNum=Module1.iSavedBatchNum;
 			}
 		}
 		

@@ -28,7 +28,7 @@ namespace PMNumDataPrep
 		private static RESERVOIR_AREAL_REGIONS OriginalReservoirAreal = new RESERVOIR_AREAL_REGIONS();
 		private static int[,] CopyiNodeMap = new int[10, 2];
 		private static int[,] CopyNoFlowCPs;
-		private static bool[] bValue = new bool[31];
+		private static bool[] CopybVerticalMeshRefinement = new bool[31];
 		private bool bV2_5PanMesh;
 
 		public string strTemplateFileName;
@@ -2837,7 +2837,7 @@ namespace PMNumDataPrep
 				Module1.z_RTData_bOriginalMutliphaseOption = RTData.bOriginalMutliphaseOption;
 				for (int i = 0;i < 31;i++) //Case 4526
 				{
-					bValue[i] = objC2DCalculation.bVerticalMeshRefinement[i];
+					CopybVerticalMeshRefinement[i] = objC2DCalculation.bVerticalMeshRefinement[i];
 				} //EOF for
 				Module1.z_RTData_dSTDRadius = objC2DCalculation.dSTDRadius;
 				Module1.z_RTData_dSTDAngle = dSTDAngle;
@@ -2905,7 +2905,7 @@ namespace PMNumDataPrep
 				RTData.bOriginalMutliphaseOption = Module1.z_RTData_bOriginalMutliphaseOption;
 				for (int i = 0; i < 31; i++)
 				{
-					objC2DCalculation.bVerticalMeshRefinement[i] = bValue[i];
+					objC2DCalculation.bVerticalMeshRefinement[i] = CopybVerticalMeshRefinement[i];
 				} //EOF for
 				objC2DCalculation.dSTDRadius = Module1.z_RTData_dSTDRadius;
 				dSTDAngle = Module1.z_RTData_dSTDAngle;

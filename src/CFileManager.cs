@@ -408,7 +408,6 @@ namespace PMNumDataPrep
 		
 		public void InTopAndBottomBCs_PanMeshIniFile(StreamReader reader)
 		{
-			bool intrue = true;
 			int itmp = default(int);
 			string[] parms;	parms	= null;
 			string szStrLine = reader.ReadLine();
@@ -421,7 +420,7 @@ namespace PMNumDataPrep
 				itmp = int.Parse(parms[1], NumberStyles.Number);
 				PMData.ResGeometry.bBotFlow = Convert.ToBoolean(itmp);
 			} //EOF if
-			if ((PMData.ResGeometry.bTopFlow != intrue) && (PMData.ResGeometry.bTopFlow == true ))
+			if ((PMData.ResGeometry.bTopFlow != true) && (PMData.ResGeometry.bTopFlow == true ))
 			{
 				PMData.ResGeometry.bBotFlow = false;
 				PMData.ResGeometry.bTopFlow = false;
@@ -434,7 +433,6 @@ namespace PMNumDataPrep
 		//if version is pre 4.0 - process old bitmap data
 		public void ReadInMapDataV4_0_PanMeshIniFile(StreamReader reader, ref bool bRewritePanMesh_set)
 		{
-			bool intrue = true;
 			OpenFileDialog dlgJPEGMine = null;
 			string[] parms;	parms = null;
 			RTData.szMapFileName = reader.ReadLine();
@@ -442,7 +440,7 @@ namespace PMNumDataPrep
 			RTData.bUsingUTM = Convert.ToBoolean(CUnitConversion.ConvertStringToInt(reader.ReadLine()));
 			RTData.bShowMap = Convert.ToBoolean(CUnitConversion.ConvertStringToInt(reader.ReadLine()));
 			bRewritePanMesh_set = false;
-			if ((RTData.szMapFileName.Length > 0) && (RTData.bUsingMap == intrue))
+			if ((RTData.szMapFileName.Length > 0) && (RTData.bUsingMap == true))
 			{
 				if (File.Exists(RTData.szMapFileName))
 				{
@@ -505,7 +503,6 @@ namespace PMNumDataPrep
 		// if version is pre 4.0 - process old bitmap data
 		public void ReadInMapDataPreV4_0_PanMeshIniFile(StreamReader reader, ref bool bRewritePanMesh_set)
 		{
-			bool intrue = true;
 			OpenFileDialog dlgJPEGMine = null;
 			string[] parms;	parms = null;
 			RTData.szMapFileName = reader.ReadLine();
@@ -513,7 +510,7 @@ namespace PMNumDataPrep
 			RTData.bUsingUTM = Convert.ToBoolean(CUnitConversion.ConvertStringToInt(reader.ReadLine()));
 			RTData.bShowMap = Convert.ToBoolean(CUnitConversion.ConvertStringToInt(reader.ReadLine()));
 			bRewritePanMesh_set = false;
-			if ((RTData.szMapFileName.Length > 0) && (RTData.bUsingMap == intrue))
+			if ((RTData.szMapFileName.Length > 0) && (RTData.bUsingMap == true))
 			{
 				if (File.Exists(RTData.szMapFileName))
 				{
@@ -2238,7 +2235,6 @@ namespace PMNumDataPrep
 
 		public bool OutActiveLayerFlags_Template(StreamWriter writer, PANMESH_GEOMETRY XResGeometry, MATERIAL_PROPERTIES XMaterialProperties, RESERVOIR_AREAL_REGIONS XReservoirAreal)
 		{
-			bool bDummy = true;
 			string szStrLine = null;
 			string szTempStr = null;
 			szStrLine = "# active regions per layer (1 line per layer)\r\n";
@@ -2248,7 +2244,7 @@ namespace PMNumDataPrep
 				szStrLine = "";
 				for (int iCounter0 = 0; iCounter0 < XReservoirAreal.iNumRegions; iCounter0++) //Case 4526
 				{
-					if (XMaterialProperties.Regional[iCounter, iCounter0].bActive == bDummy)
+					if (XMaterialProperties.Regional[iCounter, iCounter0].bActive == true)
 					{
 						szTempStr = "1 ";
 					}
@@ -2730,14 +2726,13 @@ namespace PMNumDataPrep
 		public void OutInternalNoFlowBoundaries_PanMesh(StreamWriter writer, NumberFormatInfo provider)
 		{
 			int iEliminatedCount = 0;
-			bool intrue = true;
 			int iCounter0;
 			writer.Write(String.Format("(No flow internal boundaries)\r\n"));
 			for (int iCounter = 0; iCounter < PMData.ResGeometry.ArealConfig.iNoLines; iCounter++) //Case 4526
 			{
 				for (iCounter0 = 0; iCounter0 < 11; iCounter0++) //Case 4526
 				{
-					if (PMData.ResGeometry.ArealConfig.Lines[iCounter].Flags[iCounter0] == intrue)
+					if (PMData.ResGeometry.ArealConfig.Lines[iCounter].Flags[iCounter0] == true)
 					{
 						iEliminatedCount = iEliminatedCount + 1;
 					} //EOF if
@@ -2749,7 +2744,7 @@ namespace PMNumDataPrep
 			{
 				for (iCounter0 = 0; iCounter0 < 11; iCounter0++) //Case 4526
 				{
-					if (PMData.ResGeometry.ArealConfig.Lines[iCounter].Flags[iCounter0] == intrue)
+					if (PMData.ResGeometry.ArealConfig.Lines[iCounter].Flags[iCounter0] == true)
 					{
 						iEliminatedEnd = RTData.NoFlowCPs[iCounter, iCounter0];
 						int iEliminatedCounter = RTData.NoFlowCPs[iCounter, iCounter0 + 1];

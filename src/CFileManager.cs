@@ -477,7 +477,7 @@ namespace PMNumDataPrep
 						RTData.bShowMap = false;
 						if (RTData.objMapBitmap != null)
 						{
-							(RTData.objMapBitmap as IDisposable)?.Dispose();
+							RTData.objMapBitmap.Dispose();
 						} //EOF if
 					} //EOF if
 					bRewritePanMesh_set = true;
@@ -547,7 +547,7 @@ namespace PMNumDataPrep
 						RTData.bShowMap = false;
 						if (RTData.objMapBitmap != null)
 						{
-							(RTData.objMapBitmap as IDisposable)?.Dispose();
+							RTData.objMapBitmap.Dispose();
 						} //EOF if
 					} //EOF if
 					bRewritePanMesh_set = true;
@@ -2602,8 +2602,6 @@ namespace PMNumDataPrep
 				PrincipalY.x,
 				PrincipalY.y,
 				PrincipalY.z));
-			(PrincipalX as IDisposable)?.Dispose();
-			(PrincipalY as IDisposable)?.Dispose();
 		} //EOM OutPrincipalAxes_PanMesh
 
 		public void OutRegionMaterial_PanMesh(int iLayer, int iRegion, StreamWriter writer, TITLE_DATA TitleData, NumberFormatInfo provider)

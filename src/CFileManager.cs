@@ -45,7 +45,7 @@ namespace PMNumDataPrep
 
 		public void GetMaxDimensions_PanMeshIniFile(ref int iMaxNodes, ref int iMaxRegions, ref int iMaxCPs, ref int iMaxSubLayers)
 		{
-			if (RTData.iPanMeshVersion == 1)
+			if (RTData.iPanMeshVersion == (int)PanMesh.PINICOND_MAJOR_VERSION_PRE_2_6)
 			{
 				iMaxNodes = 28;
 				iMaxRegions = 6;
@@ -54,10 +54,10 @@ namespace PMNumDataPrep
 			}
 			else
 			{
-				iMaxNodes = 1000;
-				iMaxRegions = 100;
+				iMaxNodes = puConstants.NUM_MAXIMUM_NODES;
+				iMaxRegions = puConstants.NUM_MAX_REGIONS_MASTER;
 				iMaxCPs = 10;
-				iMaxSubLayers = 31;
+				iMaxSubLayers = puConstants.MAX_NUMBER_OF_LAYER;
 			}
 		} //SOF GetMaxDimensions_PanMeshIniFile
 
@@ -1794,7 +1794,7 @@ namespace PMNumDataPrep
 			PMData.ResGeometry.iNumInternalNodes = 0;
 			for (int iCount = 0; iCount < PMData.ResGeometry.iNumNodes; iCount++)
 			{
-				if (PMData.ResGeometry.Area[iCount].iType == 1)
+				if (PMData.ResGeometry.Area[iCount].iType == puConstants.INTERNAL_NODE)
 				{
 					PMData.ResGeometry.iNumInternalNodes = PMData.ResGeometry.iNumInternalNodes + 1;
 				} //EOF if
@@ -2162,7 +2162,7 @@ namespace PMNumDataPrep
 			writer.Write(szStrLine);
 			objC2DCalculation.ConvertFromNEtoSE(XWellConfig.dXPosition, XWellConfig.dYPosition, ref XWellConfig.dXPosition, ref XWellConfig.dYPosition);
 			double dDeviation = XWellConfig.dDeviation;
-			if (XWellConfig.iOrientation == 1)
+			if (XWellConfig.iOrientation == (int)WellOrientation.HORIZONTAL)
 			{
 				dDeviation = 90.0;
 			} //EOF if

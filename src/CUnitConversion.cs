@@ -35,23 +35,17 @@ namespace PMNumDataPrep
 
         public static TITLE_DATA bGetTitleData(int iTitleID)
         {
-            var TitleData = TitleData_PM.getTitleData[iTitleID - 1];
-
-            return TitleData;
+            return TitleData_PM.getTitleData[iTitleID - 1];
         }
 
 
         public static double ConvertStringToDouble(string sVal)
         {
-            var rtData = new CReservoirData();
-
             var dVal = 0.0;
             // BS-972: Dont use decimal seperator from the local culture, use US instead
             var ci = new CultureInfo("en-US");
             double.TryParse(sVal, NumberStyles.Any, ci.NumberFormat, out dVal);
-            var dConvertedVal = dVal;
-
-            return dConvertedVal;
+            return dVal;
         }
 
         public static int ConvertStringToInt(string sVal)
@@ -122,8 +116,6 @@ namespace PMNumDataPrep
             sControlString = null;
             sFinalControlString = null;
 
-            TitleData = new TITLE_DATA();
-
             TitleData = bGetTitleData(iParameterID);
 
             if (cUnitID.Text != "")
@@ -158,8 +150,7 @@ namespace PMNumDataPrep
             }
             else
             {
-                var d = dConvertedUnits;
-                sFinalControlString = d.ToString(new CultureInfo("en-US"));
+                sFinalControlString = dConvertedUnits.ToString(new CultureInfo("en-US"));
             }
             sFinalControlString = RemoveExpZeros(sFinalControlString);
             cControlID.Text = sFinalControlString;
@@ -168,19 +159,16 @@ namespace PMNumDataPrep
         public static string DisplayStringValue(int iParameterID, double fParam)
         {
             string szControlString;
-            string FinalControlString;
 
             TITLE_DATA TitleData = null;
 
             szControlString = null;
-            TitleData = new TITLE_DATA();
             TitleData = bGetTitleData(iParameterID);
             var dConvertedUnits = fConvertInternalToUserUnit(TitleData, fParam);
             szControlString = string.Format(new CultureInfo("en-US"), "{0:g}", dConvertedUnits);
             szControlString = RemoveExpZeros(szControlString);
 
-            FinalControlString = szControlString;
-            return FinalControlString;
+            return szControlString;
         }
 
         public static void DisplayParameterValueTo5SigDigits(int iParameterID, Control cControlID, Control cUnitID,
@@ -193,7 +181,6 @@ namespace PMNumDataPrep
 
             var dMaxScale = 0.0;
 
-            TitleData = new TITLE_DATA();
             TitleData = bGetTitleData(iParameterID);
 
             if (cUnitID.Text != "")
@@ -241,11 +228,9 @@ namespace PMNumDataPrep
                 dUserValue = 0.0;
             }
 
-            hTitleData = new TITLE_DATA();
             hTitleData = bGetTitleData(iUnits);
 
-            var dInternalValue = fConvertUserToInternalUnit(hTitleData, dUserValue);
-            return dInternalValue;
+            return fConvertUserToInternalUnit(hTitleData, dUserValue);
         }
 
         // Reads a number typed in an edit box; empty or partial text gives 0
@@ -263,7 +248,6 @@ namespace PMNumDataPrep
 
         public static double fValidateForDoubleValue(string szText, int iUnits)
         {
-            double dInternalValue;
             TITLE_DATA hTitleData = null;
 
             var dUserValue = dValidateValue(szText);
@@ -273,10 +257,8 @@ namespace PMNumDataPrep
                 dUserValue = 0.0;
             }
 
-            hTitleData = new TITLE_DATA();
             hTitleData = bGetTitleData(iUnits);
-            dInternalValue = fConvertUserToInternalUnit(hTitleData, dUserValue);
-            return dInternalValue;
+            return fConvertUserToInternalUnit(hTitleData, dUserValue);
         }
 
 
@@ -392,7 +374,6 @@ namespace PMNumDataPrep
 
             var dMin = 0.000000009999999939225290;
 
-            var fReservedChecks = new CReservoirData();
             var bValueFails = true;
             bool Result;
 

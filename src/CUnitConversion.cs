@@ -15,7 +15,7 @@ namespace PMNumDataPrep
         // Title IDs (1-based) of the unit-title table handed in by the host
         public const int POROSITY_UNIT = 2;
         public const int LENGTH_UNIT_SMALL = 4;
-        public const int DARCY_PERMEABILITY_UTIT = 7;
+        public const int DARCY_PERMEABILITY_UNIT = 7;
         public const int MECH_SKIN_UNIT = 8;
         public const int RATE_SKIN_UNIT = 9;
         public const int TEMPERATURE_UNIT = 10;

@@ -401,7 +401,7 @@ namespace PMNumDataPrep
                                              txtDAMAGERADEDIT,
                                              lblDAMAGERADEDIT,
                                              PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamageRadius);
-                CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UTIT,
+                CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UNIT,
                                              txtDAMAGEKEDIT,
                                              lblDAMAGEKEDIT,
                                               PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamagePerm);
@@ -434,7 +434,7 @@ namespace PMNumDataPrep
                                              txtDAMAGERADEDIT,
                                              lblDAMAGERADEDIT,
                                              PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamageRadius);
-                CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UTIT,
+                CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UNIT,
                                              txtDAMAGEKEDIT,
                                              lblDAMAGEKEDIT,
                                               PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamagePerm);
@@ -498,9 +498,9 @@ namespace PMNumDataPrep
                 pMaterial.dCompressibility = CUnitConversion.fGetDialogValue(txtCOMPEDIT, CUnitConversion.COMPRESSIBILITY_UNIT);
             pMaterial.dTemperature = CUnitConversion.fGetDialogValue(txtTEMPEDIT,CUnitConversion.TEMPERATURE_UNIT);
             pMaterial.dPressure = CUnitConversion.fGetDialogValue(txtPRESSEDIT,CUnitConversion.PRESSURE_UNIT);
-            pMaterial.dXPerm = CUnitConversion.fGetDialogValue(txtPERMXEDIT,CUnitConversion.DARCY_PERMEABILITY_UTIT);
-            pMaterial.dYPerm = CUnitConversion.fGetDialogValue(txtPERMYEDIT, CUnitConversion.DARCY_PERMEABILITY_UTIT);
-            pMaterial.dZPerm = CUnitConversion.fGetDialogValue(txtPERMZEDIT, CUnitConversion.DARCY_PERMEABILITY_UTIT);
+            pMaterial.dXPerm = CUnitConversion.fGetDialogValue(txtPERMXEDIT,CUnitConversion.DARCY_PERMEABILITY_UNIT);
+            pMaterial.dYPerm = CUnitConversion.fGetDialogValue(txtPERMYEDIT, CUnitConversion.DARCY_PERMEABILITY_UNIT);
+            pMaterial.dZPerm = CUnitConversion.fGetDialogValue(txtPERMZEDIT, CUnitConversion.DARCY_PERMEABILITY_UNIT);
             pMaterial.dXPrincipalDir = CUnitConversion.fGetDialogValue(txtPRINCXAXISEDIT,
                                                                   CUnitConversion.ANGULAR_UNIT);
             pMaterial.dPorosity = CUnitConversion.fGetDialogValue(txtPOROSITYEDIT,
@@ -509,7 +509,7 @@ namespace PMNumDataPrep
             PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dMechSkin = CUnitConversion.fGetDialogValue(txtMECHSKINEDIT, CUnitConversion.MECH_SKIN_UNIT);
 
             PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamageRadius = CUnitConversion.fGetDialogValue(txtDAMAGERADEDIT, CUnitConversion.LENGTH_UNIT_SMALL);
-            PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamagePerm = CUnitConversion.fGetDialogValue(txtDAMAGEKEDIT, CUnitConversion.DARCY_PERMEABILITY_UTIT);
+            PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamagePerm = CUnitConversion.fGetDialogValue(txtDAMAGEKEDIT, CUnitConversion.DARCY_PERMEABILITY_UNIT);
 
             int iLayer = 0;
             for( iLayer = 0; iLayer < PMData.ResGeometry.iNumSubLayers; iLayer++)
@@ -581,18 +581,18 @@ namespace PMNumDataPrep
                                          txtPOROSITYEDIT,
                                          lblPOROSITYEDIT,
                                          pMaterial.dPorosity);
-            CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UTIT,
+            CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UNIT,
                                          txtPERMXEDIT,
                                          lblPERMXEDIT,
                                          pMaterial.dXPerm);
             
 
-            CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UTIT,
+            CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UNIT,
                                          txtPERMYEDIT,
                                          lblPERMYEDIT,
                                          pMaterial.dYPerm);
 
-            CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UTIT,
+            CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UNIT,
                                          txtPERMZEDIT,
                                          lblPERMZEDIT,
                                          pMaterial.dZPerm);
@@ -609,7 +609,7 @@ namespace PMNumDataPrep
                                          txtDAMAGERADEDIT,
                                          lblDAMAGERADEDIT,
                                          PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamageRadius);
-            CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UTIT,
+            CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UNIT,
                                          txtDAMAGEKEDIT,
                                          lblDAMAGEKEDIT,
                                           PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamagePerm);
@@ -635,7 +635,7 @@ namespace PMNumDataPrep
                                              txtDAMAGERADEDIT,
                                              lblDAMAGERADEDIT,
                                              PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamageRadius);
-                CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UTIT,
+                CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UNIT,
                                              txtDAMAGEKEDIT,
                                              lblDAMAGEKEDIT,
                                               PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamagePerm);
@@ -655,7 +655,7 @@ namespace PMNumDataPrep
                                              txtDAMAGERADEDIT,
                                              lblDAMAGERADEDIT,
                                              PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamageRadius);
-                CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UTIT,
+                CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UNIT,
                                              txtDAMAGEKEDIT,
                                              lblDAMAGEKEDIT,
                                               PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamagePerm);

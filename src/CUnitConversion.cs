@@ -387,7 +387,7 @@ namespace PMNumDataPrep
 
             /* BS-2353 Internally we store permeability in md, but there's no reason for restricting it to 10^4 that derived from its UI unit
             horizontal permeability in mD */
-            if (iTitleID == 7)
+            if (iTitleID == DARCY_PERMEABILITY_UNIT)
             {
                 TitleData.dUpper = 1.0E+8;
             }

@@ -2514,7 +2514,7 @@ namespace PMNumDataPrep
 		public void OutLayer_PanMesh(int i1, StreamWriter writer, TITLE_DATA TitleData, NumberFormatInfo provider)
 		{
 			writer.Write(String.Format(provider, "(Sub Layer {0})\r\n", i1 + 1));
-			TitleData = CUnitConversion.bGetTitleData((int)(CUnitConversion.CAPTION_STRINGS.PRINCIPAL_AXES));
+			TitleData = CUnitConversion.GetTitleData((int)(CUnitConversion.CAPTION_STRINGS.PRINCIPAL_AXES));
 			OutPlane_PanMesh(i1, writer, TitleData, provider);
 			OutPlane_PanMesh(i1 + 1, writer, TitleData, provider);
 			OutActiveLayers_PanMesh(i1, writer, provider);

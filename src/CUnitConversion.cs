@@ -33,7 +33,7 @@ namespace PMNumDataPrep
             PRINCIPAL_AXES = 22
         }
 
-        public static TITLE_DATA bGetTitleData(int iTitleID)
+        public static TITLE_DATA GetTitleData(int iTitleID)
         {
             return TitleData_PM.getTitleData[iTitleID - 1];
         }
@@ -116,7 +116,7 @@ namespace PMNumDataPrep
             sControlString = null;
             sFinalControlString = null;
 
-            TitleData = bGetTitleData(iParameterID);
+            TitleData = GetTitleData(iParameterID);
 
             if (cUnitID.Text != "")
             {
@@ -163,7 +163,7 @@ namespace PMNumDataPrep
             TITLE_DATA TitleData = null;
 
             szControlString = null;
-            TitleData = bGetTitleData(iParameterID);
+            TitleData = GetTitleData(iParameterID);
             var dConvertedUnits = fConvertInternalToUserUnit(TitleData, fParam);
             szControlString = string.Format(new CultureInfo("en-US"), "{0:g}", dConvertedUnits);
             szControlString = RemoveExpZeros(szControlString);
@@ -181,7 +181,7 @@ namespace PMNumDataPrep
 
             var dMaxScale = 0.0;
 
-            TitleData = bGetTitleData(iParameterID);
+            TitleData = GetTitleData(iParameterID);
 
             if (cUnitID.Text != "")
             {
@@ -228,7 +228,7 @@ namespace PMNumDataPrep
                 dUserValue = 0.0;
             }
 
-            hTitleData = bGetTitleData(iUnits);
+            hTitleData = GetTitleData(iUnits);
 
             return fConvertUserToInternalUnit(hTitleData, dUserValue);
         }
@@ -257,7 +257,7 @@ namespace PMNumDataPrep
                 dUserValue = 0.0;
             }
 
-            hTitleData = bGetTitleData(iUnits);
+            hTitleData = GetTitleData(iUnits);
             return fConvertUserToInternalUnit(hTitleData, dUserValue);
         }
 
@@ -383,7 +383,7 @@ namespace PMNumDataPrep
                 return Result;
             }
 
-            TitleData = bGetTitleData(iTitleID);
+            TitleData = GetTitleData(iTitleID);
 
             /* BS-2353 Internally we store permeability in md, but there's no reason for restricting it to 10^4 that derived from its UI unit
             horizontal permeability in mD */

@@ -29,7 +29,7 @@ namespace PMNumDataPrep
                 this.RTData = RTData;
                 this.PMData = PMData;
                 TitleData = new TITLE_DATA();
-                TitleData = CUnitConversion.bGetTitleData(Convert.ToInt32(modDefines.UNITCONSTANTS.Geospatial));
+                TitleData = CUnitConversion.GetTitleData(Convert.ToInt32(modDefines.UNITCONSTANTS.Geospatial));
                 bInUTMOnly = true;
             }
             catch (OutOfMemoryException a)

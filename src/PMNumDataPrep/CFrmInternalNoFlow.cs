@@ -51,7 +51,7 @@ namespace PMNumDataPrep
             }
 
             lblLine.Text = String.Format("Line {0}: node {1} to node {2}", RTData.iCurrentLine + 1, Line.pt1 + 1, Line.pt2 + 1);
-            colEnd.HeaderText = String.Format("Segment end: distance from node {0} ({1})", Line.pt1 + 1, CUnitConversion.bGetTitleData(5).szUnitName);
+            colEnd.HeaderText = String.Format("Segment end: distance from node {0} ({1})", Line.pt1 + 1, CUnitConversion.GetTitleData(5).szUnitName);
             FillGrid();
         }
 

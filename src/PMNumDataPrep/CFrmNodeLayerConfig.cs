@@ -176,7 +176,7 @@ namespace PMNumDataPrep
             resources = new ComponentResourceManager(typeof(CFrmNodeLayerConfig));
             imgCondition = ((Image)(resources.GetObject("tick1")));
             imgNoConditions = ((Image)(resources.GetObject("cross1")));
-            TitleData = CUnitConversion.bGetTitleData((int)PM_PARAMETER.DISTANCE);
+            TitleData = CUnitConversion.GetTitleData((int)PM_PARAMETER.DISTANCE);
 
             for (i = 0; i < PMData.ResGeometry.iNumNodes && i < dataGridView1.RowCount; ++i)
             {

@@ -278,7 +278,7 @@ namespace PMNumDataPrep.Tests
         [Fact]
         public void GasMaterialsAreCheckedInGasUnits()
         {
-            CUnitConversion.bGetTitleData(CUnitConversion.FOURTH_FVF_UNIT).dLower = 0.5;
+            CUnitConversion.GetTitleData(CUnitConversion.FOURTH_FVF_UNIT).dLower = 0.5;
             Model();
             TabControl tbCtl = Get<TabControl>("tbCtlPanMesh");
             tbCtl.SelectedIndex = 2;

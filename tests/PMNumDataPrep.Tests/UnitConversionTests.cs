@@ -52,7 +52,7 @@ namespace PMNumDataPrep.Tests
         public void RefusedValueMessageShowsTheLimits()
         {
             Assert.Equal("0 < p", szRefusedMessage(CUnitConversion.PRESSURE_UNIT, -10.0));
-            TITLE_DATA Porosity = CUnitConversion.bGetTitleData(CUnitConversion.POROSITY_UNIT);
+            TITLE_DATA Porosity = CUnitConversion.GetTitleData(CUnitConversion.POROSITY_UNIT);
             Porosity.szExpFormat = "%.7g";
             Assert.Equal("0 < phi <= 1", szRefusedMessage(CUnitConversion.POROSITY_UNIT, 1.2));
             Porosity.iReserved1 = 0;

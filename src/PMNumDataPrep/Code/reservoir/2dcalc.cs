@@ -182,7 +182,7 @@ namespace PMNumDataPrep
 			dSnapGridSpacing = 10.0;
 			TitleData = new TITLE_DATA();
 
-			TitleData = CUnitConversion.bGetTitleData(5);////L
+			TitleData = CUnitConversion.GetTitleData(5);////L
 			dSnapGridSpacing = CUnitConversion.fConvertUserToInternalUnit(TitleData, dSnapGridSpacing);			
 			bSnapToGrid = true;
 

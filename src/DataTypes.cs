@@ -750,8 +750,7 @@ namespace PMNumDataPrep
             this.selected = default(bool);
             this.flow = default(bool);
             this.id = default(int);
-            System.ValueType tempVar = new System.Drawing.Point();
-            this.ptScreen = tempVar;
+            this.ptScreen = new System.Drawing.Point();
             this.x = default(double);
             this.y = default(double);
             this.z = default(double);
@@ -794,8 +793,7 @@ namespace PMNumDataPrep
 
         public double GetZ()
         {
-            double R = -z;
-            return R;
+            return -z;
         }
 
         public void SetZ(double Z)

@@ -106,7 +106,7 @@ namespace PMNumDataPrep
 			this.iProductionRegion = default(int);
 			this.iCurrentLine = default(int);
 			this.iCurrentMaxLines = 400;
-			this.iDrawingMode = 7;
+			this.iDrawingMode = (int)SgTkCxModeConstants.SgTkCxCOMPLMENT;
 			this.iZoomLevel = default(int);
 			this.iBatchNum = default(int);
 			this.iFluidType = default(int);
@@ -114,7 +114,7 @@ namespace PMNumDataPrep
 			this.iYAxisShift = 0;
 			this.iOldXAxisShift = this.iXAxisShift;
 			this.iOldYAxisShift = this.iYAxisShift;
-			this.iCurrentMaxRegions = 100;
+			this.iCurrentMaxRegions = puConstants.NUM_MAX_REGIONS_MASTER;
 			this.iWellRegion = 0;
 			this.iCurrentRegion = 0;
 			this.iCurrentSubLayer = 0;
@@ -128,7 +128,7 @@ namespace PMNumDataPrep
 			this.iOriginalFluidType = 0;
 			this.iPanMeshVersion = 0;
 			this.iNoLines = 0;
-			this.iCurrentMaxNodes = 1000;
+			this.iCurrentMaxNodes = puConstants.NUM_MAXIMUM_NODES;
 			this.iCurrentWell = 0;
 			this.iAlphaBlending = 200;
 			this.lMapWidth = default(int);

@@ -24,13 +24,13 @@ namespace PMNumDataPrep
 			
 			if(iAction == (int)RDPConstants.ACTION_SAVE)
 			{
-				Module1.dw=RTData.bBatchMode;
-				Module1.dz=RTData.iBatchNum;
+				Module1.bSavedBatchMode=RTData.bBatchMode;
+				Module1.iSavedBatchNum=RTData.iBatchNum;
 			}
 			else
 			{	
-				RTData.bBatchMode=Module1.dw;
-				RTData.iBatchNum=Module1.dz;
+				RTData.bBatchMode=Module1.bSavedBatchMode;
+				RTData.iBatchNum=Module1.iSavedBatchNum;
 			}
 		}
 		

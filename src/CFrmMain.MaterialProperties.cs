@@ -398,7 +398,7 @@ namespace PMNumDataPrep
                                              txtDAMAGERADEDIT,
                                              lblDAMAGERADEDIT,
                                              PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamageRadius);
-                CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UTIT,
+                CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UNIT,
                                              txtDAMAGEKEDIT,
                                              lblDAMAGEKEDIT,
                                               PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamagePerm);
@@ -431,7 +431,7 @@ namespace PMNumDataPrep
                                              txtDAMAGERADEDIT,
                                              lblDAMAGERADEDIT,
                                              PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamageRadius);
-                CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UTIT,
+                CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UNIT,
                                              txtDAMAGEKEDIT,
                                              lblDAMAGEKEDIT,
                                               PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamagePerm);
@@ -493,9 +493,9 @@ namespace PMNumDataPrep
                 pMaterial.dCompressibility = CUnitConversion.fGetDialogValue(txtCOMPEDIT, CUnitConversion.COMPRESSIBILITY_UNIT);
             pMaterial.dTemperature = CUnitConversion.fGetDialogValue(txtTEMPEDIT,CUnitConversion.TEMPERATURE_UNIT);
             pMaterial.dPressure = CUnitConversion.fGetDialogValue(txtPRESSEDIT,CUnitConversion.PRESSURE_UNIT);
-            pMaterial.dXPerm = CUnitConversion.fGetDialogValue(txtPERMXEDIT,CUnitConversion.DARCY_PERMEABILITY_UTIT);
-            pMaterial.dYPerm = CUnitConversion.fGetDialogValue(txtPERMYEDIT, CUnitConversion.DARCY_PERMEABILITY_UTIT);
-            pMaterial.dZPerm = CUnitConversion.fGetDialogValue(txtPERMZEDIT, CUnitConversion.DARCY_PERMEABILITY_UTIT);
+            pMaterial.dXPerm = CUnitConversion.fGetDialogValue(txtPERMXEDIT,CUnitConversion.DARCY_PERMEABILITY_UNIT);
+            pMaterial.dYPerm = CUnitConversion.fGetDialogValue(txtPERMYEDIT, CUnitConversion.DARCY_PERMEABILITY_UNIT);
+            pMaterial.dZPerm = CUnitConversion.fGetDialogValue(txtPERMZEDIT, CUnitConversion.DARCY_PERMEABILITY_UNIT);
             pMaterial.dXPrincipalDir = CUnitConversion.fGetDialogValue(txtPRINCXAXISEDIT,
                                                                   CUnitConversion.ANGULAR_UNIT);
             pMaterial.dPorosity = CUnitConversion.fGetDialogValue(txtPOROSITYEDIT,
@@ -504,7 +504,7 @@ namespace PMNumDataPrep
             PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dMechSkin = CUnitConversion.fGetDialogValue(txtMECHSKINEDIT, CUnitConversion.MECH_SKIN_UNIT);
 
             PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamageRadius = CUnitConversion.fGetDialogValue(txtDAMAGERADEDIT, CUnitConversion.LENGTH_UNIT_SMALL);
-            PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamagePerm = CUnitConversion.fGetDialogValue(txtDAMAGEKEDIT, CUnitConversion.DARCY_PERMEABILITY_UTIT);
+            PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamagePerm = CUnitConversion.fGetDialogValue(txtDAMAGEKEDIT, CUnitConversion.DARCY_PERMEABILITY_UNIT);
 
             int iLayer = 0;
             for( iLayer = 0; iLayer < PMData.ResGeometry.iNumSubLayers; iLayer++)
@@ -575,18 +575,18 @@ namespace PMNumDataPrep
                                          txtPOROSITYEDIT,
                                          lblPOROSITYEDIT,
                                          pMaterial.dPorosity);
-            CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UTIT,
+            CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UNIT,
                                          txtPERMXEDIT,
                                          lblPERMXEDIT,
                                          pMaterial.dXPerm);
             
 
-            CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UTIT,
+            CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UNIT,
                                          txtPERMYEDIT,
                                          lblPERMYEDIT,
                                          pMaterial.dYPerm);
 
-            CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UTIT,
+            CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UNIT,
                                          txtPERMZEDIT,
                                          lblPERMZEDIT,
                                          pMaterial.dZPerm);
@@ -603,7 +603,7 @@ namespace PMNumDataPrep
                                          txtDAMAGERADEDIT,
                                          lblDAMAGERADEDIT,
                                          PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamageRadius);
-            CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UTIT,
+            CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UNIT,
                                          txtDAMAGEKEDIT,
                                          lblDAMAGEKEDIT,
                                           PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamagePerm);
@@ -629,7 +629,7 @@ namespace PMNumDataPrep
                                              txtDAMAGERADEDIT,
                                              lblDAMAGERADEDIT,
                                              PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamageRadius);
-                CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UTIT,
+                CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UNIT,
                                              txtDAMAGEKEDIT,
                                              lblDAMAGEKEDIT,
                                               PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamagePerm);
@@ -649,7 +649,7 @@ namespace PMNumDataPrep
                                              txtDAMAGERADEDIT,
                                              lblDAMAGERADEDIT,
                                              PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamageRadius);
-                CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UTIT,
+                CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UNIT,
                                              txtDAMAGEKEDIT,
                                              lblDAMAGEKEDIT,
                                               PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamagePerm);

@@ -1067,7 +1067,7 @@ namespace PMNumDataPrep
 				PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamageRadius = CUnitConversion.fGetDialogValue(txtDAMAGERADEDIT, CUnitConversion.LENGTH_UNIT_SMALL);				
 
 				objC2DCalculation.CalculateKD(PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamageRadius, RTData.iCurrentSubLayer);
-				CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UTIT, txtDAMAGEKEDIT, lblDAMAGEKEDIT, PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamagePerm);
+				CUnitConversion.DisplayParameterValue(CUnitConversion.DARCY_PERMEABILITY_UNIT, txtDAMAGEKEDIT, lblDAMAGEKEDIT, PMData.MaterialProperties.Well[RTData.iCurrentSubLayer].dDamagePerm);
 			}
 		}
 

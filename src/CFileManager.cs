@@ -28,7 +28,7 @@ namespace PMNumDataPrep
 		private static RESERVOIR_AREAL_REGIONS OriginalReservoirAreal = new RESERVOIR_AREAL_REGIONS();
 		private static int[,] CopyiNodeMap = new int[10, 2];
 		private static int[,] CopyNoFlowCPs;
-		private static bool[] bValue = new bool[31];
+		private static bool[] CopybVerticalMeshRefinement = new bool[31];
 		private bool bV2_5PanMesh;
 
 		public string strTemplateFileName;
@@ -45,7 +45,7 @@ namespace PMNumDataPrep
 
 		public void GetMaxDimensions_PanMeshIniFile(ref int iMaxNodes, ref int iMaxRegions, ref int iMaxCPs, ref int iMaxSubLayers)
 		{
-			if (RTData.iPanMeshVersion == 1)
+			if (RTData.iPanMeshVersion == (int)PanMesh.PINICOND_MAJOR_VERSION_PRE_2_6)
 			{
 				iMaxNodes = 28;
 				iMaxRegions = 6;
@@ -54,10 +54,10 @@ namespace PMNumDataPrep
 			}
 			else
 			{
-				iMaxNodes = 1000;
-				iMaxRegions = 100;
+				iMaxNodes = puConstants.NUM_MAXIMUM_NODES;
+				iMaxRegions = puConstants.NUM_MAX_REGIONS_MASTER;
 				iMaxCPs = 10;
-				iMaxSubLayers = 31;
+				iMaxSubLayers = puConstants.MAX_NUMBER_OF_LAYER;
 			}
 		} //SOF GetMaxDimensions_PanMeshIniFile
 
@@ -408,7 +408,6 @@ namespace PMNumDataPrep
 		
 		public void InTopAndBottomBCs_PanMeshIniFile(StreamReader reader)
 		{
-			bool intrue = true;
 			int itmp = default(int);
 			string[] parms;	parms	= null;
 			string szStrLine = reader.ReadLine();
@@ -421,7 +420,7 @@ namespace PMNumDataPrep
 				itmp = int.Parse(parms[1], NumberStyles.Number);
 				PMData.ResGeometry.bBotFlow = Convert.ToBoolean(itmp);
 			} //EOF if
-			if ((PMData.ResGeometry.bTopFlow != intrue) && (PMData.ResGeometry.bTopFlow == true ))
+			if ((PMData.ResGeometry.bTopFlow != true) && (PMData.ResGeometry.bTopFlow == true ))
 			{
 				PMData.ResGeometry.bBotFlow = false;
 				PMData.ResGeometry.bTopFlow = false;
@@ -434,7 +433,6 @@ namespace PMNumDataPrep
 		//if version is pre 4.0 - process old bitmap data
 		public void ReadInMapDataV4_0_PanMeshIniFile(StreamReader reader, ref bool bRewritePanMesh_set)
 		{
-			bool intrue = true;
 			OpenFileDialog dlgJPEGMine = null;
 			string[] parms;	parms = null;
 			RTData.szMapFileName = reader.ReadLine();
@@ -442,7 +440,7 @@ namespace PMNumDataPrep
 			RTData.bUsingUTM = Convert.ToBoolean(CUnitConversion.ConvertStringToInt(reader.ReadLine()));
 			RTData.bShowMap = Convert.ToBoolean(CUnitConversion.ConvertStringToInt(reader.ReadLine()));
 			bRewritePanMesh_set = false;
-			if ((RTData.szMapFileName.Length > 0) && (RTData.bUsingMap == intrue))
+			if ((RTData.szMapFileName.Length > 0) && (RTData.bUsingMap == true))
 			{
 				if (File.Exists(RTData.szMapFileName))
 				{
@@ -479,7 +477,7 @@ namespace PMNumDataPrep
 						RTData.bShowMap = false;
 						if (RTData.objMapBitmap != null)
 						{
-							(RTData.objMapBitmap as IDisposable)?.Dispose();
+							RTData.objMapBitmap.Dispose();
 						} //EOF if
 					} //EOF if
 					bRewritePanMesh_set = true;
@@ -505,7 +503,6 @@ namespace PMNumDataPrep
 		// if version is pre 4.0 - process old bitmap data
 		public void ReadInMapDataPreV4_0_PanMeshIniFile(StreamReader reader, ref bool bRewritePanMesh_set)
 		{
-			bool intrue = true;
 			OpenFileDialog dlgJPEGMine = null;
 			string[] parms;	parms = null;
 			RTData.szMapFileName = reader.ReadLine();
@@ -513,7 +510,7 @@ namespace PMNumDataPrep
 			RTData.bUsingUTM = Convert.ToBoolean(CUnitConversion.ConvertStringToInt(reader.ReadLine()));
 			RTData.bShowMap = Convert.ToBoolean(CUnitConversion.ConvertStringToInt(reader.ReadLine()));
 			bRewritePanMesh_set = false;
-			if ((RTData.szMapFileName.Length > 0) && (RTData.bUsingMap == intrue))
+			if ((RTData.szMapFileName.Length > 0) && (RTData.bUsingMap == true))
 			{
 				if (File.Exists(RTData.szMapFileName))
 				{
@@ -550,7 +547,7 @@ namespace PMNumDataPrep
 						RTData.bShowMap = false;
 						if (RTData.objMapBitmap != null)
 						{
-							(RTData.objMapBitmap as IDisposable)?.Dispose();
+							RTData.objMapBitmap.Dispose();
 						} //EOF if
 					} //EOF if
 					bRewritePanMesh_set = true;
@@ -1797,7 +1794,7 @@ namespace PMNumDataPrep
 			PMData.ResGeometry.iNumInternalNodes = 0;
 			for (int iCount = 0; iCount < PMData.ResGeometry.iNumNodes; iCount++)
 			{
-				if (PMData.ResGeometry.Area[iCount].iType == 1)
+				if (PMData.ResGeometry.Area[iCount].iType == puConstants.INTERNAL_NODE)
 				{
 					PMData.ResGeometry.iNumInternalNodes = PMData.ResGeometry.iNumInternalNodes + 1;
 				} //EOF if
@@ -2165,7 +2162,7 @@ namespace PMNumDataPrep
 			writer.Write(szStrLine);
 			objC2DCalculation.ConvertFromNEtoSE(XWellConfig.dXPosition, XWellConfig.dYPosition, ref XWellConfig.dXPosition, ref XWellConfig.dYPosition);
 			double dDeviation = XWellConfig.dDeviation;
-			if (XWellConfig.iOrientation == 1)
+			if (XWellConfig.iOrientation == (int)WellOrientation.HORIZONTAL)
 			{
 				dDeviation = 90.0;
 			} //EOF if
@@ -2238,7 +2235,6 @@ namespace PMNumDataPrep
 
 		public bool OutActiveLayerFlags_Template(StreamWriter writer, PANMESH_GEOMETRY XResGeometry, MATERIAL_PROPERTIES XMaterialProperties, RESERVOIR_AREAL_REGIONS XReservoirAreal)
 		{
-			bool bDummy = true;
 			string szStrLine = null;
 			string szTempStr = null;
 			szStrLine = "# active regions per layer (1 line per layer)\r\n";
@@ -2248,7 +2244,7 @@ namespace PMNumDataPrep
 				szStrLine = "";
 				for (int iCounter0 = 0; iCounter0 < XReservoirAreal.iNumRegions; iCounter0++) //Case 4526
 				{
-					if (XMaterialProperties.Regional[iCounter, iCounter0].bActive == bDummy)
+					if (XMaterialProperties.Regional[iCounter, iCounter0].bActive == true)
 					{
 						szTempStr = "1 ";
 					}
@@ -2518,7 +2514,7 @@ namespace PMNumDataPrep
 		public void OutLayer_PanMesh(int i1, StreamWriter writer, TITLE_DATA TitleData, NumberFormatInfo provider)
 		{
 			writer.Write(String.Format(provider, "(Sub Layer {0})\r\n", i1 + 1));
-			TitleData = CUnitConversion.bGetTitleData((int)(CUnitConversion.CAPTION_STRINGS.PRINCIPAL_AXES));
+			TitleData = CUnitConversion.GetTitleData((int)(CUnitConversion.CAPTION_STRINGS.PRINCIPAL_AXES));
 			OutPlane_PanMesh(i1, writer, TitleData, provider);
 			OutPlane_PanMesh(i1 + 1, writer, TitleData, provider);
 			OutActiveLayers_PanMesh(i1, writer, provider);
@@ -2606,8 +2602,6 @@ namespace PMNumDataPrep
 				PrincipalY.x,
 				PrincipalY.y,
 				PrincipalY.z));
-			(PrincipalX as IDisposable)?.Dispose();
-			(PrincipalY as IDisposable)?.Dispose();
 		} //EOM OutPrincipalAxes_PanMesh
 
 		public void OutRegionMaterial_PanMesh(int iLayer, int iRegion, StreamWriter writer, TITLE_DATA TitleData, NumberFormatInfo provider)
@@ -2730,14 +2724,13 @@ namespace PMNumDataPrep
 		public void OutInternalNoFlowBoundaries_PanMesh(StreamWriter writer, NumberFormatInfo provider)
 		{
 			int iEliminatedCount = 0;
-			bool intrue = true;
 			int iCounter0;
 			writer.Write(String.Format("(No flow internal boundaries)\r\n"));
 			for (int iCounter = 0; iCounter < PMData.ResGeometry.ArealConfig.iNoLines; iCounter++) //Case 4526
 			{
 				for (iCounter0 = 0; iCounter0 < 11; iCounter0++) //Case 4526
 				{
-					if (PMData.ResGeometry.ArealConfig.Lines[iCounter].Flags[iCounter0] == intrue)
+					if (PMData.ResGeometry.ArealConfig.Lines[iCounter].Flags[iCounter0] == true)
 					{
 						iEliminatedCount = iEliminatedCount + 1;
 					} //EOF if
@@ -2749,7 +2742,7 @@ namespace PMNumDataPrep
 			{
 				for (iCounter0 = 0; iCounter0 < 11; iCounter0++) //Case 4526
 				{
-					if (PMData.ResGeometry.ArealConfig.Lines[iCounter].Flags[iCounter0] == intrue)
+					if (PMData.ResGeometry.ArealConfig.Lines[iCounter].Flags[iCounter0] == true)
 					{
 						iEliminatedEnd = RTData.NoFlowCPs[iCounter, iCounter0];
 						int iEliminatedCounter = RTData.NoFlowCPs[iCounter, iCounter0 + 1];
@@ -2837,7 +2830,7 @@ namespace PMNumDataPrep
 				Module1.z_RTData_bOriginalMutliphaseOption = RTData.bOriginalMutliphaseOption;
 				for (int i = 0;i < 31;i++) //Case 4526
 				{
-					bValue[i] = objC2DCalculation.bVerticalMeshRefinement[i];
+					CopybVerticalMeshRefinement[i] = objC2DCalculation.bVerticalMeshRefinement[i];
 				} //EOF for
 				Module1.z_RTData_dSTDRadius = objC2DCalculation.dSTDRadius;
 				Module1.z_RTData_dSTDAngle = dSTDAngle;
@@ -2905,7 +2898,7 @@ namespace PMNumDataPrep
 				RTData.bOriginalMutliphaseOption = Module1.z_RTData_bOriginalMutliphaseOption;
 				for (int i = 0; i < 31; i++)
 				{
-					objC2DCalculation.bVerticalMeshRefinement[i] = bValue[i];
+					objC2DCalculation.bVerticalMeshRefinement[i] = CopybVerticalMeshRefinement[i];
 				} //EOF for
 				objC2DCalculation.dSTDRadius = Module1.z_RTData_dSTDRadius;
 				dSTDAngle = Module1.z_RTData_dSTDAngle;

@@ -106,7 +106,7 @@ namespace PMNumDataPrep
 			this.iProductionRegion = default(int);
 			this.iCurrentLine = default(int);
 			this.iCurrentMaxLines = 400;
-			this.iDrawingMode = 7;
+			this.iDrawingMode = (int)SgTkCxModeConstants.SgTkCxCOMPLMENT;
 			this.iZoomLevel = default(int);
 			this.iBatchNum = default(int);
 			this.iFluidType = default(int);
@@ -114,7 +114,7 @@ namespace PMNumDataPrep
 			this.iYAxisShift = 0;
 			this.iOldXAxisShift = this.iXAxisShift;
 			this.iOldYAxisShift = this.iYAxisShift;
-			this.iCurrentMaxRegions = 100;
+			this.iCurrentMaxRegions = puConstants.NUM_MAX_REGIONS_MASTER;
 			this.iWellRegion = 0;
 			this.iCurrentRegion = 0;
 			this.iCurrentSubLayer = 0;
@@ -128,7 +128,7 @@ namespace PMNumDataPrep
 			this.iOriginalFluidType = 0;
 			this.iPanMeshVersion = 0;
 			this.iNoLines = 0;
-			this.iCurrentMaxNodes = 1000;
+			this.iCurrentMaxNodes = puConstants.NUM_MAXIMUM_NODES;
 			this.iCurrentWell = 0;
 			this.iAlphaBlending = 200;
 			this.lMapWidth = default(int);
@@ -750,8 +750,7 @@ namespace PMNumDataPrep
             this.selected = default(bool);
             this.flow = default(bool);
             this.id = default(int);
-            System.ValueType tempVar = new System.Drawing.Point();
-            this.ptScreen = tempVar;
+            this.ptScreen = new System.Drawing.Point();
             this.x = default(double);
             this.y = default(double);
             this.z = default(double);
@@ -794,8 +793,7 @@ namespace PMNumDataPrep
 
         public double GetZ()
         {
-            double R = -z;
-            return R;
+            return -z;
         }
 
         public void SetZ(double Z)

@@ -15,7 +15,7 @@ namespace PMNumDataPrep
         // Title IDs (1-based) of the unit-title table handed in by the host
         public const int POROSITY_UNIT = 2;
         public const int LENGTH_UNIT_SMALL = 4;
-        public const int DARCY_PERMEABILITY_UTIT = 7;
+        public const int DARCY_PERMEABILITY_UNIT = 7;
         public const int MECH_SKIN_UNIT = 8;
         public const int RATE_SKIN_UNIT = 9;
         public const int TEMPERATURE_UNIT = 10;
@@ -33,25 +33,19 @@ namespace PMNumDataPrep
             PRINCIPAL_AXES = 22
         }
 
-        public static TITLE_DATA bGetTitleData(int iTitleID)
+        public static TITLE_DATA GetTitleData(int iTitleID)
         {
-            var TitleData = TitleData_PM.getTitleData[iTitleID - 1];
-
-            return TitleData;
+            return TitleData_PM.getTitleData[iTitleID - 1];
         }
 
 
         public static double ConvertStringToDouble(string sVal)
         {
-            var rtData = new CReservoirData();
-
             var dVal = 0.0;
             // BS-972: Dont use decimal seperator from the local culture, use US instead
             var ci = new CultureInfo("en-US");
             double.TryParse(sVal, NumberStyles.Any, ci.NumberFormat, out dVal);
-            var dConvertedVal = dVal;
-
-            return dConvertedVal;
+            return dVal;
         }
 
         public static int ConvertStringToInt(string sVal)
@@ -122,9 +116,7 @@ namespace PMNumDataPrep
             sControlString = null;
             sFinalControlString = null;
 
-            TitleData = new TITLE_DATA();
-
-            TitleData = bGetTitleData(iParameterID);
+            TitleData = GetTitleData(iParameterID);
 
             if (cUnitID.Text != "")
             {
@@ -158,8 +150,7 @@ namespace PMNumDataPrep
             }
             else
             {
-                var d = dConvertedUnits;
-                sFinalControlString = d.ToString(new CultureInfo("en-US"));
+                sFinalControlString = dConvertedUnits.ToString(new CultureInfo("en-US"));
             }
             sFinalControlString = RemoveExpZeros(sFinalControlString);
             cControlID.Text = sFinalControlString;
@@ -168,19 +159,16 @@ namespace PMNumDataPrep
         public static string DisplayStringValue(int iParameterID, double fParam)
         {
             string szControlString;
-            string FinalControlString;
 
             TITLE_DATA TitleData = null;
 
             szControlString = null;
-            TitleData = new TITLE_DATA();
-            TitleData = bGetTitleData(iParameterID);
+            TitleData = GetTitleData(iParameterID);
             var dConvertedUnits = fConvertInternalToUserUnit(TitleData, fParam);
             szControlString = string.Format(new CultureInfo("en-US"), "{0:g}", dConvertedUnits);
             szControlString = RemoveExpZeros(szControlString);
 
-            FinalControlString = szControlString;
-            return FinalControlString;
+            return szControlString;
         }
 
         public static void DisplayParameterValueTo5SigDigits(int iParameterID, Control cControlID, Control cUnitID,
@@ -193,8 +181,7 @@ namespace PMNumDataPrep
 
             var dMaxScale = 0.0;
 
-            TitleData = new TITLE_DATA();
-            TitleData = bGetTitleData(iParameterID);
+            TitleData = GetTitleData(iParameterID);
 
             if (cUnitID.Text != "")
             {
@@ -241,11 +228,9 @@ namespace PMNumDataPrep
                 dUserValue = 0.0;
             }
 
-            hTitleData = new TITLE_DATA();
-            hTitleData = bGetTitleData(iUnits);
+            hTitleData = GetTitleData(iUnits);
 
-            var dInternalValue = fConvertUserToInternalUnit(hTitleData, dUserValue);
-            return dInternalValue;
+            return fConvertUserToInternalUnit(hTitleData, dUserValue);
         }
 
         // Reads a number typed in an edit box; empty or partial text gives 0
@@ -263,7 +248,6 @@ namespace PMNumDataPrep
 
         public static double fValidateForDoubleValue(string szText, int iUnits)
         {
-            double dInternalValue;
             TITLE_DATA hTitleData = null;
 
             var dUserValue = dValidateValue(szText);
@@ -273,10 +257,8 @@ namespace PMNumDataPrep
                 dUserValue = 0.0;
             }
 
-            hTitleData = new TITLE_DATA();
-            hTitleData = bGetTitleData(iUnits);
-            dInternalValue = fConvertUserToInternalUnit(hTitleData, dUserValue);
-            return dInternalValue;
+            hTitleData = GetTitleData(iUnits);
+            return fConvertUserToInternalUnit(hTitleData, dUserValue);
         }
 
 
@@ -392,7 +374,6 @@ namespace PMNumDataPrep
 
             var dMin = 0.000000009999999939225290;
 
-            var fReservedChecks = new CReservoirData();
             var bValueFails = true;
             bool Result;
 
@@ -402,11 +383,11 @@ namespace PMNumDataPrep
                 return Result;
             }
 
-            TitleData = bGetTitleData(iTitleID);
+            TitleData = GetTitleData(iTitleID);
 
             /* BS-2353 Internally we store permeability in md, but there's no reason for restricting it to 10^4 that derived from its UI unit
             horizontal permeability in mD */
-            if (iTitleID == 7)
+            if (iTitleID == DARCY_PERMEABILITY_UNIT)
             {
                 TitleData.dUpper = 1.0E+8;
             }

@@ -387,10 +387,10 @@ namespace PMNumDataPrep
         {
             int j, n;
             int[] iNode=null;
-            bool bRemoveNode;
+            bool bKeepNode;
             iNode = new int[2];
             
-            bRemoveNode = false;
+            bKeepNode = false;
 
             n = 0;
             while (n < PMData.ReservoirAreal.iNumRegions)
@@ -399,7 +399,7 @@ namespace PMNumDataPrep
                 // Number of edges to check
                 for (i = 0; i < PMData.ReservoirAreal.Regions[n].iNumNodes; i++)
                 {
-                    bRemoveNode = true;
+                    bKeepNode = true;
                     int iNodeA = PMData.ReservoirAreal.Regions[n].Nodes[i];
                     // Is this node along the boundary
                     if (PMData.ResGeometry.Area[iNodeA].iType == 2)
@@ -415,12 +415,12 @@ namespace PMNumDataPrep
                         iNode[1] = PMData.ReservoirAreal.Regions[n].Nodes[j];
                         if (bCheckForStraightLine(iNode[0], iNodeA, iNode[1]))
                         {
-                            bRemoveNode = false;
+                            bKeepNode = false;
                         }
                     }
                     else
                     {
-                        bRemoveNode = false;
+                        bKeepNode = false;
                         // check whether it has only two lines...
                         int iCount = 0;
                         int k = 0;
@@ -453,17 +453,17 @@ namespace PMNumDataPrep
                         {
                             if (!bCheckForStraightLine(iNode[0], iNodeA, iNode[1]))
                             {
-                                bRemoveNode = true;
+                                bKeepNode = true;
                             }
                         }
                         else if (iCount >= 3)
                         {
-                            bRemoveNode = true;
+                            bKeepNode = true;
                         }
 
                     }
 
-                    if (!bRemoveNode)
+                    if (!bKeepNode)
                     {
 
                         RemoveNodeFromRegions(iNodeA);
@@ -483,7 +483,7 @@ namespace PMNumDataPrep
                         continue;
                     }
                 }
-                if (!bRemoveNode)
+                if (!bKeepNode)
                 {
                     n = 0;
                 }
@@ -500,14 +500,14 @@ namespace PMNumDataPrep
             int i;
             int z;
             int n;
-            bool bRemoveNode;
+            bool bKeepNode;
 
             for (n = 0; n < PMData.ResGeometry.iNumNodes; n++)
             {
-                bRemoveNode = true;
+                bKeepNode = true;
                 if (PMData.ResGeometry.Area[n].iType != 2)
                 {
-                    bRemoveNode = false;
+                    bKeepNode = false;
                     z = 0;
                     i = 0;
                     while ((i < PMData.ResGeometry.ArealConfig.iNoLines) && (z < 2))
@@ -526,7 +526,7 @@ namespace PMNumDataPrep
                         continue;
                     }
                 }
-                if (!bRemoveNode)
+                if (!bKeepNode)
                 {
                     RemoveNodeFromRegions(n);
 

@@ -874,14 +874,14 @@ namespace PMNumDataPrep
 			}
 		}
 		
-		public void HighlightEdge(Graphics objhDC, int iLine) {
-			DrawEdge(objhDC, iLine,  DrawingTools.objForeGroundPen_5);
-			HighlightNode(objhDC, iLine);
+		public void HighlightEdge(Graphics objhDC, int iEdge) {
+			DrawEdge(objhDC, iEdge,  DrawingTools.objForeGroundPen_5);
+			HighlightNode(objhDC, iEdge);
 			int iNextNode;
-			if (iLine + 1 > RTData.no_external_bnds) {
+			if (iEdge + 1 > RTData.no_external_bnds) {
 				iNextNode = 0;
 			} else {
-				iNextNode = iLine + 1;
+				iNextNode = iEdge + 1;
 			}
 			HighlightNode(objhDC, iNextNode);
 		}

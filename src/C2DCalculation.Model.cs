@@ -138,7 +138,7 @@ namespace PMNumDataPrep
 		public bool bCheckVertWellSlant(ref double pdX, ref double pdY)
 		{
 			double dXe, dYe, dLZ, dZ, c, c1, dZe, rT;
-			double dzE;
+			double dXExit, dYExit, dZExit;
 			int iExitRegion = 0, iEntryRegion = 0;
 			bool bRes;
 
@@ -153,9 +153,9 @@ namespace PMNumDataPrep
 
 			dZ = dZe - 1.0;
 			dLZ = Math.Tan(Math.PI * PMData.WellConfig.dDeviation / 180);
-			dYe = dXe + dLZ * Math.Sin(Math.PI * PMData.WellConfig.dAzimuth / 180);
-			dXe = PMData.WellConfig.dYPosition + dLZ * Math.Cos(Math.PI * PMData.WellConfig.dAzimuth / 180);
-			c = PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].a * (dYe - PMData.WellConfig.dXPosition) + PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].b * (dXe - PMData.WellConfig.dYPosition) + PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].c * (dZ - dZe);
+			dXExit = dXe + dLZ * Math.Sin(Math.PI * PMData.WellConfig.dAzimuth / 180);
+			dYExit = PMData.WellConfig.dYPosition + dLZ * Math.Cos(Math.PI * PMData.WellConfig.dAzimuth / 180);
+			c = PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].a * (dXExit - PMData.WellConfig.dXPosition) + PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].b * (dYExit - PMData.WellConfig.dYPosition) + PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].c * (dZ - dZe);
 
 
 
@@ -176,19 +176,19 @@ namespace PMNumDataPrep
 
 
 
-				dYe = PMData.WellConfig.dXPosition + (dYe - PMData.WellConfig.dXPosition) * rT;
-				dXe = PMData.WellConfig.dYPosition + (dXe - PMData.WellConfig.dYPosition) * rT;
-				dzE = dZe + (dZ - dZe) * rT;
-				PMData.WellConfig.dZPositionExit = dzE;
-				PMData.WellConfig.dXPositionExit = dYe;
-				PMData.WellConfig.dYPositionExit = dXe;
-				PMData.WellConfig.dPenetrationLength = Math.Sqrt((dYe - PMData.WellConfig.dXPosition) * (dYe - PMData.WellConfig.dXPosition) + (dXe - PMData.WellConfig.dYPosition) * (dXe - PMData.WellConfig.dYPosition) +
+				dXExit = PMData.WellConfig.dXPosition + (dXExit - PMData.WellConfig.dXPosition) * rT;
+				dYExit = PMData.WellConfig.dYPosition + (dYExit - PMData.WellConfig.dYPosition) * rT;
+				dZExit = dZe + (dZ - dZe) * rT;
+				PMData.WellConfig.dZPositionExit = dZExit;
+				PMData.WellConfig.dXPositionExit = dXExit;
+				PMData.WellConfig.dYPositionExit = dYExit;
+				PMData.WellConfig.dPenetrationLength = Math.Sqrt((dXExit - PMData.WellConfig.dXPosition) * (dXExit - PMData.WellConfig.dXPosition) + (dYExit - PMData.WellConfig.dYPosition) * (dYExit - PMData.WellConfig.dYPosition) +
 					(PMData.WellConfig.dZPositionExit - dZe) * (PMData.WellConfig.dZPositionExit - dZe));
 
-				pdX = dYe;
-				pdY = dXe;
+				pdX = dXExit;
+				pdY = dYExit;
 
-				if (!bCheckIfInReservoir(dYe, dXe, puConstants.CHECKIF_UPPERPLANE, ref iExitRegion))
+				if (!bCheckIfInReservoir(dXExit, dYExit, puConstants.CHECKIF_UPPERPLANE, ref iExitRegion))
 				{
 					bRes = false;
 				}

@@ -105,9 +105,9 @@ namespace PMNumDataPrep
 
         private void SetStandardGeometry(int iNode, double x, double y)
         {
-            int i = 0, k = 0;
-            Trans2Screen(x,y,ref k,ref i);
-            SetReservoirGeometry(iNode,k,i);
+            int iX = 0, iY = 0;
+            Trans2Screen(x,y,ref iX,ref iY);
+            SetReservoirGeometry(iNode,iX,iY);
         }
 
         private void SetStandardThickness()
@@ -743,13 +743,13 @@ namespace PMNumDataPrep
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         private bool bCheckWellBore(double dX, double dY,int iSubLayer)
         {
-            double d,maxd;
+            double d,dMinDist;
             bool bRetVal;
 
             d = PMData.MaterialProperties.Well[iSubLayer].dDamageRadius / Math.Cos(PMData.WellConfig.dDeviation*Math.PI/180.0);
-            maxd = dGetMinDistance(dX, dY);
+            dMinDist = dGetMinDistance(dX, dY);
             //check there is no penetration of bore by other regions
-            if (maxd < 1.2*d)
+            if (dMinDist < 1.2*d)
             {
                 return false;
             }
@@ -771,7 +771,7 @@ namespace PMNumDataPrep
             VECTOR2D u, v;
             int iRegion;
             PANMESH_GEOMETRY Geometry=null;
-            int iDir, iErrors;
+            int iDir, iRegionDir;
             DPOINT t1=null,t2=null,t3=null;
             double dAngle;
             int iNoRegionNodes,iCurrentRegion;
@@ -781,16 +781,16 @@ namespace PMNumDataPrep
             v=null;
             sTmp=null;
 
-            double dr;
+            double dSign;
             double fAngleTolerance = 1.0;
             bool bRetVal;
             
             bRetVal = true;
-            dr = -1.0;
+            dSign = -1.0;
 
             if (UseNewMapping)
             {
-                dr = 1.0;
+                dSign = 1.0;
             }
             if ((Error != null) && (Error.Length > 0))
             {
@@ -833,16 +833,16 @@ namespace PMNumDataPrep
                     iNoNodes = iNoRegionNodes - 1;
                 }
                 
-                iErrors = 0;
-                iDir = iErrors;                
+                iRegionDir = 0;
+                iDir = iRegionDir;                
                 for (int i = 0; i < iNoNodes; ++i)
                 {
                     t1.x = Geometry.Area[PMData.ReservoirAreal.Regions[iRegion].Nodes[i]].x;
-                    t1.y = dr * Geometry.Area[PMData.ReservoirAreal.Regions[iRegion].Nodes[i]].y;
+                    t1.y = dSign * Geometry.Area[PMData.ReservoirAreal.Regions[iRegion].Nodes[i]].y;
                     t2.x = Geometry.Area[PMData.ReservoirAreal.Regions[iRegion].Nodes[(i + 1) % iNoRegionNodes]].x;
-                    t2.y = dr * Geometry.Area[PMData.ReservoirAreal.Regions[iRegion].Nodes[(i + 1) % iNoRegionNodes]].y;
+                    t2.y = dSign * Geometry.Area[PMData.ReservoirAreal.Regions[iRegion].Nodes[(i + 1) % iNoRegionNodes]].y;
                     t3.x = Geometry.Area[PMData.ReservoirAreal.Regions[iRegion].Nodes[(i + 2) % iNoRegionNodes]].x;
-                    t3.y = dr * Geometry.Area[PMData.ReservoirAreal.Regions[iRegion].Nodes[(i + 2) % iNoRegionNodes]].y;
+                    t3.y = dSign * Geometry.Area[PMData.ReservoirAreal.Regions[iRegion].Nodes[(i + 2) % iNoRegionNodes]].y;
                     u.x = t2.x - t1.x;
                     u.y = t2.y - t1.y;
                     v.x = t3.x - t2.x;
@@ -864,14 +864,14 @@ namespace PMNumDataPrep
                         iDir=0;
                     }
                                         
-                    if (iErrors == 0 && iDir != 0)
+                    if (iRegionDir == 0 && iDir != 0)
                     {
-                        iErrors = iDir;
-                        PMData.ResGeometry.iDirection = iErrors;
+                        iRegionDir = iDir;
+                        PMData.ResGeometry.iDirection = iRegionDir;
                     }
                     else
                     {
-                        if (iDir != 0 && iDir != iErrors)
+                        if (iDir != 0 && iDir != iRegionDir)
                         {
                             RTData.iCurrentRegion = iRegion;
                             bRetVal = false;
@@ -906,19 +906,19 @@ namespace PMNumDataPrep
         private bool bCheckHorizontalPerforations()
         {
             bool bRetVal;
-            double wellDeviation;
+            double dAngle;
             double distToTip;
             double xworld,yworld;
             int iRegion = 0;
 
-            wellDeviation = Math.IEEERemainder(360.0 + (90.0 - PMData.WellConfig.dAzimuth), 360.0);          
+            dAngle = Math.IEEERemainder(360.0 + (90.0 - PMData.WellConfig.dAzimuth), 360.0);          
 
             // find position of deepest completion
 
             distToTip = PMData.WellConfig.perforations[PMData.WellConfig.iNumPerforations - 1].dEnd;
 
-            xworld = PMData.WellConfig.dXPosition + distToTip * Math.Cos(wellDeviation * Math.PI / 180.0);
-            yworld = PMData.WellConfig.dYPosition + distToTip * Math.Sin(wellDeviation * Math.PI / 180.0);  
+            xworld = PMData.WellConfig.dXPosition + distToTip * Math.Cos(dAngle * Math.PI / 180.0);
+            yworld = PMData.WellConfig.dYPosition + distToTip * Math.Sin(dAngle * Math.PI / 180.0);  
     
 
             // no need to check layers again as they don't extend
@@ -941,16 +941,16 @@ namespace PMNumDataPrep
             double dT;
             bool bRetVal;
 
-            double dy, dx, z;
-            dy = (PMData.IFPlanes[0].d - (PMData.IFPlanes[0].a * PMData.WellConfig.dXPosition + PMData.IFPlanes[0].b * PMData.WellConfig.dYPosition)) / PMData.IFPlanes[0].c;
-            dx = (PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].d - (PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].a * dX + PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].b * dY)) / PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].c;
+            double dTopZ, dBottomZ, dLength;
+            dTopZ = (PMData.IFPlanes[0].d - (PMData.IFPlanes[0].a * PMData.WellConfig.dXPosition + PMData.IFPlanes[0].b * PMData.WellConfig.dYPosition)) / PMData.IFPlanes[0].c;
+            dBottomZ = (PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].d - (PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].a * dX + PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].b * dY)) / PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].c;
 
-            z = (PMData.WellConfig.dXPosition - dX) * (PMData.WellConfig.dXPosition - dX) + (PMData.WellConfig.dYPosition - dY) * (PMData.WellConfig.dYPosition - dY) + (dy - dx) * (dy - dx);
-            z = Math.Sqrt(z);
+            dLength = (PMData.WellConfig.dXPosition - dX) * (PMData.WellConfig.dXPosition - dX) + (PMData.WellConfig.dYPosition - dY) * (PMData.WellConfig.dYPosition - dY) + (dTopZ - dBottomZ) * (dTopZ - dBottomZ);
+            dLength = Math.Sqrt(dLength);
 
             dT = PMData.WellConfig.perforations[PMData.WellConfig.iNumPerforations - 1].dEnd;
 
-            if (dT > z + 0.1)
+            if (dT > dLength + 0.1)
             {
                 if (System.Windows.Forms.MessageBox.Show(String.Format("{0}\n{1}",RTData.resManager.GetString("ST_ERROR_TEMP7"),RTData.resManager.GetString("ST_ERROR_TEMP8")), RTData.resManager.GetString("ST_WARNING"), System.Windows.Forms.MessageBoxButtons.OKCancel) == System.Windows.Forms.DialogResult.Cancel)
                 {
@@ -1016,15 +1016,15 @@ namespace PMNumDataPrep
         private int GetBoundary(int iRegion1,int iRegion2)
         {
             int i,k;
-            int iNodes,iNodus,iBoundary = -1;
-            int iNodePenultimate, iNodeUltimate;
+            int iPt1,iPt2,iBoundary = -1;
+            int iNodeA, iNodeB;
 
             k = 0;
 
             for (i = 0; i < PMData.ResGeometry.ArealConfig.iNoLines; ++i)
             {
-                iNodes = PMData.ResGeometry.ArealConfig.Lines[i].pt1; 
-                iNodus = PMData.ResGeometry.ArealConfig.Lines[i].pt2;
+                iPt1 = PMData.ResGeometry.ArealConfig.Lines[i].pt1; 
+                iPt2 = PMData.ResGeometry.ArealConfig.Lines[i].pt2;
 
                 //find boundary line consisting of nodes i and j
 
@@ -1033,10 +1033,10 @@ namespace PMNumDataPrep
                 k= 0;
                 for (int j = 0; j <  PMData.ReservoirAreal.Regions[iRegion1].iNumNodes; ++j)
                 {
-                    iNodePenultimate = PMData.ReservoirAreal.Regions[iRegion1].Nodes[j];
-                    iNodeUltimate = PMData.ReservoirAreal.Regions[iRegion1].Nodes[(j + 1) % regionNodeCount1];
-                    if ((iNodePenultimate == iNodes && iNodeUltimate == iNodus) ||
-                    (iNodePenultimate == iNodus && iNodeUltimate == iNodes))
+                    iNodeA = PMData.ReservoirAreal.Regions[iRegion1].Nodes[j];
+                    iNodeB = PMData.ReservoirAreal.Regions[iRegion1].Nodes[(j + 1) % regionNodeCount1];
+                    if ((iNodeA == iPt1 && iNodeB == iPt2) ||
+                    (iNodeA == iPt2 && iNodeB == iPt1))
                     {
                         ++k;
                     }
@@ -1045,10 +1045,10 @@ namespace PMNumDataPrep
 
                 for (int j = 0; j < regionNodeCount2; ++j)
                 {
-                    iNodePenultimate = PMData.ReservoirAreal.Regions[iRegion2].Nodes[j];
-                    iNodeUltimate = PMData.ReservoirAreal.Regions[iRegion2].Nodes[(j + 1) % regionNodeCount2];
-                    if ((iNodePenultimate == iNodes && iNodeUltimate == iNodus) ||
-                            (iNodePenultimate == iNodus && iNodeUltimate == iNodes))
+                    iNodeA = PMData.ReservoirAreal.Regions[iRegion2].Nodes[j];
+                    iNodeB = PMData.ReservoirAreal.Regions[iRegion2].Nodes[(j + 1) % regionNodeCount2];
+                    if ((iNodeA == iPt1 && iNodeB == iPt2) ||
+                            (iNodeA == iPt2 && iNodeB == iPt1))
                     {
                         ++k;
                     }

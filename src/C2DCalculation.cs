@@ -603,7 +603,7 @@ namespace PMNumDataPrep
 
         public void ClearReservoir([MarshalAs(UnmanagedType.U1)] bool bAuto)
         {
-	        bool bRetainMaterials=false;
+	        bool bUsePanSettings=false;
 
 	        if (!bAuto)
 	        {
@@ -620,8 +620,8 @@ namespace PMNumDataPrep
 
 	        InitUTMSystem();
 	        InitialiseReservoir();
-	        InitialiseMaterial(bRetainMaterials);
-	        InitialiseWell(bRetainMaterials);
+	        InitialiseMaterial(bUsePanSettings);
+	        InitialiseWell(bUsePanSettings);
 
 	        RTData.bViewingTemplate = false;
 

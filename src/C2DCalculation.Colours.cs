@@ -23,12 +23,12 @@ namespace PMNumDataPrep
 
 			for(k=0;k<lRegionCount;k++)
 			{
-				for(i=0;i<31;i++)
+				for(i=0;i<puConstants.MAX_NUMBER_OF_LAYER;i++)
 					PMData.ReservoirAreal.Regions[k].iColourIndex[i] = -1;
 			}
 
 			
-				for(i=0;i<31;i++)
+				for(i=0;i<puConstants.MAX_NUMBER_OF_LAYER;i++)
 				{
 					j =0;
 					iColour = -1;

@@ -141,7 +141,7 @@ namespace PMNumDataPrep
 			temp = (System.Drawing.Rectangle)ReservoirPanel.Bounds; //controls coordinates
 			rScreen = temp;
 
-			bVerticalMeshRefinement = new bool[31];
+			bVerticalMeshRefinement = new bool[puConstants.MAX_NUMBER_OF_LAYER];
 			PanSystemReservoirData = PSResData;
 			
 			bRet = CreateReservoir();
@@ -172,7 +172,7 @@ namespace PMNumDataPrep
 			iSelectedWell = -1;
             bLockXorYMovement = false;
 			NeedNewGridSpacing = true;
-			iMouseMode = 2;
+			iMouseMode = CPublic.Mouse_Draw;
 			bSetZoomWindow = true;
 			YX_ratio = 1.0;
 			bLockXYScales = true;
@@ -789,7 +789,7 @@ namespace PMNumDataPrep
 			double dTemp, dSafetyFactor;
 			int unused = 0;
 
-			if (PMData.WellConfig.iOrientation != 0) 
+			if (PMData.WellConfig.iOrientation != (int)enPMNumWellOrientation.well_orientation_vertical) 
 				return;
             if (PMData.WellConfig.dDeviation == 0.0)            
 				ZoomToEntryPoint();
@@ -827,7 +827,7 @@ namespace PMNumDataPrep
 
 		public void ZoomToEntryPoint()
 		{
-			if (PMData.WellConfig.iOrientation == 0)
+			if (PMData.WellConfig.iOrientation == (int)enPMNumWellOrientation.well_orientation_vertical)
 				ZoomToEntryPointVertical();
 			else
 				ZoomToEntryPointHorizontal();
@@ -870,7 +870,7 @@ namespace PMNumDataPrep
 
 		public void ZoomToEntireWell()
 		{
-			if (PMData.WellConfig.iOrientation != 0) 
+			if (PMData.WellConfig.iOrientation != (int)enPMNumWellOrientation.well_orientation_vertical) 
 			{
 			}
 			else

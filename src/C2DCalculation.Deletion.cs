@@ -340,7 +340,7 @@ namespace PMNumDataPrep
 
         void RemoveNodeFromAreaList(int iRemoveNode)
         {
-            if (PMData.ResGeometry.Area[iRemoveNode].iType == 1)
+            if (PMData.ResGeometry.Area[iRemoveNode].iType == puConstants.INTERNAL_NODE)
             {
                 PMData.ResGeometry.iNumInternalNodes--;
             }
@@ -402,7 +402,7 @@ namespace PMNumDataPrep
                     bKeepNode = true;
                     int iNodeA = PMData.ReservoirAreal.Regions[n].Nodes[i];
                     // Is this node along the boundary
-                    if (PMData.ResGeometry.Area[iNodeA].iType == 2)
+                    if (PMData.ResGeometry.Area[iNodeA].iType == puConstants.BOUNDARY_NODE)
                     {
                         // one before
                         j = i - 1;
@@ -505,7 +505,7 @@ namespace PMNumDataPrep
             for (n = 0; n < PMData.ResGeometry.iNumNodes; n++)
             {
                 bKeepNode = true;
-                if (PMData.ResGeometry.Area[n].iType != 2)
+                if (PMData.ResGeometry.Area[n].iType != puConstants.BOUNDARY_NODE)
                 {
                     bKeepNode = false;
                     z = 0;
@@ -699,7 +699,7 @@ namespace PMNumDataPrep
             int iTest;
             int j;
             iBoundaryNodes = PMData.ResGeometry.iNumNodes - PMData.ResGeometry.iNumInternalNodes - 1;
-            if ((PMData.ResGeometry.Area[iEndOne].iType == 2) && (PMData.ResGeometry.Area[iEndTwo].iType == 2))
+            if ((PMData.ResGeometry.Area[iEndOne].iType == puConstants.BOUNDARY_NODE) && (PMData.ResGeometry.Area[iEndTwo].iType == puConstants.BOUNDARY_NODE))
             {
                 iTest = Math.Abs((iEndOne - iEndTwo));
                 if ((Math.Abs(iEndOne - iEndTwo) == 1) ||
@@ -950,7 +950,7 @@ namespace PMNumDataPrep
             x = 0;
             for (i = 0; i < PMData.ResGeometry.iNumNodes; i++)
             {
-                if (PMData.ResGeometry.Area[i].iType == 2)
+                if (PMData.ResGeometry.Area[i].iType == puConstants.BOUNDARY_NODE)
                 {
                     x++;
                 }
@@ -964,8 +964,8 @@ namespace PMNumDataPrep
                 {
                     n = PMData.ReservoirAreal.Regions[k].Nodes[i];
                     m = PMData.ReservoirAreal.Regions[k].Nodes[(i + 1) % iCount];
-                    if ((PMData.ResGeometry.Area[n].iType == 2) &&
-                        (PMData.ResGeometry.Area[m].iType == 2) &&
+                    if ((PMData.ResGeometry.Area[n].iType == puConstants.BOUNDARY_NODE) &&
+                        (PMData.ResGeometry.Area[m].iType == puConstants.BOUNDARY_NODE) &&
                         ((Math.Abs(n - m) == 1) || (Math.Abs(n - m) == x - 1)))
                     {
                         continue;

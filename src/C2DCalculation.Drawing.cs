@@ -124,7 +124,7 @@ namespace PMNumDataPrep
 			
 			if (PMData.ResGeometry.iNumRadialRegions < 2) {
 				iRegion = RTData.iWellRegion;
-				bCheckIfInReservoir(PMData.WellConfig.dXPosition, PMData.WellConfig.dYPosition, 2, ref iRegion);
+				bCheckIfInReservoir(PMData.WellConfig.dXPosition, PMData.WellConfig.dYPosition, puConstants.CHECKIF_UPPERPLANE, ref iRegion);
 				RTData.iWellRegion = iRegion;
 			}
 			
@@ -137,7 +137,7 @@ namespace PMNumDataPrep
 			dAzimuth = dAzimuth * 0.017453292519943295;
 			dDeviation = PMData.WellConfig.dDeviation * 0.017453292519943295;
 			
-			if (PMData.WellConfig.iOrientation == 1) {		// Vertical well.
+			if (PMData.WellConfig.iOrientation == (int)enPMNumWellOrientation.well_orientation_horizontal) {		// Horizontal well.
 				dPolarPerm = 
 					Math.Sqrt(dXPerm * dXPerm * Math.Cos(dAzimuth) * Math.Cos(dAzimuth) + 
 					          dYPerm * dYPerm * Math.Sin(dAzimuth) * Math.Sin(dAzimuth));
@@ -185,7 +185,7 @@ namespace PMNumDataPrep
 			PMData.MaterialProperties.Well[iSubLayer].dDamagePerm = dDamagePerm;
 			
 			
-			if (PMData.WellConfig.iOrientation == 0) {	// non-deviated well
+			if (PMData.WellConfig.iOrientation == (int)enPMNumWellOrientation.well_orientation_vertical) {	// non-deviated well
 				dPolarPerm = PMData.MaterialProperties.Well[iSubLayer].dDamagePerm;		
 				if (dPolarPerm != 0 && dEquivalentWidth != 0) {
 					PMData.MaterialProperties.Well[iSubLayer].dDamagePermX = dXPerm* (dPolarPerm/dEquivalentWidth);
@@ -199,7 +199,7 @@ namespace PMNumDataPrep
 				}
 			}
 			
-			if (PMData.WellConfig.iOrientation == 1) { // vertical well
+			if (PMData.WellConfig.iOrientation == (int)enPMNumWellOrientation.well_orientation_horizontal) { // horizontal well
 				if (dEquivalentWidth != 0) {
 					dBeta = (PMData.MaterialProperties.Well[iSubLayer].dDamagePerm/dEquivalentWidth);
 				} else {
@@ -351,7 +351,7 @@ namespace PMNumDataPrep
 			RTData.iWellRegion = 0;
 			
 			if (PMData.ResGeometry.iNumRadialRegions < 2) {
-				bCheckIfInReservoir(PMData.WellConfig.dXPosition, PMData.WellConfig.dYPosition, 2, ref iWellRegion);
+				bCheckIfInReservoir(PMData.WellConfig.dXPosition, PMData.WellConfig.dYPosition, puConstants.CHECKIF_UPPERPLANE, ref iWellRegion);
 				RTData.iWellRegion = iWellRegion;
 			}
 			
@@ -364,7 +364,7 @@ namespace PMNumDataPrep
 			dAzimuth = dAzimuth * 0.017453292519943295;
 			dDeviation = PMData.WellConfig.dDeviation * 0.017453292519943295;
 			
-			if (PMData.WellConfig.iOrientation == 1) {		// Vertical well.
+			if (PMData.WellConfig.iOrientation == (int)enPMNumWellOrientation.well_orientation_horizontal) {		// Horizontal well.
 				dPolarPerm = 
 					Math.Sqrt(dXPerm * dXPerm * Math.Cos(dAzimuth) * Math.Cos(dAzimuth) + 
 					          dYPerm * dYPerm * Math.Sin(dAzimuth) * Math.Sin(dAzimuth));
@@ -399,7 +399,7 @@ namespace PMNumDataPrep
 				dEquivalentWidth = Math.Sqrt(dPolarPerm * dEllipseTilt);
 			}
 			PMData.MaterialProperties.Well[iSubLayer].dMechSkin = (dEquivalentWidth / dDamagePerm - 1) * Math.Log(dr / dRw);
-			if (PMData.WellConfig.iOrientation == 1) {
+			if (PMData.WellConfig.iOrientation == (int)enPMNumWellOrientation.well_orientation_horizontal) {
 				if (dEquivalentWidth != 0) {
 					dBeta = PMData.MaterialProperties.Well[iSubLayer].dDamagePerm / dEquivalentWidth;
 				} else {
@@ -581,7 +581,7 @@ namespace PMNumDataPrep
 
 
 		public bool bAllocateMaterialPropertiesDataArrays() {
-			RTData.iCurrentMaxRegions = 100;
+			RTData.iCurrentMaxRegions = puConstants.NUM_MAX_REGIONS_MASTER;
 			
 			if (PMData.MaterialProperties != null) {
 			    IDisposable objDisposable = (object)PMData.MaterialProperties as IDisposable;
@@ -598,18 +598,18 @@ namespace PMNumDataPrep
 				return false;
 			}
 			
-			PMData.MaterialProperties.Well = new WELLBORE_MATERIAL_PROPS[31];
-			for (int i = 0; i < 31; i++) {
+			PMData.MaterialProperties.Well = new WELLBORE_MATERIAL_PROPS[puConstants.MAX_NUMBER_OF_LAYER];
+			for (int i = 0; i < puConstants.MAX_NUMBER_OF_LAYER; i++) {
 				PMData.MaterialProperties.Well[i] = new WELLBORE_MATERIAL_PROPS();
 			}
 			if (PMData.MaterialProperties.Well == null) {
 				return false;
 			}
-			PMData.MaterialProperties.Regional = new REGIONAL_MATERIAL_PROPS[31, RTData.iCurrentMaxRegions];
+			PMData.MaterialProperties.Regional = new REGIONAL_MATERIAL_PROPS[puConstants.MAX_NUMBER_OF_LAYER, RTData.iCurrentMaxRegions];
 			if (PMData.MaterialProperties.Regional == null) {
 				return false;
 			}
-			for (int iSubLayer = 0; iSubLayer < 31; iSubLayer++) {
+			for (int iSubLayer = 0; iSubLayer < puConstants.MAX_NUMBER_OF_LAYER; iSubLayer++) {
 				for (int iRegionNum = 0; iRegionNum < RTData.iCurrentMaxRegions; iRegionNum++) {
 					PMData.MaterialProperties.Regional[iSubLayer, iRegionNum] = new REGIONAL_MATERIAL_PROPS();
 					if (PMData.MaterialProperties.Regional[iSubLayer, iRegionNum] == null)
@@ -631,7 +631,7 @@ namespace PMNumDataPrep
 				TempWellMatirialProperties[i] = new REGIONAL_MATERIAL_PROPS();
 			}
 			
-			NewRegionalMaterialProperties = new REGIONAL_MATERIAL_PROPS[31, iNewCurrentMaxRegions];
+			NewRegionalMaterialProperties = new REGIONAL_MATERIAL_PROPS[puConstants.MAX_NUMBER_OF_LAYER, iNewCurrentMaxRegions];
 			if (NewRegionalMaterialProperties == null) {
 				bHandleError(ReservoirPanel, 101, "Memory allocation error");
 				return false;
@@ -639,7 +639,7 @@ namespace PMNumDataPrep
 			
 			// keep the existing regions and their materials, add empty ones
 			int iOldMaxRegions = PMData.MaterialProperties.Regional.GetLength(1);
-			for (int iSubLayer = 0; iSubLayer < 31; iSubLayer++) {
+			for (int iSubLayer = 0; iSubLayer < puConstants.MAX_NUMBER_OF_LAYER; iSubLayer++) {
 				for (i = 0; i < iNewCurrentMaxRegions; i++) {
 					NewRegionalMaterialProperties[iSubLayer, i] = i < iOldMaxRegions ? PMData.MaterialProperties.Regional[iSubLayer, i] : new REGIONAL_MATERIAL_PROPS();
 				}
@@ -721,7 +721,7 @@ namespace PMNumDataPrep
 			Trans2Screen(PMData.WellConfig.dXPosition, PMData.WellConfig.dYPosition, ref PMData.WellConfig.iXPosition, ref PMData.WellConfig.iYPosition);
 			dX = PMData.WellConfig.dXPosition;
 			dY = PMData.WellConfig.dYPosition;
-			if (PMData.WellConfig.iOrientation == 1) {
+			if (PMData.WellConfig.iOrientation == (int)enPMNumWellOrientation.well_orientation_horizontal) {
 				double dAngle = (90.0 - PMData.WellConfig.dAzimuth) * Math.PI / 180.0;
 				double dDist = PMData.WellConfig.perforations[PMData.WellConfig.iNumPerforations - 1].dEnd;
 				dX = dX + dDist * Math.Cos(dAngle);

@@ -37,7 +37,7 @@ namespace PMNumDataPrep
 			// move up all the properties
 			iPropertiesRegion += (PMData.ResGeometry.iNumRadialRegions - 1); // in this moment we don't have the regions yet
 			iEndRegion += (PMData.ResGeometry.iNumRadialRegions - 1);
-			for (iReservoirProps = 0; iReservoirProps < 31; iReservoirProps++)
+			for (iReservoirProps = 0; iReservoirProps < puConstants.MAX_NUMBER_OF_LAYER; iReservoirProps++)
 			{
 				CopyRegionMaterials(iReservoirProps, iPropertiesRegion, iEndRegion);
 			}
@@ -533,7 +533,7 @@ namespace PMNumDataPrep
 				{
 					WPtoDPX(dValue, ref iPos);
 					hDC.DrawLine(DrawingTools.objMinorAxesPen, iPos, iYAxis - 4, iPos, iYAxis + 4);
-					szLabel = CUnitConversion.DisplayStringValue(5, dValue);
+					szLabel = CUnitConversion.DisplayStringValue((int)PM_PARAMETER.DISTANCE, dValue);
 					hDC.DrawString(szLabel, DrawingTools.objNodeFont, DrawingTools.objAxeslabelsBrush, iPos + 2, iYAxis + 4);
 				}
 			}
@@ -543,7 +543,7 @@ namespace PMNumDataPrep
 				{
 					WPtoDPY(dValue, ref iPos);
 					hDC.DrawLine(DrawingTools.objMinorAxesPen, iXAxis - 4, iPos, iXAxis + 4, iPos);
-					szLabel = CUnitConversion.DisplayStringValue(5, dValue);
+					szLabel = CUnitConversion.DisplayStringValue((int)PM_PARAMETER.DISTANCE, dValue);
 					hDC.DrawString(szLabel, DrawingTools.objNodeFont, DrawingTools.objAxeslabelsBrush, iXAxis + 6, iPos - 6);
 				}
 			}

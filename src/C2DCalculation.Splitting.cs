@@ -78,7 +78,7 @@ namespace PMNumDataPrep
 			dX = PMData.WellConfig.dXPosition + dDist * Math.Cos(dAngle * Math.PI / 180.0);
 			dY = PMData.WellConfig.dYPosition + dDist * Math.Sin(dAngle * Math.PI / 180.0);
 
-			if (!bCheckIfInReservoir(dX, dY, 2, ref iRegion))
+			if (!bCheckIfInReservoir(dX, dY, puConstants.CHECKIF_UPPERPLANE, ref iRegion))
 				return false;
 
 			return true;
@@ -93,7 +93,7 @@ namespace PMNumDataPrep
 			dX = PMData.WellConfig.dXPosition + dDist * Math.Cos(dAngle * Math.PI / 180.0);
 			dY = PMData.WellConfig.dYPosition + dDist * Math.Sin(dAngle * Math.PI / 180.0);
 
-			if (!bCheckIfInReservoir(dX, dY, 2, ref iRegion))
+			if (!bCheckIfInReservoir(dX, dY, puConstants.CHECKIF_UPPERPLANE, ref iRegion))
 				return false;
 
 			return true;
@@ -164,7 +164,7 @@ namespace PMNumDataPrep
 		public bool bHorizontalWell()
 		{
 			int iHorizontal;
-			if (PMData.WellConfig.iOrientation == 1)	
+			if (PMData.WellConfig.iOrientation == (int)enPMNumWellOrientation.well_orientation_horizontal)	
 				iHorizontal = 1;
 			else
 				iHorizontal = 0;
@@ -193,7 +193,7 @@ namespace PMNumDataPrep
 			int iLayer = 1;
 
 
-			if (PMData.WellConfig.iOrientation == 1)
+			if (PMData.WellConfig.iOrientation == (int)enPMNumWellOrientation.well_orientation_horizontal)
 			{
 				dX = PMData.WellConfig.dXPosition;
 				dY = PMData.WellConfig.dYPosition;
@@ -796,7 +796,7 @@ namespace PMNumDataPrep
 				PMData.ReservoirAreal.Regions[iRegion].Nodes[i] = iRegC2Nodes[i];
 			PMData.ReservoirAreal.Regions[iRegion].id = (iRegion + 1);
 
-			for (i = 0; i < 31; i++)
+			for (i = 0; i < puConstants.MAX_NUMBER_OF_LAYER; i++)
 				PMData.ReservoirAreal.Regions[iRegion].iColourIndex[i] = iRegion;
 
 			return true;
@@ -958,7 +958,7 @@ namespace PMNumDataPrep
 				PMData.ResGeometry.Area[p].x = dXCut[k];
 				PMData.ResGeometry.Area[p].y = dYCut[k];
 				PMData.ResGeometry.Area[p].z = C.z + dS * (D.z - C.z);
-				for (iLayer = 0; iLayer < 31; iLayer++)
+				for (iLayer = 0; iLayer < puConstants.MAX_NUMBER_OF_LAYER; iLayer++)
 					PMData.ResGeometry.Area[p].thickness[iLayer] = C.thickness[iLayer] + dS * (D.thickness[iLayer] - C.thickness[iLayer]);
 				iNewNodes[k] = p;
 			}
@@ -975,7 +975,7 @@ namespace PMNumDataPrep
 			// the new region starts with the materials of the one it came from
 			iNewRegion = PMData.ReservoirAreal.iNumRegions - 1;
 			PMData.ReservoirAreal.Regions[iNewRegion].id = iNewRegion + PMData.ResGeometry.iNumRadialRegions;
-			for (iLayer = 0; iLayer < 31; iLayer++)
+			for (iLayer = 0; iLayer < puConstants.MAX_NUMBER_OF_LAYER; iLayer++)
 				CopyRegionMaterials(iLayer, iRegion + PMData.ResGeometry.iNumRadialRegions - 1, iNewRegion + PMData.ResGeometry.iNumRadialRegions - 1);
 			UpdateArealRegionsID(PMData.ResGeometry.iNumRadialRegions);
 
@@ -1026,7 +1026,7 @@ namespace PMNumDataPrep
 			{
 				return;
 			}
-			PMData.WellConfig.iOrientation = 0;
+			PMData.WellConfig.iOrientation = (int)enPMNumWellOrientation.well_orientation_vertical;
 			PMData.WellConfig.dXPosition=0;
 			PMData.WellConfig.dYPosition=0;
 			PMData.WellConfig.dZPosition=0;

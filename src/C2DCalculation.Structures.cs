@@ -299,8 +299,8 @@ namespace PMNumDataPrep
                         }
                         else
                         {
-                            PMData.ResGeometry.Area = new NODE[1000];
-                            for (y = 0; y < 1000; y++)
+                            PMData.ResGeometry.Area = new NODE[puConstants.NUM_MAXIMUM_NODES];
+                            for (y = 0; y < puConstants.NUM_MAXIMUM_NODES; y++)
                             {
                                 PMData.ResGeometry.Area[y] = new NODE();
                             }
@@ -310,7 +310,7 @@ namespace PMNumDataPrep
                             }
                             else
                             {
-                                PMData.ResGeometry.dRegionWidths = new double[31];
+                                PMData.ResGeometry.dRegionWidths = new double[puConstants.MAX_NUMBER_OF_LAYER];
                                 if (PMData.ResGeometry.dRegionWidths == null)
                                 {
                                     bResult = false;
@@ -319,9 +319,9 @@ namespace PMNumDataPrep
                                 {
                                     ///////////////////////////////////////////////////////
                                     // Geometry management section
-                                    for (i = 0; i < 1000; i++)
+                                    for (i = 0; i < puConstants.NUM_MAXIMUM_NODES; i++)
                                     {
-                                        PMData.ResGeometry.Area[i].thickness = new double[31];
+                                        PMData.ResGeometry.Area[i].thickness = new double[puConstants.MAX_NUMBER_OF_LAYER];
                                         if (PMData.ResGeometry.Area[i].thickness == null)
                                         {
                                             return false;
@@ -364,8 +364,8 @@ namespace PMNumDataPrep
                                         }
                                         else
                                         {
-                                            PMData.ReservoirAreal.Regions = new RESERVOIR_REGION[100];
-                                            for (z = 0; z < 100; z++)
+                                            PMData.ReservoirAreal.Regions = new RESERVOIR_REGION[puConstants.NUM_MAX_REGIONS_MASTER];
+                                            for (z = 0; z < puConstants.NUM_MAX_REGIONS_MASTER; z++)
                                             {
                                                 PMData.ReservoirAreal.Regions[z] = new RESERVOIR_REGION();
                                             }
@@ -375,9 +375,9 @@ namespace PMNumDataPrep
                                             }
                                             else
                                             {
-                                                for (i = 0; i < 100; i++)
+                                                for (i = 0; i < puConstants.NUM_MAX_REGIONS_MASTER; i++)
                                                 {
-                                                    PMData.ReservoirAreal.Regions[i].iColourIndex = new int[31];
+                                                    PMData.ReservoirAreal.Regions[i].iColourIndex = new int[puConstants.MAX_NUMBER_OF_LAYER];
                                                     if (PMData.ReservoirAreal.Regions[i].iColourIndex == null)
                                                     {
                                                         return false;
@@ -397,8 +397,8 @@ namespace PMNumDataPrep
                                                 }
                                                 else
                                                 {
-                                                    PMData.MaterialProperties.Well = new WELLBORE_MATERIAL_PROPS[31];
-                                                    for (i = 0; i < 31; i++)
+                                                    PMData.MaterialProperties.Well = new WELLBORE_MATERIAL_PROPS[puConstants.MAX_NUMBER_OF_LAYER];
+                                                    for (i = 0; i < puConstants.MAX_NUMBER_OF_LAYER; i++)
                                                     {
                                                         PMData.MaterialProperties.Well[i] = new WELLBORE_MATERIAL_PROPS();
                                                     }
@@ -408,16 +408,16 @@ namespace PMNumDataPrep
                                                     }
                                                     else
                                                     {
-                                                        PMData.MaterialProperties.Regional = new REGIONAL_MATERIAL_PROPS[31, 100];
+                                                        PMData.MaterialProperties.Regional = new REGIONAL_MATERIAL_PROPS[puConstants.MAX_NUMBER_OF_LAYER, puConstants.NUM_MAX_REGIONS_MASTER];
                                                         if (PMData.MaterialProperties.Regional == null)
                                                         {
                                                             bResult = false;
                                                         }
                                                         else
                                                         {
-                                                            for (i = 0; i < 31; i++)
+                                                            for (i = 0; i < puConstants.MAX_NUMBER_OF_LAYER; i++)
                                                             {
-                                                                for (n = 0; n < 100; n++)
+                                                                for (n = 0; n < puConstants.NUM_MAX_REGIONS_MASTER; n++)
                                                                 {
                                                                     PMData.MaterialProperties.Regional[i, n] = new REGIONAL_MATERIAL_PROPS();
                                                                     if (PMData.MaterialProperties.Regional[i, n] == null)
@@ -500,7 +500,7 @@ namespace PMNumDataPrep
                     }
                     if (PMData.ResGeometry.Area != null)
                     {
-                        for (i = 0; i < 1000; i++)
+                        for (i = 0; i < puConstants.NUM_MAXIMUM_NODES; i++)
                         {
                             if (PMData.ResGeometry.Area[i].thickness != null)
                             {
@@ -530,7 +530,7 @@ namespace PMNumDataPrep
                 {
                     if (PMData.ReservoirAreal.Regions != null)
                     {
-                        for (i = 0; i < 100; i++)
+                        for (i = 0; i < puConstants.NUM_MAX_REGIONS_MASTER; i++)
                         {
                             PMData.ReservoirAreal.Regions[i].iColourIndex = null;
                             PMData.ReservoirAreal.Regions[i].Nodes = null;
@@ -1074,7 +1074,7 @@ namespace PMNumDataPrep
             // Preliminary setting for the colours by region
             for (x = 0; x < (PMData.ReservoirAreal.iNumRegions + PMData.ResGeometry.iNumRadialRegions - 1); x++)
             {
-                for (y = 0; y < 31; y++)
+                for (y = 0; y < puConstants.MAX_NUMBER_OF_LAYER; y++)
                 {
                     PMData.ReservoirAreal.Regions[x].iColourIndex[y] = (x % 50);
                 }

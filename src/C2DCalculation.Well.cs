@@ -85,9 +85,9 @@ namespace PMNumDataPrep
                 return false;
             }
 
-            for (i = 0; i < 100; ++i)
+            for (i = 0; i < puConstants.NUM_MAX_REGIONS_MASTER; ++i)
             {
-                PMData.ReservoirAreal.Regions[i].iColourIndex = new int[31];
+                PMData.ReservoirAreal.Regions[i].iColourIndex = new int[puConstants.MAX_NUMBER_OF_LAYER];
                 if(PMData.ReservoirAreal.Regions[i].iColourIndex == null)
                 {
                     return false;
@@ -196,7 +196,7 @@ namespace PMNumDataPrep
             if (iNode > 0)
             {
                 PMData.ResGeometry.Area[iNode].z = PMData.ResGeometry.Area[iNode - 1].z;
-                for (i = 0; i < 31; ++i)
+                for (i = 0; i < puConstants.MAX_NUMBER_OF_LAYER; ++i)
                 {
                     PMData.ResGeometry.Area[iNode].thickness[i] = PMData.ResGeometry.Area[iNode - 1].thickness[i];
                 }
@@ -423,7 +423,7 @@ namespace PMNumDataPrep
             PMData.WellConfig.iXPosition = x1;
             PMData.WellConfig.iYPosition = y1;
 
-            if (PMData.WellConfig.iOrientation == 0)
+            if (PMData.WellConfig.iOrientation == (int)enPMNumWellOrientation.well_orientation_vertical)
             {
                 if (PMData.WellConfig.dDeviation == 0.0)
                 {
@@ -471,7 +471,7 @@ namespace PMNumDataPrep
             double xexit = 0.0, yexit = 0.0;
 
             // draw well exit point
-            if (PMData.WellConfig.iOrientation == 0)
+            if (PMData.WellConfig.iOrientation == (int)enPMNumWellOrientation.well_orientation_vertical)
             {
                 if (PMData.WellConfig.dDeviation == 0.0)
                 {
@@ -545,7 +545,7 @@ namespace PMNumDataPrep
 
             dr = GetMaxDamageRadius(ref v);
 
-            if (PMData.WellConfig.iOrientation != 0)
+            if (PMData.WellConfig.iOrientation != (int)enPMNumWellOrientation.well_orientation_vertical)
             {
                 dinclination = Math.PI / 2.0;
                 dazimuth = 0.0;
@@ -572,7 +572,7 @@ namespace PMNumDataPrep
 
             // Damage zone at exit point of deviated well
 
-            if (PMData.WellConfig.iOrientation == 0)
+            if (PMData.WellConfig.iOrientation == (int)enPMNumWellOrientation.well_orientation_vertical)
             {
                 if (PMData.WellConfig.dDeviation == 0.0)
                 {
@@ -621,7 +621,7 @@ namespace PMNumDataPrep
             dAngle = 90.0 - PMData.WellConfig.dAzimuth;
             DrawEllipseDC(hWnd, hDC, DrawingTools.objGreyDottedPen, PMData.WellConfig.dXPosition, PMData.WellConfig.dYPosition, dMajor, dr, dAngle, iSteps);
 
-            if (PMData.WellConfig.iOrientation == 0 && PMData.WellConfig.dDeviation != 0.0)
+            if (PMData.WellConfig.iOrientation == (int)enPMNumWellOrientation.well_orientation_vertical && PMData.WellConfig.dDeviation != 0.0)
             {
                 DrawEllipseDC(hWnd, hDC, DrawingTools.objGreyDottedPen, PMData.WellConfig.dXPositionExit, PMData.WellConfig.dYPositionExit, dMajor, dr, dAngle, iSteps);
             }
@@ -691,12 +691,12 @@ namespace PMNumDataPrep
             vBoundary = new VECTOR2D();
             vTestVector = new VECTOR2D();            
             Geometry = new PANMESH_GEOMETRY();
-            Geometry.Area = new NODE[1000];
-            for(int i=0;i<1000;++i)
+            Geometry.Area = new NODE[puConstants.NUM_MAXIMUM_NODES];
+            for(int i=0;i<puConstants.NUM_MAXIMUM_NODES;++i)
             {
                 Geometry.Area[i] = new NODE();
             }
-            Geometry.dRegionWidths = new double[31];
+            Geometry.dRegionWidths = new double[puConstants.MAX_NUMBER_OF_LAYER];
 
             if (PMData.ResGeometry.iNumNodes < 2)
             {
@@ -705,7 +705,7 @@ namespace PMNumDataPrep
 
             // check that point is within reservoir extents
 
-            if (! bCheckIfInReservoir(dTestX,dTestY,2,ref iRegion))
+            if (! bCheckIfInReservoir(dTestX,dTestY,puConstants.CHECKIF_UPPERPLANE,ref iRegion))
             {
                 return 0.0;
             }
@@ -798,12 +798,12 @@ namespace PMNumDataPrep
             }
 
             Geometry = new PANMESH_GEOMETRY();
-            Geometry.Area = new NODE[1000];
-            for(int i=0;i<1000;++i)
+            Geometry.Area = new NODE[puConstants.NUM_MAXIMUM_NODES];
+            for(int i=0;i<puConstants.NUM_MAXIMUM_NODES;++i)
             {
                 Geometry.Area[i] = new NODE();
             }
-            Geometry.dRegionWidths = new double[31];
+            Geometry.dRegionWidths = new double[puConstants.MAX_NUMBER_OF_LAYER];
         
             t1 = new DPOINT();
             t2 = new DPOINT();
@@ -923,7 +923,7 @@ namespace PMNumDataPrep
 
             // no need to check layers again as they don't extend
 
-            if (!bCheckIfInReservoir(xworld, yworld, 2, ref iRegion))
+            if (!bCheckIfInReservoir(xworld, yworld, puConstants.CHECKIF_UPPERPLANE, ref iRegion))
             {
                 bRetVal = false ;
             }

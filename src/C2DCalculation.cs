@@ -107,7 +107,7 @@ namespace PMNumDataPrep
 		        y = (double) (dy + (double) (uj - dy) * t);
 		        x = (double) (dx + (double) (ui - dx) * t);
 
-		        if (bCheckIfInReservoir(x, y, 2, ref iresult))
+		        if (bCheckIfInReservoir(x, y, puConstants.CHECKIF_UPPERPLANE, ref iresult))
 		        {
 			        result = false;
                     goto quit;
@@ -121,7 +121,7 @@ namespace PMNumDataPrep
 		        y = (double) (dy + (double) (uj - dy) * t);
 		        x = (double) (dx + (double) (ui - dx) * t);
 
-		        if (bCheckIfInReservoir(x, y, 2, ref iresult))
+		        if (bCheckIfInReservoir(x, y, puConstants.CHECKIF_UPPERPLANE, ref iresult))
 		        {
 			        result = false;
                     goto quit;
@@ -615,7 +615,7 @@ namespace PMNumDataPrep
 	        if (PMData.ResGeometry.bDrawn)
 	        {
 		        if (RTData.bElevation)
-			        SetView(1);
+			        SetView(puConstants.PLANAR);
 	        }
 
 	        InitUTMSystem();
@@ -652,7 +652,7 @@ namespace PMNumDataPrep
 	        PMData.ResGeometry.iNumSubLayers = 1;
 	        PMData.ResGeometry.iNumRadialRegions = 1;
 	        PMData.ResGeometry.iDirection = 0;
-	        for (k = 0; k < 31; k++)
+	        for (k = 0; k < puConstants.MAX_NUMBER_OF_LAYER; k++)
 		        PMData.ResGeometry.dRegionWidths[k] = 0;
 	        for (i = 0; i < puConstants.NUM_MAXIMUM_NODES; i++)
 	        {
@@ -725,7 +725,7 @@ namespace PMNumDataPrep
 	        Int32 i, j;
             RESERVOIR_REGION CurrentReservoirRegion = null;
 			CurrentReservoirRegion = new RESERVOIR_REGION();
-			CurrentReservoirRegion.iColourIndex = new Int32[31];
+			CurrentReservoirRegion.iColourIndex = new Int32[puConstants.MAX_NUMBER_OF_LAYER];
 			CurrentReservoirRegion.Nodes = new Int32[1010];
 	        if (RTData.bUsingTemplate && RTData.bUsingInternalRegions)
 		        goto done;
@@ -826,7 +826,7 @@ namespace PMNumDataPrep
 	        s = PMData.MaterialProperties.Well[iSubLayer].dMechSkin;
 	        RTData.iWellRegion = 0;
 	        if (PMData.ResGeometry.iNumRadialRegions < 2)
-		        bCheckIfInReservoir(PMData.WellConfig.dXPosition, PMData.WellConfig.dYPosition, 2, ref RTData.iWellRegion);
+		        bCheckIfInReservoir(PMData.WellConfig.dXPosition, PMData.WellConfig.dYPosition, puConstants.CHECKIF_UPPERPLANE, ref RTData.iWellRegion);
 
 	        x = PMData.MaterialProperties.Regional[iSubLayer, RTData.iWellRegion].dXPerm;
 	        y = PMData.MaterialProperties.Regional[iSubLayer, RTData.iWellRegion].dYPerm;
@@ -931,7 +931,7 @@ namespace PMNumDataPrep
             Int32 result;
 	        double x=0, y=0, Ht, Hb, inv_z=1.0;
 	        inv_z=-1.0;
-	        if (!bCheckIfInReservoir(PMData.WellConfig.dXPosition, PMData.WellConfig.dYPosition, 2, ref RTData.iWellRegion))
+	        if (!bCheckIfInReservoir(PMData.WellConfig.dXPosition, PMData.WellConfig.dYPosition, puConstants.CHECKIF_UPPERPLANE, ref RTData.iWellRegion))
 	        {
                 result = 5;
                 goto quit;

@@ -584,7 +584,7 @@ namespace PMNumDataPrep
 			RTData.iCurrentMaxRegions = puConstants.NUM_MAX_REGIONS_MASTER;
 			
 			if (PMData.MaterialProperties != null) {
-			    IDisposable objDisposable = (object)PMData.MaterialProperties as IDisposable;
+			    IDisposable objDisposable = PMData.MaterialProperties as IDisposable;
 			    if (objDisposable != null) {
 			        objDisposable.Dispose();
 			    }
@@ -815,7 +815,7 @@ namespace PMNumDataPrep
 				if (PMData.ResGeometry.ArealConfig.Lines[iLine].iNumControlPoints > 0 || PMData.ResGeometry.ArealConfig.Lines[iLine].Flags[0] == true) {
 					// Find the 1st refernce point.
 					int iControlPoint;
-					int iPoint = (int)(PMData.ResGeometry.ArealConfig.Lines[iLine].pt1);
+					int iPoint = PMData.ResGeometry.ArealConfig.Lines[iLine].pt1;
 					double dxStart, dxEnd;
 					dxStart = PMData.ResGeometry.Area[iPoint].x;
 					double dyStart = PMData.ResGeometry.Area[iPoint].y;
@@ -839,7 +839,7 @@ namespace PMNumDataPrep
 					// because the loop only draws to the last control point,
 					// and assumes that the final line is already drawn.
 					if (PMData.ResGeometry.ArealConfig.Lines[iLine].Flags[iControlPoint] == bNo_Flow) {
-						iPoint = (int)(PMData.ResGeometry.ArealConfig.Lines[iLine].pt2);
+						iPoint = PMData.ResGeometry.ArealConfig.Lines[iLine].pt2;
 						dxEnd = PMData.ResGeometry.Area[iPoint].x;
 						double dyEnd = PMData.ResGeometry.Area[iPoint].y;
 						

@@ -381,34 +381,34 @@ namespace PMNumDataPrep
 					pMaterial = PMData.MaterialProperties.Regional[iSubLayer, iRegion];
 
 
-					if (!CUnitConversion.bValidateTitleValue((int)(puConstants.ePorosity), (double)(pMaterial.dPorosity), ref sErrString))
+					if (!CUnitConversion.bValidateTitleValue(puConstants.ePorosity, pMaterial.dPorosity, ref sErrString))
 					{ iResult = puConstants.UNIT_ERR_POROSITY; goto LReturn; }
 
-					if (!CUnitConversion.bValidateTitleValue((int)(puConstants.eInitPressure), (double)(pMaterial.dPressure), ref sErrString))
+					if (!CUnitConversion.bValidateTitleValue(puConstants.eInitPressure, pMaterial.dPressure, ref sErrString))
 					{ iResult = puConstants.UNIT_ERR_INITIALPRESSURE; goto LReturn; }
 
-					if (!CUnitConversion.bValidateTitleValue((int)(puConstants.ePhaseFVF), (double)(pMaterial.dFVF), ref sErrString))
+					if (!CUnitConversion.bValidateTitleValue(puConstants.ePhaseFVF, pMaterial.dFVF, ref sErrString))
 					{ iResult = puConstants.UNIT_ERR_FVF; goto LReturn; }
 
-					if (!CUnitConversion.bValidateTitleValue((int)(puConstants.ePhaseViscosity), (double)(pMaterial.dViscosity), ref sErrString))
+					if (!CUnitConversion.bValidateTitleValue(puConstants.ePhaseViscosity, pMaterial.dViscosity, ref sErrString))
 					{
 						iResult = puConstants.UNIT_ERR_VISCOSITY; goto LReturn;
 					}
 
-					if (!CUnitConversion.bValidateTitleValue((int)(puConstants.ePhaseCompressibility), (double)(pMaterial.dCompressibility), ref sErrString))
+					if (!CUnitConversion.bValidateTitleValue(puConstants.ePhaseCompressibility, pMaterial.dCompressibility, ref sErrString))
 					{
 						iResult = puConstants.UNIT_ERR_COMPRESS; goto LReturn;
 					}
 
-					if (!CUnitConversion.bValidateTitleValue((int)(puConstants.eXPerm), (double)(pMaterial.dXPerm), ref sErrString))
+					if (!CUnitConversion.bValidateTitleValue(puConstants.eXPerm, pMaterial.dXPerm, ref sErrString))
 					{
 						iResult = puConstants.UNIT_ERR_XPERM; goto LReturn;
 					}
-					if (!CUnitConversion.bValidateTitleValue((int)(puConstants.eXPerm), (double)(pMaterial.dYPerm), ref sErrString))
+					if (!CUnitConversion.bValidateTitleValue(puConstants.eXPerm, pMaterial.dYPerm, ref sErrString))
 					{
 						iResult = puConstants.UNIT_ERR_XPERM; goto LReturn;
 					}
-					if (!CUnitConversion.bValidateTitleValue((int)(puConstants.eXPerm), (double)(pMaterial.dZPerm), ref sErrString))
+					if (!CUnitConversion.bValidateTitleValue(puConstants.eXPerm, pMaterial.dZPerm, ref sErrString))
 					{
 						iResult = puConstants.UNIT_ERR_XPERM; goto LReturn;
 					}
@@ -432,9 +432,9 @@ namespace PMNumDataPrep
 				}
 			}
 
-			if (RTData.iFluidType != (int)(puConstants.eOilFluid))
+			if (RTData.iFluidType != puConstants.eOilFluid)
 			{
-				if (!CUnitConversion.bValidateTitleValue((int)(puConstants.eInitGasDeviation), (double)(fInitZFactor), ref sErrString))
+				if (!CUnitConversion.bValidateTitleValue(puConstants.eInitGasDeviation, fInitZFactor, ref sErrString))
 				{
 					iResult = puConstants.UNIT_ERR_GASDEVIATION;
 					goto LReturn;

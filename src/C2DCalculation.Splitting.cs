@@ -26,9 +26,9 @@ namespace PMNumDataPrep
 			V1.x = PMData.ResGeometry.Area[iNode3].x - PMData.ResGeometry.Area[iNode1].x;
 			V1.y = PMData.ResGeometry.Area[iNode3].y - PMData.ResGeometry.Area[iNode1].y;
 
-			dDist = (double)Math.Abs(vCrossProduct(V0, V1));
+			dDist = Math.Abs(vCrossProduct(V0, V1));
 
-			if ((double)dDist < 0.000001)
+			if (dDist < 0.000001)
 				return true;
 			else
 				return false;
@@ -256,7 +256,7 @@ namespace PMNumDataPrep
 			if (v0 == null)
 				dMagnitude = 0;
 			else
-				dMagnitude = (double)Math.Sqrt(vDotProduct(v0, v0));
+				dMagnitude = Math.Sqrt(vDotProduct(v0, v0));
 			
 			return dMagnitude;
 		}
@@ -318,23 +318,23 @@ namespace PMNumDataPrep
 		private bool bCompareMaterialProps(REGIONAL_MATERIAL_PROPS Material1,
 										   REGIONAL_MATERIAL_PROPS Material2)
 		{
-			if ((double)Math.Abs(Material1.dCompressibility - Material2.dCompressibility) > 0.0000001)
+			if (Math.Abs(Material1.dCompressibility - Material2.dCompressibility) > 0.0000001)
 				return false;
-			if ((double)Math.Abs(Material1.dFVF - Material2.dFVF) > 0.0000001)
+			if (Math.Abs(Material1.dFVF - Material2.dFVF) > 0.0000001)
 				return false;
-			if ((double)Math.Abs(Material1.dPorosity - Material2.dPorosity) > 0.0000001)
+			if (Math.Abs(Material1.dPorosity - Material2.dPorosity) > 0.0000001)
 				return false;
-			if ((double)Math.Abs(Material1.dPressure - Material2.dPressure) > 0.0000001)
+			if (Math.Abs(Material1.dPressure - Material2.dPressure) > 0.0000001)
 				return false;
-			if ((double)Math.Abs(Material1.dTemperature - Material2.dTemperature) > 0.0000001)
+			if (Math.Abs(Material1.dTemperature - Material2.dTemperature) > 0.0000001)
 				return false;
-			if ((double)Math.Abs(Material1.dViscosity - Material2.dViscosity) > 0.0000001)
+			if (Math.Abs(Material1.dViscosity - Material2.dViscosity) > 0.0000001)
 				return false;
-			if ((double)Math.Abs(Material1.dXPerm - Material2.dXPerm) > 0.0000001)
+			if (Math.Abs(Material1.dXPerm - Material2.dXPerm) > 0.0000001)
 				return false;
-			if ((double)Math.Abs(Material1.dYPerm - Material2.dYPerm) > 0.0000001)
+			if (Math.Abs(Material1.dYPerm - Material2.dYPerm) > 0.0000001)
 				return false;
-			if ((double)Math.Abs(Material1.dZPerm - Material2.dZPerm) > 0.0000001)
+			if (Math.Abs(Material1.dZPerm - Material2.dZPerm) > 0.0000001)
 				return false;
 			return true;
 		}

@@ -42,7 +42,7 @@ namespace PMNumDataPrep
             {
                 return;
             }
-            int arrowLength = (int)System.Math.Sqrt((double)xDiff * xDiff + yDiff * yDiff);
+            int arrowLength = (int)System.Math.Sqrt(xDiff * xDiff + yDiff * yDiff);
             ratio = ((double)arrowheadSize) / ((double)arrowLength);
             // Using GDI to do the drawing (which would be the better option, long term, for that matter)
             myPen = DrawingTools.objGreyThinPen;
@@ -81,7 +81,7 @@ namespace PMNumDataPrep
 
             // Local variables
             double dotprod, dipAngle, normX, normY;
-            double modnorm = Convert.ToDouble((PMData.IFPlanes[iSubLayer + 1].a * PMData.IFPlanes[iSubLayer + 1].a) + (PMData.IFPlanes[iSubLayer + 1].b * PMData.IFPlanes[iSubLayer + 1].b) + (PMData.IFPlanes[iSubLayer + 1].c * PMData.IFPlanes[iSubLayer + 1].c));
+            double modnorm = (PMData.IFPlanes[iSubLayer + 1].a * PMData.IFPlanes[iSubLayer + 1].a) + (PMData.IFPlanes[iSubLayer + 1].b * PMData.IFPlanes[iSubLayer + 1].b) + (PMData.IFPlanes[iSubLayer + 1].c * PMData.IFPlanes[iSubLayer + 1].c);
             if (modnorm != 0)
             {
                 dotprod = PMData.IFPlanes[iSubLayer + 1].c / Math.Sqrt(modnorm);

@@ -94,18 +94,18 @@ namespace PMNumDataPrep
 	        dz = inv_z * PMData.WellConfig.dZPosition;
 
 	        double ui,uj,uk;
-	        ui = (double)(dx + Math.Sin(Math.PI * PMData.WellConfig.dAzimuth / 180d));
-	        uj = (double)(dy - Math.Cos(Math.PI * PMData.WellConfig.dAzimuth / 180d));
-	        uk = (double)(dz + Math.Tan(Math.PI * PMData.WellConfig.dDip / 180d));
+	        ui = dx + Math.Sin(Math.PI * PMData.WellConfig.dAzimuth / 180d);
+	        uj = dy - Math.Cos(Math.PI * PMData.WellConfig.dAzimuth / 180d);
+	        uk = dz + Math.Tan(Math.PI * PMData.WellConfig.dDip / 180d);
 
 
 	        d=(PMData.IFPlanes[0].a*(ui - dx) + PMData.IFPlanes[0].b*(uj - dy) + PMData.IFPlanes[0].c*(uk - dz));
 	        z=(PMData.IFPlanes[0].a*dx + PMData.IFPlanes[0].b*dy + PMData.IFPlanes[0].c*dz - PMData.IFPlanes[0].d);
 	        if (d != 0)
 	        {
-		        t = (double) ((-1) * (double) z / d);
-		        y = (double) (dy + (double) (uj - dy) * t);
-		        x = (double) (dx + (double) (ui - dx) * t);
+		        t = (-1) * z / d;
+		        y = dy + (uj - dy) * t;
+		        x = dx + (ui - dx) * t;
 
 		        if (bCheckIfInReservoir(x, y, puConstants.CHECKIF_UPPERPLANE, ref iresult))
 		        {
@@ -117,9 +117,9 @@ namespace PMNumDataPrep
 	        z=(PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].a*dx + PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].b*dy + PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].c * dz - PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].d);
 	        if (d != 0)
 	        {
-		        t = (double) ((-1) * (double) z / d);
-		        y = (double) (dy + (double) (uj - dy) * t);
-		        x = (double) (dx + (double) (ui - dx) * t);
+		        t = (-1) * z / d;
+		        y = dy + (uj - dy) * t;
+		        x = dx + (ui - dx) * t;
 
 		        if (bCheckIfInReservoir(x, y, puConstants.CHECKIF_UPPERPLANE, ref iresult))
 		        {
@@ -242,8 +242,8 @@ namespace PMNumDataPrep
 			        Normal=new VECTOR2D();
 			        Start.x = lPerforationEnd.X-lPerforationStart.X;
 			        Start.y = lPerforationEnd.Y-lPerforationStart.Y;
-			        Normal.x = (double)lTest.X - (double)lPerforationStart.X;
-			        Normal.y = (double)lTest.Y - (double)lPerforationStart.Y;
+			        Normal.x = lTest.X - lPerforationStart.X;
+			        Normal.y = lTest.Y - lPerforationStart.Y;
                     dDistance = vGetLengthOfNormal(Normal, Start);
                     if (dDistance < 7.0)
                         bResult = true;
@@ -285,8 +285,8 @@ namespace PMNumDataPrep
     	    else	
                 iNextNode = iEdge + 1;
 
-	        dmidX = (double)(0.5)*(PMData.ResGeometry.Area[iEdge].x+PMData.ResGeometry.Area[iNextNode].x);
-	        dmidY = (double)(0.5)*(PMData.ResGeometry.Area[iEdge].y+PMData.ResGeometry.Area[iNextNode].y);
+	        dmidX = 0.5*(PMData.ResGeometry.Area[iEdge].x+PMData.ResGeometry.Area[iNextNode].x);
+	        dmidY = 0.5*(PMData.ResGeometry.Area[iEdge].y+PMData.ResGeometry.Area[iNextNode].y);
         }
 
         public void SetLinePositionUsingMidPoint(Int32 iLine, double dmidX, double dmidY)
@@ -315,8 +315,8 @@ namespace PMNumDataPrep
 	        iNodeOne = PMData.ResGeometry.ArealConfig.Lines[iLine].pt1;
 	        iNodeTwo = PMData.ResGeometry.ArealConfig.Lines[iLine].pt2;
 
-	        dmidX = (double)(0.5)*(PMData.ResGeometry.Area[iNodeOne].x + PMData.ResGeometry.Area[iNodeTwo].x);
-	        dmidY = (double)(0.5)*(PMData.ResGeometry.Area[iNodeOne].y + PMData.ResGeometry.Area[iNodeTwo].y);
+	        dmidX = 0.5*(PMData.ResGeometry.Area[iNodeOne].x + PMData.ResGeometry.Area[iNodeTwo].x);
+	        dmidY = 0.5*(PMData.ResGeometry.Area[iNodeOne].y + PMData.ResGeometry.Area[iNodeTwo].y);
         }
 
         public Int32 GetLineFirstNode(Int32 iLine)
@@ -804,7 +804,7 @@ namespace PMNumDataPrep
 			{
 				for (iPoint = 0; iPoint <= iNumControlPoints; iPoint++)
 				{
-					if ((bool)PMData.ResGeometry.ArealConfig.Lines[iCurrentLine].Flags[iPoint])
+					if (PMData.ResGeometry.ArealConfig.Lines[iCurrentLine].Flags[iPoint])
 						sum = sum + 1;
 				}
 				if (sum == iNumControlPoints)
@@ -836,7 +836,7 @@ namespace PMNumDataPrep
 	        beta = PMData.WellConfig.dDeviation * Math.PI / 180.0;
 	        if (PMData.WellConfig.iOrientation == (int)enPMNumWellOrientation.well_orientation_horizontal)
 	        {
-		        q = Math.Sqrt((double)x * x * Math.Cos(alpha) * Math.Cos(alpha) + (double)y * y * Math.Sin(alpha) * Math.Sin(alpha));
+		        q = Math.Sqrt(x * x * Math.Cos(alpha) * Math.Cos(alpha) + y * y * Math.Sin(alpha) * Math.Sin(alpha));
 		        p = Math.Sqrt(z * q);
 	        }
 	        else
@@ -847,15 +847,15 @@ namespace PMNumDataPrep
 		        Strike = Strike * Math.PI / 180.0;
 		        Dip = Dip * Math.PI / 180.0;
 
-		        cosdip = 1.0 / (double)Math.Cos(Dip);
-		        cosbeta = 1.0 / (double)Math.Cos(beta);
-		        t = Math.Tan(beta) * Math.Tan(beta) + Math.Tan(Dip) * Math.Tan(Dip) - (double)(2) * Math.Tan(beta) * Math.Tan(Dip) * Math.Cos(Strike - alpha);
-		        cosc = (cosdip * cosdip + cosbeta * cosbeta - t) / ((double)(2) * cosdip * cosbeta);
-		        c = (double)Math.Acos(cosc);
+		        cosdip = 1.0 / Math.Cos(Dip);
+		        cosbeta = 1.0 / Math.Cos(beta);
+		        t = Math.Tan(beta) * Math.Tan(beta) + Math.Tan(Dip) * Math.Tan(Dip) - 2 * Math.Tan(beta) * Math.Tan(Dip) * Math.Cos(Strike - alpha);
+		        cosc = (cosdip * cosdip + cosbeta * cosbeta - t) / (2 * cosdip * cosbeta);
+		        c = Math.Acos(cosc);
 
-		        sinalpha = (double)y * Math.Cos(alpha) * Math.Cos(alpha) + (double)x * Math.Sin(alpha) * Math.Sin(alpha);
-		        zd = sinalpha * Math.Cos(c) * Math.Cos(c) + (double)z * Math.Sin(c) * Math.Sin(c);
-		        xd = (double)x * (double)y / sinalpha;
+		        sinalpha = y * Math.Cos(alpha) * Math.Cos(alpha) + x * Math.Sin(alpha) * Math.Sin(alpha);
+		        zd = sinalpha * Math.Cos(c) * Math.Cos(c) + z * Math.Sin(c) * Math.Sin(c);
+		        xd = x * y / sinalpha;
 		        p = Math.Sqrt(zd * xd);
 	        }
 
@@ -870,7 +870,7 @@ namespace PMNumDataPrep
 
 	        PMData.MaterialProperties.Well[iSubLayer].dDamageRadius = rw * Math.Exp(s / ((p / yd) - 1));
 	        if (Math.Abs(PMData.MaterialProperties.Well[iSubLayer].dDamageRadius-rw)<0.01)
-		        PMData.MaterialProperties.Well[iSubLayer].dDamageRadius=PMData.MaterialProperties.Well[iSubLayer].dDamageRadius + (double)0.1;
+		        PMData.MaterialProperties.Well[iSubLayer].dDamageRadius=PMData.MaterialProperties.Well[iSubLayer].dDamageRadius + 0.1;
 	        if (PMData.WellConfig.iOrientation == (int)enPMNumWellOrientation.well_orientation_horizontal)
 	        {
 		        t = PMData.MaterialProperties.Well[iSubLayer].dDamagePerm / p;
@@ -942,7 +942,7 @@ namespace PMNumDataPrep
 		        x = PMData.WellConfig.dYPosition;
 		        Ht = (PMData.IFPlanes[0].d - (PMData.IFPlanes[0].a * y + PMData.IFPlanes[0].b * x)) / PMData.IFPlanes[0].c;
 		        Hb = (PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].d - (PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].a * y + PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].b * x)) / PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].c;
-		        if (inv_z * (double)PMData.WellConfig.dZPosition <= Ht || inv_z * (double)PMData.WellConfig.dZPosition >= Hb)
+		        if (inv_z * PMData.WellConfig.dZPosition <= Ht || inv_z * PMData.WellConfig.dZPosition >= Hb)
 		        {
 			        result = 8;
 			        goto quit;

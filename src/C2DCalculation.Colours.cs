@@ -12,7 +12,7 @@ namespace PMNumDataPrep
 	{
 		public void AssignColoursToRegionsByMaterial()
 		{
-		   int i,j,k,iColour,iProp;
+		   int i,j,k,iColour;
 		   REGIONAL_MATERIAL_PROPS P2 = null;
 			
 			int iMaxColourNum = 50;

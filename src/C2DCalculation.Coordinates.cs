@@ -126,25 +126,16 @@ namespace PMNumDataPrep
 			TITLE_DATA TitleData=null;
 			bPrinting = false;
 
-			System.Drawing.Rectangle temp;
-
-			bool bRet;
-			int iRet;
-			int iDim=500;
-			iRet = iDim;
-
 			this.ReservoirPanel = ReservoirPanel;
-			this.ResBackPanel = ResBackPanel;
 			this.RTData = RTData;
 			this.PMData = PMData;
 
-			temp = (System.Drawing.Rectangle)ReservoirPanel.Bounds; //controls coordinates
-			rScreen = temp;
+			rScreen = ReservoirPanel.Bounds; //controls coordinates
 
 			bVerticalMeshRefinement = new bool[puConstants.MAX_NUMBER_OF_LAYER];
 			PanSystemReservoirData = PSResData;
 			
-			bRet = CreateReservoir();
+			CreateReservoir();
 
 			PasteBuf = new REGIONAL_MATERIAL_PROPS();
 			Paste2Buf = new WELLBORE_MATERIAL_PROPS();
@@ -580,7 +571,6 @@ namespace PMNumDataPrep
 			MessageBoxButtons ermbButtons;
 			MessageBoxIcon erIcon;
 			bool bRetVal;
-			int iTemp;
 
 			switch(iErrorType-100)
 			{
@@ -623,8 +613,7 @@ namespace PMNumDataPrep
 			
 			DialogResult dr = System.Windows.Forms.MessageBox.Show(System.Windows.Forms.Control.FromHandle(hWndParent), strMessage, strBoxTitle, ermbButtons, erIcon);
 
-			iTemp = iErrorType;
-			switch(iTemp)
+			switch(iErrorType)
 			{
 				case 102:
 					if(dr == DialogResult.OK)
@@ -690,8 +679,7 @@ namespace PMNumDataPrep
             }
 
             IntPtr dc, hWnd;
-            System.Drawing.Rectangle temp = ReservoirPanel.Bounds; // controls coordinates
-            rScreen = temp;
+            rScreen = ReservoirPanel.Bounds; // controls coordinates
 
             if (ReservoirPanel != null)
             {
@@ -721,8 +709,7 @@ namespace PMNumDataPrep
 
 		public void ZoomExtents()		
 		{
-			bool bInitCoord = true;
-			if(RTData.bMapPorted == bInitCoord)
+			if(RTData.bMapPorted == true)
 			{
 				if(!RTData.bMapCoordsInit)
 				{

@@ -10,7 +10,7 @@ namespace PMNumDataPrep
     {
         bool CombineRegions(int iRegion1, int iRegion2, int iRegion3, int[] iSharedNodes)
         {
-            int i, j, k, l;
+            int i;
             int[] OrderedNodes=null;
             
             int jWalk, jWalk1, jWalk2;
@@ -128,7 +128,7 @@ namespace PMNumDataPrep
             C-------G-------J-----K
             */
 
-            int i, j, n, e;
+            int i, j, n;
             bool bReturn;
             int[] iNewRegion=null;
             int[,] iPairs1=null ,iPairs2=null;
@@ -136,8 +136,6 @@ namespace PMNumDataPrep
             int[,] iSharedPairsActual=null;
 
             int x, y, Node;
-
-            bool bCommon;
 
             iNewRegion = new int[1010];
 
@@ -632,7 +630,7 @@ namespace PMNumDataPrep
             int i;
             int n;
             bool bReturn;
-            int k,l,m;
+            int l,m;
             int iLineCount = 0;
 
             string szError=null;
@@ -825,7 +823,7 @@ namespace PMNumDataPrep
         // Assumes that the node is on the boundary
         bool DeleteBoundaryNode(int iNode)
         {
-            int n, m, k;
+            int m, k;
             int iFound;
             int iStartPos;
             bool bReturn;

@@ -963,8 +963,7 @@ namespace PMNumDataPrep
 		 Mutators and Accesors.
 		***/
 		public void MovingWell(bool bState) {
-			bool bTrue = true;
-			if (bState == bTrue) {
+			if (bState == true) {
 				bMovingWell = true;
 				bMovingNode = false;
 				bMovingEdge = false;
@@ -978,8 +977,7 @@ namespace PMNumDataPrep
 		
 		
 		public void HighLightWell(bool bState) {
-			bool bTrue = true;
-			if (bState == bTrue) {
+			if (bState == true) {
 				bHighlightWell = true;
 				bHighlightNode = false;
 				bHighlightEdge = false;
@@ -991,8 +989,7 @@ namespace PMNumDataPrep
 		}
 		
 		public void MovingNode(bool bState, int iNode) {
-			bool bTrue = true;
-			if (bState == bTrue) {
+			if (bState == true) {
 				bMovingWell = false;
 				bMovingNode = true;
 				bMovingEdge = false;
@@ -1006,8 +1003,7 @@ namespace PMNumDataPrep
 		}
 		
 		public void HighLightNode(bool bState, int iNode) {
-			bool bTrue = true;
-			if (bState == bTrue) {
+			if (bState == true) {
 				bHighlightWell = false;
 				bHighlightNode = true;
 				bHighlightEdge = false;
@@ -1020,8 +1016,7 @@ namespace PMNumDataPrep
 		}
 		
 		public void MovingLine(bool bState, int iLine) {
-			bool bTrue = true;
-			if (bState == bTrue) {
+			if (bState == true) {
 				bMovingWell = false;
 				bMovingNode = false;
 				bMovingEdge = false;
@@ -1035,8 +1030,7 @@ namespace PMNumDataPrep
 		}
 		
 		public void HighLightLine(bool bState, int iLine) {
-			bool bTrue = true;
-			if (bState == bTrue) {
+			if (bState == true) {
 				bHighlightWell = false;
 				bHighlightNode = false;
 				bHighlightEdge = false;
@@ -1049,8 +1043,7 @@ namespace PMNumDataPrep
 		}
 		
 		public void MovingEdge(bool bState, int iEdge) {
-			bool bTrue = true;
-			if (bState == bTrue) {
+			if (bState == true) {
 				bMovingRes = false;
 				bMovingWell = false;
 				bMovingNode = false;

@@ -45,7 +45,7 @@ namespace PMNumDataPrep
 			// if the line is a mirror one, remove it
 			if (bMirrorLine)
 			{
-				for (iLineNo = iLineNo; iLineNo < PMData.ResGeometry.ArealConfig.iNoLines - 1; iLineNo++)
+				for (; iLineNo < PMData.ResGeometry.ArealConfig.iNoLines - 1; iLineNo++)
 					PMData.ResGeometry.ArealConfig.Lines[iLineNo].op_Assign(PMData.ResGeometry.ArealConfig.Lines[iLineNo + 1]);
 
 				PMData.ResGeometry.ArealConfig.Lines[PMData.ResGeometry.ArealConfig.iNoLines - 1].iNumControlPoints = 0;
@@ -651,7 +651,6 @@ namespace PMNumDataPrep
 		public void InitialiseMaterial([MarshalAs(UnmanagedType.U1)] bool bUsePanSettings)
 		{
 			int iLayerCount, iRegion;
-			bool lValue = true;
 
 			RTData.iCurrentMaxRegions = puConstants.NUM_MAX_REGIONS_MASTER;
 
@@ -666,7 +665,7 @@ namespace PMNumDataPrep
 				{
 					for (iRegion = 0; iRegion < RTData.iCurrentMaxRegions; iRegion++)
 					{
-						if (bUsePanSettings == lValue)
+						if (bUsePanSettings)
 						{
 							PMData.MaterialProperties.Regional[iLayerCount, iRegion].dFVF = ((RESERVOIR_COPY1)PanSystemReservoirData).fFVF;
 							PMData.MaterialProperties.Regional[iLayerCount, iRegion].dCompressibility = ((RESERVOIR_COPY1)PanSystemReservoirData).fSystemCompress;
@@ -695,7 +694,7 @@ namespace PMNumDataPrep
 							PMData.MaterialProperties.Regional[iLayerCount, iRegion].bActive = true;
 						}
 					}
-					if (bUsePanSettings == lValue)
+					if (bUsePanSettings)
 					{
 						PMData.MaterialProperties.Well[iLayerCount].dMechSkin = ((RESERVOIR_COPY1)PanSystemReservoirData).fDarcySkin;
 						PMData.MaterialProperties.Well[iLayerCount].dRateSkin = ((RESERVOIR_COPY1)PanSystemReservoirData).fNonDarcySkin;
@@ -757,8 +756,7 @@ namespace PMNumDataPrep
 			dX = iNewX * dSnapGridSpacing;
 
 			WPtoDPX(dX, ref iRet);
-			int RetInt = iRet;
-			return RetInt;
+			return iRet;
 
 		}
 		public void SnapToGridY(ref double dY)
@@ -779,8 +777,7 @@ namespace PMNumDataPrep
 			dY = iNewY * dSnapGridSpacing;
 
 			WPtoDPY(dY, ref iRet);
-			int RetInt = iRet;
-			return RetInt;
+			return iRet;
 
 		}
 		public void SnapToGrid(ref double dX, ref double dY)

@@ -590,8 +590,7 @@ namespace PMNumDataPrep
             characterRanges = null;
             ranges = null;
             stringFormat = new StringFormat();
-            Rectangle rrr = new Rectangle(0, 0, 1000, 1000);
-            Rectangle rect = rrr;
+            Rectangle rect = new Rectangle(0, 0, 1000, 1000);
             characterRanges = new CharacterRange[1] { new CharacterRange(0, text.Length) };
             ranges = new Region[1];
             stringFormat.SetMeasurableCharacterRanges(characterRanges);

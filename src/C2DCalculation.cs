@@ -560,9 +560,6 @@ namespace PMNumDataPrep
 
 	        NewPen = DrawingTools.objGeneralPen;
 	        dc = GetDeviceContext(hWnd);
-            Point pt2,pt1, pt;
-            pt2 = new Point();
-            pt1 = new Point();
 	        if (bOn)
 		    {
 		        NewBrush = DrawingTools.objGreenBrush;
@@ -760,9 +757,8 @@ namespace PMNumDataPrep
         {
 	        string CommandLine="";
 	        RegistryKey hRunKey;
-	        string szKeyValue, szName, szKeyLocation, szIniFile, szConf;
+	        string szName, szKeyLocation, szIniFile, szConf;
 	        string szValue=null;
-	        szKeyValue=null;
 	        szKeyLocation=null;
 	        szName=null;
 	        szIniFile=null;

@@ -86,18 +86,14 @@ namespace PMNumDataPrep
             switch (i)
             {
                 case 1:
-                    var colorWhite = Color.White;
-                    BackGround = colorWhite;
+                    BackGround = Color.White;
 
-                    Color colorBlack = Color.Black;
-                    ForeGround = colorBlack;
+                    ForeGround = Color.Black;
                     break;
                 case 2:
-                    var colorWhiteBlack = Color.Black;
-                    BackGround = colorWhiteBlack;
+                    BackGround = Color.Black;
 
-                    var colorBlackWhite = Color.White;
-                    ForeGround = colorBlackWhite;
+                    ForeGround = Color.White;
 
                     break;
                 default:

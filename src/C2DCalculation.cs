@@ -137,7 +137,7 @@ namespace PMNumDataPrep
         {
 	        bool bResult;
 	        VECTOR2D Normal;
-	        VECTOR2D Start=null;
+	        VECTOR2D Line=null;
 	        Normal=null;
 	        double dDistance;
             Point lTest,lPerforationStart,lPerforationEnd;
@@ -238,13 +238,13 @@ namespace PMNumDataPrep
 				        }
 			        }
 
-			        Start=new VECTOR2D();
+			        Line=new VECTOR2D();
 			        Normal=new VECTOR2D();
-			        Start.x = lPerforationEnd.X-lPerforationStart.X;
-			        Start.y = lPerforationEnd.Y-lPerforationStart.Y;
+			        Line.x = lPerforationEnd.X-lPerforationStart.X;
+			        Line.y = lPerforationEnd.Y-lPerforationStart.Y;
 			        Normal.x = lTest.X - lPerforationStart.X;
 			        Normal.y = lTest.Y - lPerforationStart.Y;
-                    dDistance = vGetLengthOfNormal(Normal, Start);
+                    dDistance = vGetLengthOfNormal(Normal, Line);
                     if (dDistance < 7.0)
                         bResult = true;
 			        else
@@ -755,7 +755,7 @@ namespace PMNumDataPrep
 
         public string GetRunTimeFolder()
         {
-	        string CommandLine="";
+	        string szRunTimeFolder="";
 	        RegistryKey hRunKey;
 	        string szName, szKeyLocation, szIniFile, szConf;
 	        string szValue=null;
@@ -772,14 +772,14 @@ namespace PMNumDataPrep
 	        {
 		        szValue=(string)hRunKey.GetValue(szName,null);
 		        hRunKey.Close();
-		        CommandLine =szValue;
+		        szRunTimeFolder =szValue;
 	        }
 	        else
 	        {
 		        szValue="";
-		        CommandLine =szValue;
+		        szRunTimeFolder =szValue;
 	        }
-	        return (CommandLine);
+	        return (szRunTimeFolder);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]

@@ -37,7 +37,7 @@ namespace PMNumDataPrep
 			// move up all the properties
 			iPropertiesRegion += (PMData.ResGeometry.iNumRadialRegions - 1); // in this moment we don't have the regions yet
 			iEndRegion += (PMData.ResGeometry.iNumRadialRegions - 1);
-			for (iReservoirProps = 0; iReservoirProps < 31; iReservoirProps++)
+			for (iReservoirProps = 0; iReservoirProps < puConstants.MAX_NUMBER_OF_LAYER; iReservoirProps++)
 			{
 				CopyRegionMaterials(iReservoirProps, iPropertiesRegion, iEndRegion);
 			}
@@ -45,7 +45,7 @@ namespace PMNumDataPrep
 			// if the line is a mirror one, remove it
 			if (bMirrorLine)
 			{
-				for (iLineNo = iLineNo; iLineNo < PMData.ResGeometry.ArealConfig.iNoLines - 1; iLineNo++)
+				for (; iLineNo < PMData.ResGeometry.ArealConfig.iNoLines - 1; iLineNo++)
 					PMData.ResGeometry.ArealConfig.Lines[iLineNo].op_Assign(PMData.ResGeometry.ArealConfig.Lines[iLineNo + 1]);
 
 				PMData.ResGeometry.ArealConfig.Lines[PMData.ResGeometry.ArealConfig.iNoLines - 1].iNumControlPoints = 0;
@@ -138,7 +138,7 @@ namespace PMNumDataPrep
 		public bool bCheckVertWellSlant(ref double pdX, ref double pdY)
 		{
 			double dXe, dYe, dLZ, dZ, c, c1, dZe, rT;
-			double dzE;
+			double dXExit, dYExit, dZExit;
 			int iExitRegion = 0, iEntryRegion = 0;
 			bool bRes;
 
@@ -153,9 +153,9 @@ namespace PMNumDataPrep
 
 			dZ = dZe - 1.0;
 			dLZ = Math.Tan(Math.PI * PMData.WellConfig.dDeviation / 180);
-			dYe = dXe + dLZ * Math.Sin(Math.PI * PMData.WellConfig.dAzimuth / 180);
-			dXe = PMData.WellConfig.dYPosition + dLZ * Math.Cos(Math.PI * PMData.WellConfig.dAzimuth / 180);
-			c = PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].a * (dYe - PMData.WellConfig.dXPosition) + PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].b * (dXe - PMData.WellConfig.dYPosition) + PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].c * (dZ - dZe);
+			dXExit = dXe + dLZ * Math.Sin(Math.PI * PMData.WellConfig.dAzimuth / 180);
+			dYExit = PMData.WellConfig.dYPosition + dLZ * Math.Cos(Math.PI * PMData.WellConfig.dAzimuth / 180);
+			c = PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].a * (dXExit - PMData.WellConfig.dXPosition) + PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].b * (dYExit - PMData.WellConfig.dYPosition) + PMData.IFPlanes[PMData.ResGeometry.iNumSubLayers].c * (dZ - dZe);
 
 
 
@@ -176,19 +176,19 @@ namespace PMNumDataPrep
 
 
 
-				dYe = PMData.WellConfig.dXPosition + (dYe - PMData.WellConfig.dXPosition) * rT;
-				dXe = PMData.WellConfig.dYPosition + (dXe - PMData.WellConfig.dYPosition) * rT;
-				dzE = dZe + (dZ - dZe) * rT;
-				PMData.WellConfig.dZPositionExit = dzE;
-				PMData.WellConfig.dXPositionExit = dYe;
-				PMData.WellConfig.dYPositionExit = dXe;
-				PMData.WellConfig.dPenetrationLength = Math.Sqrt((dYe - PMData.WellConfig.dXPosition) * (dYe - PMData.WellConfig.dXPosition) + (dXe - PMData.WellConfig.dYPosition) * (dXe - PMData.WellConfig.dYPosition) +
+				dXExit = PMData.WellConfig.dXPosition + (dXExit - PMData.WellConfig.dXPosition) * rT;
+				dYExit = PMData.WellConfig.dYPosition + (dYExit - PMData.WellConfig.dYPosition) * rT;
+				dZExit = dZe + (dZ - dZe) * rT;
+				PMData.WellConfig.dZPositionExit = dZExit;
+				PMData.WellConfig.dXPositionExit = dXExit;
+				PMData.WellConfig.dYPositionExit = dYExit;
+				PMData.WellConfig.dPenetrationLength = Math.Sqrt((dXExit - PMData.WellConfig.dXPosition) * (dXExit - PMData.WellConfig.dXPosition) + (dYExit - PMData.WellConfig.dYPosition) * (dYExit - PMData.WellConfig.dYPosition) +
 					(PMData.WellConfig.dZPositionExit - dZe) * (PMData.WellConfig.dZPositionExit - dZe));
 
-				pdX = dYe;
-				pdY = dXe;
+				pdX = dXExit;
+				pdY = dYExit;
 
-				if (!bCheckIfInReservoir(dYe, dXe, puConstants.CHECKIF_UPPERPLANE, ref iExitRegion))
+				if (!bCheckIfInReservoir(dXExit, dYExit, puConstants.CHECKIF_UPPERPLANE, ref iExitRegion))
 				{
 					bRes = false;
 				}
@@ -381,34 +381,34 @@ namespace PMNumDataPrep
 					pMaterial = PMData.MaterialProperties.Regional[iSubLayer, iRegion];
 
 
-					if (!CUnitConversion.bValidateTitleValue((int)(puConstants.ePorosity), (double)(pMaterial.dPorosity), ref sErrString))
+					if (!CUnitConversion.bValidateTitleValue(puConstants.ePorosity, pMaterial.dPorosity, ref sErrString))
 					{ iResult = puConstants.UNIT_ERR_POROSITY; goto LReturn; }
 
-					if (!CUnitConversion.bValidateTitleValue((int)(puConstants.eInitPressure), (double)(pMaterial.dPressure), ref sErrString))
+					if (!CUnitConversion.bValidateTitleValue(puConstants.eInitPressure, pMaterial.dPressure, ref sErrString))
 					{ iResult = puConstants.UNIT_ERR_INITIALPRESSURE; goto LReturn; }
 
-					if (!CUnitConversion.bValidateTitleValue((int)(puConstants.ePhaseFVF), (double)(pMaterial.dFVF), ref sErrString))
+					if (!CUnitConversion.bValidateTitleValue(puConstants.ePhaseFVF, pMaterial.dFVF, ref sErrString))
 					{ iResult = puConstants.UNIT_ERR_FVF; goto LReturn; }
 
-					if (!CUnitConversion.bValidateTitleValue((int)(puConstants.ePhaseViscosity), (double)(pMaterial.dViscosity), ref sErrString))
+					if (!CUnitConversion.bValidateTitleValue(puConstants.ePhaseViscosity, pMaterial.dViscosity, ref sErrString))
 					{
 						iResult = puConstants.UNIT_ERR_VISCOSITY; goto LReturn;
 					}
 
-					if (!CUnitConversion.bValidateTitleValue((int)(puConstants.ePhaseCompressibility), (double)(pMaterial.dCompressibility), ref sErrString))
+					if (!CUnitConversion.bValidateTitleValue(puConstants.ePhaseCompressibility, pMaterial.dCompressibility, ref sErrString))
 					{
 						iResult = puConstants.UNIT_ERR_COMPRESS; goto LReturn;
 					}
 
-					if (!CUnitConversion.bValidateTitleValue((int)(puConstants.eXPerm), (double)(pMaterial.dXPerm), ref sErrString))
+					if (!CUnitConversion.bValidateTitleValue(puConstants.eXPerm, pMaterial.dXPerm, ref sErrString))
 					{
 						iResult = puConstants.UNIT_ERR_XPERM; goto LReturn;
 					}
-					if (!CUnitConversion.bValidateTitleValue((int)(puConstants.eXPerm), (double)(pMaterial.dYPerm), ref sErrString))
+					if (!CUnitConversion.bValidateTitleValue(puConstants.eXPerm, pMaterial.dYPerm, ref sErrString))
 					{
 						iResult = puConstants.UNIT_ERR_XPERM; goto LReturn;
 					}
-					if (!CUnitConversion.bValidateTitleValue((int)(puConstants.eXPerm), (double)(pMaterial.dZPerm), ref sErrString))
+					if (!CUnitConversion.bValidateTitleValue(puConstants.eXPerm, pMaterial.dZPerm, ref sErrString))
 					{
 						iResult = puConstants.UNIT_ERR_XPERM; goto LReturn;
 					}
@@ -432,9 +432,9 @@ namespace PMNumDataPrep
 				}
 			}
 
-			if (RTData.iFluidType != (int)(puConstants.eOilFluid))
+			if (RTData.iFluidType != puConstants.eOilFluid)
 			{
-				if (!CUnitConversion.bValidateTitleValue((int)(puConstants.eInitGasDeviation), (double)(fInitZFactor), ref sErrString))
+				if (!CUnitConversion.bValidateTitleValue(puConstants.eInitGasDeviation, fInitZFactor, ref sErrString))
 				{
 					iResult = puConstants.UNIT_ERR_GASDEVIATION;
 					goto LReturn;
@@ -533,7 +533,7 @@ namespace PMNumDataPrep
 				{
 					WPtoDPX(dValue, ref iPos);
 					hDC.DrawLine(DrawingTools.objMinorAxesPen, iPos, iYAxis - 4, iPos, iYAxis + 4);
-					szLabel = CUnitConversion.DisplayStringValue(5, dValue);
+					szLabel = CUnitConversion.DisplayStringValue((int)PM_PARAMETER.DISTANCE, dValue);
 					hDC.DrawString(szLabel, DrawingTools.objNodeFont, DrawingTools.objAxeslabelsBrush, iPos + 2, iYAxis + 4);
 				}
 			}
@@ -543,7 +543,7 @@ namespace PMNumDataPrep
 				{
 					WPtoDPY(dValue, ref iPos);
 					hDC.DrawLine(DrawingTools.objMinorAxesPen, iXAxis - 4, iPos, iXAxis + 4, iPos);
-					szLabel = CUnitConversion.DisplayStringValue(5, dValue);
+					szLabel = CUnitConversion.DisplayStringValue((int)PM_PARAMETER.DISTANCE, dValue);
 					hDC.DrawString(szLabel, DrawingTools.objNodeFont, DrawingTools.objAxeslabelsBrush, iXAxis + 6, iPos - 6);
 				}
 			}
@@ -651,7 +651,6 @@ namespace PMNumDataPrep
 		public void InitialiseMaterial([MarshalAs(UnmanagedType.U1)] bool bUsePanSettings)
 		{
 			int iLayerCount, iRegion;
-			bool lValue = true;
 
 			RTData.iCurrentMaxRegions = puConstants.NUM_MAX_REGIONS_MASTER;
 
@@ -666,7 +665,7 @@ namespace PMNumDataPrep
 				{
 					for (iRegion = 0; iRegion < RTData.iCurrentMaxRegions; iRegion++)
 					{
-						if (bUsePanSettings == lValue)
+						if (bUsePanSettings)
 						{
 							PMData.MaterialProperties.Regional[iLayerCount, iRegion].dFVF = ((RESERVOIR_COPY1)PanSystemReservoirData).fFVF;
 							PMData.MaterialProperties.Regional[iLayerCount, iRegion].dCompressibility = ((RESERVOIR_COPY1)PanSystemReservoirData).fSystemCompress;
@@ -695,7 +694,7 @@ namespace PMNumDataPrep
 							PMData.MaterialProperties.Regional[iLayerCount, iRegion].bActive = true;
 						}
 					}
-					if (bUsePanSettings == lValue)
+					if (bUsePanSettings)
 					{
 						PMData.MaterialProperties.Well[iLayerCount].dMechSkin = ((RESERVOIR_COPY1)PanSystemReservoirData).fDarcySkin;
 						PMData.MaterialProperties.Well[iLayerCount].dRateSkin = ((RESERVOIR_COPY1)PanSystemReservoirData).fNonDarcySkin;
@@ -757,8 +756,7 @@ namespace PMNumDataPrep
 			dX = iNewX * dSnapGridSpacing;
 
 			WPtoDPX(dX, ref iRet);
-			int RetInt = iRet;
-			return RetInt;
+			return iRet;
 
 		}
 		public void SnapToGridY(ref double dY)
@@ -779,8 +777,7 @@ namespace PMNumDataPrep
 			dY = iNewY * dSnapGridSpacing;
 
 			WPtoDPY(dY, ref iRet);
-			int RetInt = iRet;
-			return RetInt;
+			return iRet;
 
 		}
 		public void SnapToGrid(ref double dX, ref double dY)

@@ -10,7 +10,7 @@ namespace PMNumDataPrep
     {
         bool CombineRegions(int iRegion1, int iRegion2, int iRegion3, int[] iSharedNodes)
         {
-            int i, j, k, l;
+            int i;
             int[] OrderedNodes=null;
             
             int jWalk, jWalk1, jWalk2;
@@ -128,7 +128,7 @@ namespace PMNumDataPrep
             C-------G-------J-----K
             */
 
-            int i, j, n, e;
+            int i, j, n;
             bool bReturn;
             int[] iNewRegion=null;
             int[,] iPairs1=null ,iPairs2=null;
@@ -136,8 +136,6 @@ namespace PMNumDataPrep
             int[,] iSharedPairsActual=null;
 
             int x, y, Node;
-
-            bool bCommon;
 
             iNewRegion = new int[1010];
 
@@ -340,7 +338,7 @@ namespace PMNumDataPrep
 
         void RemoveNodeFromAreaList(int iRemoveNode)
         {
-            if (PMData.ResGeometry.Area[iRemoveNode].iType == 1)
+            if (PMData.ResGeometry.Area[iRemoveNode].iType == puConstants.INTERNAL_NODE)
             {
                 PMData.ResGeometry.iNumInternalNodes--;
             }
@@ -387,10 +385,10 @@ namespace PMNumDataPrep
         {
             int j, n;
             int[] iNode=null;
-            bool bRemoveNode;
+            bool bKeepNode;
             iNode = new int[2];
             
-            bRemoveNode = false;
+            bKeepNode = false;
 
             n = 0;
             while (n < PMData.ReservoirAreal.iNumRegions)
@@ -399,10 +397,10 @@ namespace PMNumDataPrep
                 // Number of edges to check
                 for (i = 0; i < PMData.ReservoirAreal.Regions[n].iNumNodes; i++)
                 {
-                    bRemoveNode = true;
+                    bKeepNode = true;
                     int iNodeA = PMData.ReservoirAreal.Regions[n].Nodes[i];
                     // Is this node along the boundary
-                    if (PMData.ResGeometry.Area[iNodeA].iType == 2)
+                    if (PMData.ResGeometry.Area[iNodeA].iType == puConstants.BOUNDARY_NODE)
                     {
                         // one before
                         j = i - 1;
@@ -415,12 +413,12 @@ namespace PMNumDataPrep
                         iNode[1] = PMData.ReservoirAreal.Regions[n].Nodes[j];
                         if (bCheckForStraightLine(iNode[0], iNodeA, iNode[1]))
                         {
-                            bRemoveNode = false;
+                            bKeepNode = false;
                         }
                     }
                     else
                     {
-                        bRemoveNode = false;
+                        bKeepNode = false;
                         // check whether it has only two lines...
                         int iCount = 0;
                         int k = 0;
@@ -453,17 +451,17 @@ namespace PMNumDataPrep
                         {
                             if (!bCheckForStraightLine(iNode[0], iNodeA, iNode[1]))
                             {
-                                bRemoveNode = true;
+                                bKeepNode = true;
                             }
                         }
                         else if (iCount >= 3)
                         {
-                            bRemoveNode = true;
+                            bKeepNode = true;
                         }
 
                     }
 
-                    if (!bRemoveNode)
+                    if (!bKeepNode)
                     {
 
                         RemoveNodeFromRegions(iNodeA);
@@ -483,7 +481,7 @@ namespace PMNumDataPrep
                         continue;
                     }
                 }
-                if (!bRemoveNode)
+                if (!bKeepNode)
                 {
                     n = 0;
                 }
@@ -500,14 +498,14 @@ namespace PMNumDataPrep
             int i;
             int z;
             int n;
-            bool bRemoveNode;
+            bool bKeepNode;
 
             for (n = 0; n < PMData.ResGeometry.iNumNodes; n++)
             {
-                bRemoveNode = true;
-                if (PMData.ResGeometry.Area[n].iType != 2)
+                bKeepNode = true;
+                if (PMData.ResGeometry.Area[n].iType != puConstants.BOUNDARY_NODE)
                 {
-                    bRemoveNode = false;
+                    bKeepNode = false;
                     z = 0;
                     i = 0;
                     while ((i < PMData.ResGeometry.ArealConfig.iNoLines) && (z < 2))
@@ -526,7 +524,7 @@ namespace PMNumDataPrep
                         continue;
                     }
                 }
-                if (!bRemoveNode)
+                if (!bKeepNode)
                 {
                     RemoveNodeFromRegions(n);
 
@@ -632,7 +630,7 @@ namespace PMNumDataPrep
             int i;
             int n;
             bool bReturn;
-            int k,l,m;
+            int l,m;
             int iLineCount = 0;
 
             string szError=null;
@@ -699,7 +697,7 @@ namespace PMNumDataPrep
             int iTest;
             int j;
             iBoundaryNodes = PMData.ResGeometry.iNumNodes - PMData.ResGeometry.iNumInternalNodes - 1;
-            if ((PMData.ResGeometry.Area[iEndOne].iType == 2) && (PMData.ResGeometry.Area[iEndTwo].iType == 2))
+            if ((PMData.ResGeometry.Area[iEndOne].iType == puConstants.BOUNDARY_NODE) && (PMData.ResGeometry.Area[iEndTwo].iType == puConstants.BOUNDARY_NODE))
             {
                 iTest = Math.Abs((iEndOne - iEndTwo));
                 if ((Math.Abs(iEndOne - iEndTwo) == 1) ||
@@ -825,7 +823,7 @@ namespace PMNumDataPrep
         // Assumes that the node is on the boundary
         bool DeleteBoundaryNode(int iNode)
         {
-            int n, m, k;
+            int m, k;
             int iFound;
             int iStartPos;
             bool bReturn;
@@ -950,7 +948,7 @@ namespace PMNumDataPrep
             x = 0;
             for (i = 0; i < PMData.ResGeometry.iNumNodes; i++)
             {
-                if (PMData.ResGeometry.Area[i].iType == 2)
+                if (PMData.ResGeometry.Area[i].iType == puConstants.BOUNDARY_NODE)
                 {
                     x++;
                 }
@@ -964,8 +962,8 @@ namespace PMNumDataPrep
                 {
                     n = PMData.ReservoirAreal.Regions[k].Nodes[i];
                     m = PMData.ReservoirAreal.Regions[k].Nodes[(i + 1) % iCount];
-                    if ((PMData.ResGeometry.Area[n].iType == 2) &&
-                        (PMData.ResGeometry.Area[m].iType == 2) &&
+                    if ((PMData.ResGeometry.Area[n].iType == puConstants.BOUNDARY_NODE) &&
+                        (PMData.ResGeometry.Area[m].iType == puConstants.BOUNDARY_NODE) &&
                         ((Math.Abs(n - m) == 1) || (Math.Abs(n - m) == x - 1)))
                     {
                         continue;

@@ -282,7 +282,7 @@ namespace PMNumDataPrep
                 directories = null;
                 dit = null;
                 folder = null;
-                if (1 == iSelectedTemplateView)
+                if ((int)PM_USER_TYPE.STANDARD == iSelectedTemplateView)
                 {
                     folder = new DirectoryInfo(strFolderPath);
                     lstTemplateDirectory.Items.Clear();
@@ -306,7 +306,7 @@ namespace PMNumDataPrep
                         }
                     }
                 }
-                else if (2 == iSelectedTemplateView)
+                else if ((int)PM_USER_TYPE.USER == iSelectedTemplateView)
                 {
                     PopulateTemplateFile("");
                 }
@@ -361,7 +361,7 @@ namespace PMNumDataPrep
                 { this.Text = CUnitConversion.szLoadString("CFrmImportTemplatePreview.Text", "CFrmImportTemplatePreview", System.Reflection.Assembly.GetExecutingAssembly()); }
             }
             objOpenFileDialog.FileName = "";
-            if (1 == iSelectedTemplateView)
+            if ((int)PM_USER_TYPE.STANDARD == iSelectedTemplateView)
             {
                 btnBrowse.Visible = false;
                 btnHelp.Visible = true;
@@ -371,7 +371,7 @@ namespace PMNumDataPrep
                 SetTemplateFolder();
                 this.Text = "Import Standard Template";
             }
-            else if (2 == iSelectedTemplateView)
+            else if ((int)PM_USER_TYPE.USER == iSelectedTemplateView)
             {
                 lblSelectTempalteFile.Visible = false;
                 lblSelectTempalteFolder.Visible = false;
@@ -404,11 +404,11 @@ namespace PMNumDataPrep
                 if (lstTemplateFile.SelectedIndex != -1)
                 {
 
-                    if (1 == iSelectedTemplateView)
+                    if ((int)PM_USER_TYPE.STANDARD == iSelectedTemplateView)
                     {
                         strTemplateFilePathName = lstTemplateDirectory.Items[lstTemplateDirectory.SelectedIndex].ToString() + Path.DirectorySeparatorChar + lstTemplateFile.Items[lstTemplateFile.SelectedIndex].ToString();
                     }
-                    else if (2 == iSelectedTemplateView)
+                    else if ((int)PM_USER_TYPE.USER == iSelectedTemplateView)
                     {
                         strTemplateFilePathName = lstTemplateFile.Items[lstTemplateFile.SelectedIndex].ToString();
                     }

@@ -51,7 +51,7 @@ namespace PMNumDataPrep
             }
 
             lblLine.Text = String.Format("Line {0}: node {1} to node {2}", RTData.iCurrentLine + 1, Line.pt1 + 1, Line.pt2 + 1);
-            colEnd.HeaderText = String.Format("Segment end: distance from node {0} ({1})", Line.pt1 + 1, CUnitConversion.bGetTitleData(5).szUnitName);
+            colEnd.HeaderText = String.Format("Segment end: distance from node {0} ({1})", Line.pt1 + 1, CUnitConversion.bGetTitleData((int)PM_PARAMETER.DISTANCE).szUnitName);
             FillGrid();
         }
 
@@ -133,7 +133,7 @@ namespace PMNumDataPrep
             dgvSegments.Rows.Clear();
             for (int i = 0; i <= iNumPoints; i++)
             {
-                dgvSegments.Rows.Add(CUnitConversion.DisplayStringValue(5, dDistances[i]), bFlags[i]);
+                dgvSegments.Rows.Add(CUnitConversion.DisplayStringValue((int)PM_PARAMETER.DISTANCE, dDistances[i]), bFlags[i]);
                 dgvSegments.Rows[i].HeaderCell.Value = (i + 1).ToString();
             }
             dgvSegments.Rows[iNumPoints].Cells[0].ReadOnly = true;
@@ -146,7 +146,7 @@ namespace PMNumDataPrep
             for (int i = 0; i <= iNumPoints; i++)
             {
                 if (i < iNumPoints)
-                    dDistances[i] = CUnitConversion.fValidateForDoubleValue(Convert.ToString(dgvSegments.Rows[i].Cells[0].Value), 5);
+                    dDistances[i] = CUnitConversion.fValidateForDoubleValue(Convert.ToString(dgvSegments.Rows[i].Cells[0].Value), (int)PM_PARAMETER.DISTANCE);
                 bFlags[i] = Convert.ToBoolean(dgvSegments.Rows[i].Cells[1].Value);
             }
         }

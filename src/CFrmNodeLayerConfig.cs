@@ -390,7 +390,7 @@ namespace PMNumDataPrep
             {
                 FillStructFrmGrid(e.ColumnIndex, e.RowIndex);
 
-                if (iNumObjSelected == 3)
+                if (iNumObjSelected == (int)PM_SELECTED_NODES.TRIANGLE)
                 {
                     PopulateDataGrid(false, 0, 0);
                 }
@@ -402,7 +402,7 @@ namespace PMNumDataPrep
             {
                 PopulateDataGrid(false, 0, 0);
             }
-            else if (iNumObjSelected != 3)
+            else if (iNumObjSelected != (int)PM_SELECTED_NODES.TRIANGLE)
             {
                 FillStructFrmGrid(e.ColumnIndex, e.RowIndex);
                 objC2DCalculation.SaveCurrentModel();// saves the model, since something has changed  
@@ -446,7 +446,7 @@ namespace PMNumDataPrep
             switch (iCurrentColNum)
             {
                 case 0:
-                    if (objC2DCalculation.GetNumberOfSelectedNodes() == 3 && PMData.ResGeometry.Area[iCurrentRowNum].selected == false)
+                    if (objC2DCalculation.GetNumberOfSelectedNodes() == (int)PM_SELECTED_NODES.TRIANGLE && PMData.ResGeometry.Area[iCurrentRowNum].selected == false)
                     {
                         break;
                     }
@@ -455,7 +455,7 @@ namespace PMNumDataPrep
 
                     PMData.ResGeometry.Area[iCurrentRowNum].selected = (newvalue == 0) ? false : true;
 
-                    if (objC2DCalculation.GetNumberOfSelectedNodes() == 3)
+                    if (objC2DCalculation.GetNumberOfSelectedNodes() == (int)PM_SELECTED_NODES.TRIANGLE)
                     {
                         if (CheckForStraightLine())
                         {
@@ -512,7 +512,7 @@ namespace PMNumDataPrep
             if (iCurrentColNum >= 6)
             {
                 Value = dCurrentVal.ToString("R");
-                double fValue = CUnitConversion.fValidateForDoubleValue(Value, 5);
+                double fValue = CUnitConversion.fValidateForDoubleValue(Value, (int)PM_PARAMETER.DISTANCE);
                 // apply the thickness into selected col for all valid cells
 
                 if (dCurrentVal > 0.0)
@@ -555,7 +555,7 @@ namespace PMNumDataPrep
             if (iCurrentColNum == 4)
             {
                 Value = dCurrentZVal.ToString("R");
-                double fValue = CUnitConversion.fValidateForDoubleValue(Value, 5);
+                double fValue = CUnitConversion.fValidateForDoubleValue(Value, (int)PM_PARAMETER.DISTANCE);
 
                 // apply the z value into all valid cells
                 for (i = 0; i < dataGridView1.RowCount; i++)
@@ -946,17 +946,17 @@ namespace PMNumDataPrep
                 case 0:
                     // Index, X , Y , Z 
                     Value = x.ToString();
-                    fValue = CUnitConversion.fValidateForDoubleValue(Value, 5);
+                    fValue = CUnitConversion.fValidateForDoubleValue(Value, (int)PM_PARAMETER.DISTANCE);
                     PMData.ResGeometry.Area[iRowIndex].x = fValue;
                     break;
                 case 1:
                     Value = y.ToString();
-                    fValue = CUnitConversion.fValidateForDoubleValue(Value, 5);
+                    fValue = CUnitConversion.fValidateForDoubleValue(Value, (int)PM_PARAMETER.DISTANCE);
                     PMData.ResGeometry.Area[iRowIndex].y = fValue;
                     break;
                 case 2:
                     Value = dataGridView1.Rows[iRowIndex].Cells["z"].Value.ToString();
-                    fValue = CUnitConversion.fValidateForDoubleValue(Value, 5);
+                    fValue = CUnitConversion.fValidateForDoubleValue(Value, (int)PM_PARAMETER.DISTANCE);
                     PMData.ResGeometry.Area[iRowIndex].SetZ(fValue);
                     break;
                 case 3:
@@ -965,7 +965,7 @@ namespace PMNumDataPrep
                     iSubLayerNum = 1;
                     str = RTData.resManager.GetString("ST_SUB_LAYER2") + iSubLayerNum + RTData.resManager.GetString("ST_THICKNESS2");
                     Value = dataGridView1.Rows[iRowIndex].Cells[iColIndex].Value.ToString();
-                    fValue = CUnitConversion.fValidateForDoubleValue(Value, 5);
+                    fValue = CUnitConversion.fValidateForDoubleValue(Value, (int)PM_PARAMETER.DISTANCE);
                     PMData.ResGeometry.Area[iRowIndex].thickness[iColIndex - 6] = fValue;
                     break;
                 default:
@@ -974,7 +974,7 @@ namespace PMNumDataPrep
                         iSubLayerNum = iColIndex - 7;
                         str = RTData.resManager.GetString("ST_SUB_LAYER2") + iSubLayerNum + RTData.resManager.GetString("ST_THICKNESS2");
                         Value = dataGridView1.Rows[iRowIndex].Cells[iColIndex].Value.ToString();
-                        fValue = CUnitConversion.fValidateForDoubleValue(Value, 5);
+                        fValue = CUnitConversion.fValidateForDoubleValue(Value, (int)PM_PARAMETER.DISTANCE);
                         PMData.ResGeometry.Area[iRowIndex].thickness[iColIndex - 6] = fValue;
                     }
                     break;

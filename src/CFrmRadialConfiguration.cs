@@ -128,7 +128,7 @@ namespace PMNumDataPrep
             {
                 dCopyRegionWidths[RTData.iCurrentSubLayer] = dRegionWidth;
 
-                for (i = 0; i < 31; i++)
+                for (i = 0; i < puConstants.MAX_NUMBER_OF_LAYER; i++)
                 {                
                     this.dCopyRegionWidths[i] = dRegionWidth;
                 }
@@ -136,7 +136,7 @@ namespace PMNumDataPrep
 
             PMData.ResGeometry.iNumRadialRegions = 1;
             RTData.iCurrentRegion = 0;
-            for(i=0;i<31;i++)
+            for(i=0;i<puConstants.MAX_NUMBER_OF_LAYER;i++)
             {
                 PMData.ResGeometry.dRegionWidths[i] = this.dCopyRegionWidths[i];
                 
@@ -189,8 +189,8 @@ namespace PMNumDataPrep
                 }
             }
 
-            dCopyRegionWidths = new double[31];
-            for (i = 0; i < 31; i++)
+            dCopyRegionWidths = new double[puConstants.MAX_NUMBER_OF_LAYER];
+            for (i = 0; i < puConstants.MAX_NUMBER_OF_LAYER; i++)
             {
                 dCopyRegionWidths[i] = PMData.ResGeometry.dRegionWidths[i];
             }

@@ -248,9 +248,6 @@ namespace PMNumDataPrep
             IEnumerator objEnumerator = null;
             Control ConSub = null;
             System.Globalization.CultureInfo objCultureInfo;
-            objCultureInfo = null;
-            objEnumerator = null;
-            ConSub = null;
             objEnumerator = this.Controls.GetEnumerator();
             while (objEnumerator.MoveNext())
             {

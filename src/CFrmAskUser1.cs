@@ -41,8 +41,6 @@ namespace PMNumDataPrep
             IEnumerator en = null;
             System.Globalization.CultureInfo cultureEn = null;
             Control control;
-            cultureEn = null;
-            en = null;
             System.Globalization.CultureInfo currCulture = null;
             en = this.Controls.GetEnumerator();
             while (en.MoveNext())

@@ -183,14 +183,11 @@ namespace PMNumDataPrep
             DirectoryInfo objDitInformation;
             try
             {
-                string dirName;
                 objDitInformation = null;
                 strFileName = null;
                 fiFileInformation = null;
                 objFileInformation = null;
                 lstTemplateFile.Items.Clear();
-
-                dirName = strFolderPath + strFolderName;
 
                 objDitInformation = new DirectoryInfo(strFolderPath + strFolderName);
                 strFileName = "";
@@ -506,14 +503,12 @@ namespace PMNumDataPrep
             {
                 objCFileManager.strTemplateFileName = "";
                 strFolderPath = "";
-                objCFileManager.strTemplateFileName = "";
                 DialogResult = DialogResult.Cancel;
             }
             else
             {
                 objCFileManager.strTemplateFileName = "";
                 strFolderPath = "";
-                objCFileManager.strTemplateFileName = "";
             }
 
         }

@@ -28,7 +28,6 @@ namespace PMNumDataPrep
                 ibmpy = new int[2];
                 this.RTData = RTData;
                 this.PMData = PMData;
-                TitleData = new TITLE_DATA();
                 TitleData = CUnitConversion.bGetTitleData(Convert.ToInt32(modDefines.UNITCONSTANTS.Geospatial));
                 bInUTMOnly = true;
             }

@@ -187,18 +187,17 @@ namespace PMNumDataPrep
 
         double dScaleFactor;
         bool bDoUpdate = false;
-        double dCurrentValue, dInputValue, dXDimension, dYDimension;
+        double dCurrentValue, dInputValue;
         ResourceManager temprm = null;
 
         if (bXChanged)
         {
             dInputValue = CUnitConversion.fGetDialogValue(txtMax_X, (int)PM_PARAMETER.DISTANCE);
             dCurrentValue = objC2DCalculation.GetMaxReservoirXDimension();
-            dXDimension = dInputValue;
 
-            if ((dXDimension > 0) && (dCurrentValue > 0))
+            if ((dInputValue > 0) && (dCurrentValue > 0))
             {
-                dScaleFactor = dXDimension / dCurrentValue;
+                dScaleFactor = dInputValue / dCurrentValue;
                 objC2DCalculation.ScaleReservoirXDimensionAroundWell(dScaleFactor);
                 bDoUpdate = true;
             }
@@ -208,11 +207,10 @@ namespace PMNumDataPrep
         {
             dInputValue = CUnitConversion.fGetDialogValue(txtMax_Y, (int)PM_PARAMETER.DISTANCE);
             dCurrentValue = objC2DCalculation.GetMaxReservoirYDimension();
-            dYDimension = dInputValue;
 
-            if ((dYDimension > 0) && (dCurrentValue > 0))
+            if ((dInputValue > 0) && (dCurrentValue > 0))
             {
-                dScaleFactor = dYDimension / dCurrentValue;
+                dScaleFactor = dInputValue / dCurrentValue;
                 objC2DCalculation.ScaleReservoirYDimensionAroundWell (dScaleFactor);
                 bDoUpdate = true;
             }
@@ -228,11 +226,10 @@ namespace PMNumDataPrep
             {
                 dInputValue = CUnitConversion.fGetDialogValue(txtMax_Thickness, (int)PM_PARAMETER.DISTANCE);
                 dCurrentValue = objC2DCalculation.DetermineThicknessAtWellbore();
-                dYDimension = dInputValue;
 
-                if ((dYDimension > 0) && (dCurrentValue > 0))
+                if ((dInputValue > 0) && (dCurrentValue > 0))
                 {
-                    dScaleFactor = dYDimension / dCurrentValue;
+                    dScaleFactor = dInputValue / dCurrentValue;
                     objC2DCalculation.ScaleReservoirThickness(dScaleFactor);
                     bDoUpdate = true;
                 }                

@@ -126,7 +126,7 @@ namespace PMNumDataPrep
             {
                 strCurVal = RTData.resManager.GetString("ST_SUB_LAYER2") + iNoSubLayer + RTData.resManager.GetString("ST_THICKNESS2");
 
-                dataGridView1.Rows[i].Cells[strCurVal].Value = System.Convert.ToDouble(PMData.ResGeometry.Area[i].thickness[iNoSubLayer - 1]);
+                dataGridView1.Rows[i].Cells[strCurVal].Value = PMData.ResGeometry.Area[i].thickness[iNoSubLayer - 1];
             }
         }
 
@@ -328,11 +328,9 @@ namespace PMNumDataPrep
         private void CFrmNodeLayerConfig_Load(System.Object sender, System.EventArgs e)
         {
             int i;
-            Control control = null;
 
-            foreach (Control loopVariable in this.Controls)
+            foreach (Control control in this.Controls)
             {
-                control = loopVariable;
                 control.Font = new System.Drawing.Font("Calibri", 11);
             }
 
@@ -340,10 +338,9 @@ namespace PMNumDataPrep
             // if local culture is not English, modify default strings
             if (string.Compare(Thread.CurrentThread.CurrentCulture.DisplayName, enCulture.DisplayName) != 0)
             {
-                foreach (Control loopVariable in this.Controls)
+                foreach (Control control in this.Controls)
                 {
-                    Control cControl = loopVariable;
-                    CUnitConversion.LoadResourceString(cControl, "CFrmNodeLayerConfig", System.Reflection.Assembly.GetExecutingAssembly());
+                    CUnitConversion.LoadResourceString(control, "CFrmNodeLayerConfig", System.Reflection.Assembly.GetExecutingAssembly());
                 }
 
                 for (i = 0; i < dataGridView1.Columns.Count; i++)
@@ -429,7 +426,6 @@ namespace PMNumDataPrep
         private void dataGridView1_CellClick(System.Object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
         {
             ComponentResourceManager resources = null;
-            int newvalue;
             Image imgCondition;
             Image imgNoConditions = null;
             imgCondition = null;
@@ -451,9 +447,7 @@ namespace PMNumDataPrep
                         break;
                     }
 
-                    newvalue = (PMData.ResGeometry.Area[iCurrentRowNum].selected == false) ? 1 : 0;
-
-                    PMData.ResGeometry.Area[iCurrentRowNum].selected = (newvalue == 0) ? false : true;
+                    PMData.ResGeometry.Area[iCurrentRowNum].selected = !PMData.ResGeometry.Area[iCurrentRowNum].selected;
 
                     if (objC2DCalculation.GetNumberOfSelectedNodes() == (int)PM_SELECTED_NODES.TRIANGLE)
                     {
@@ -578,9 +572,7 @@ namespace PMNumDataPrep
                 return;
             }
 
-            int newvalue = (PMData.ResGeometry.Area[e.RowIndex].flow == false) ? 1 : 0;
-
-            PMData.ResGeometry.Area[e.RowIndex].flow = (newvalue == 0) ? false : true;
+            PMData.ResGeometry.Area[e.RowIndex].flow = !PMData.ResGeometry.Area[e.RowIndex].flow;
 
             PopulateDataGrid(false, 0, 0);
             objC2DCalculation.SaveCurrentModel();// saves the model, since something has changed                        
@@ -894,11 +886,7 @@ namespace PMNumDataPrep
                 {
                     if (components != null)
                     {
-                        IDisposable dispose = components;
-                        if (dispose != null)
-                        {
-                            dispose.Dispose();
-                        }
+                        components.Dispose();
                     }
                 }
                 finally
@@ -929,12 +917,6 @@ namespace PMNumDataPrep
         {
             String Value = null;
             double fValue;
-            int iSubLayerNum;
-            String str = null;
-
-            Value = null;
-            iSubLayerNum = 0;
-            str = "";
 
             double x, y;
             double.TryParse(Convert.ToString(dataGridView1.Rows[iRowIndex].Cells["x"].Value), out x);
@@ -962,8 +944,6 @@ namespace PMNumDataPrep
                 case 3:
                     break;
                 case 4:
-                    iSubLayerNum = 1;
-                    str = RTData.resManager.GetString("ST_SUB_LAYER2") + iSubLayerNum + RTData.resManager.GetString("ST_THICKNESS2");
                     Value = dataGridView1.Rows[iRowIndex].Cells[iColIndex].Value.ToString();
                     fValue = CUnitConversion.fValidateForDoubleValue(Value, (int)PM_PARAMETER.DISTANCE);
                     PMData.ResGeometry.Area[iRowIndex].thickness[iColIndex - 6] = fValue;
@@ -971,8 +951,6 @@ namespace PMNumDataPrep
                 default:
                     if (iColIndex >= 7)
                     {
-                        iSubLayerNum = iColIndex - 7;
-                        str = RTData.resManager.GetString("ST_SUB_LAYER2") + iSubLayerNum + RTData.resManager.GetString("ST_THICKNESS2");
                         Value = dataGridView1.Rows[iRowIndex].Cells[iColIndex].Value.ToString();
                         fValue = CUnitConversion.fValidateForDoubleValue(Value, (int)PM_PARAMETER.DISTANCE);
                         PMData.ResGeometry.Area[iRowIndex].thickness[iColIndex - 6] = fValue;
@@ -992,9 +970,7 @@ namespace PMNumDataPrep
         /*************************************************************************/
         private int GetNumberOfSelectedNodes()
         {
-            int iNumSelected = objC2DCalculation.GetNumberOfSelectedNodes();
-
-            return iNumSelected;
+            return objC2DCalculation.GetNumberOfSelectedNodes();
         }
 
         /**************************ValidCell*************************************/

@@ -113,8 +113,8 @@ namespace PMNumDataPrep
                 ctl.Font = new System.Drawing.Font("Calibri", 11);
             }
 
-            CultureInfo PruDhoeBayCI = new System.Globalization.CultureInfo("en-US");
-            if (String.Compare(Thread.CurrentThread.CurrentCulture.DisplayName, PruDhoeBayCI.DisplayName) != 0)
+            CultureInfo enCulture = new System.Globalization.CultureInfo("en-US");
+            if (String.Compare(Thread.CurrentThread.CurrentCulture.DisplayName, enCulture.DisplayName) != 0)
             {
                 IEnumerator ControlsEnumerator;
                 ControlsEnumerator = this.Controls.GetEnumerator();

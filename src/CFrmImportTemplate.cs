@@ -14,7 +14,7 @@ namespace PMNumDataPrep
  /// </summary>
  public class CFrmImportTemplate : System.Windows.Forms.Form
  {
-    public int iSelectedIndex;
+    public int iSelectedTemplateView;
 
     private CReservoirData RTData = null;     
     private System.Windows.Forms.Button btnOK;
@@ -113,11 +113,11 @@ namespace PMNumDataPrep
      {
       if (this.rbImportStandardTemplate.Checked)
       {
-          iSelectedIndex = (int)PM_USER_TYPE.STANDARD;
+          iSelectedTemplateView = (int)PM_USER_TYPE.STANDARD;
       }
       else if (this.rbImportUserTemplate.Checked)
       {
-          iSelectedIndex = (int)PM_USER_TYPE.USER;
+          iSelectedTemplateView = (int)PM_USER_TYPE.USER;
       }
 
       //

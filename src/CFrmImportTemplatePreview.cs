@@ -180,22 +180,22 @@ namespace PMNumDataPrep
             FileInfo objFileInformation;
             FileInfo[] fiFileInformation;
             string strFileName;
-            DirectoryInfo objDitInformation;
+            DirectoryInfo objDirInformation;
             try
             {
-                objDitInformation = null;
+                objDirInformation = null;
                 strFileName = null;
                 fiFileInformation = null;
                 objFileInformation = null;
                 lstTemplateFile.Items.Clear();
 
-                objDitInformation = new DirectoryInfo(strFolderPath + strFolderName);
+                objDirInformation = new DirectoryInfo(strFolderPath + strFolderName);
                 strFileName = "";
                 if (objOpenFileDialog.FileName != "")
                 {
                     strFileName = new FileInfo(objOpenFileDialog.FileName).Name;
                 }
-                fiFileInformation = objDitInformation.GetFiles("*.ptl");
+                fiFileInformation = objDirInformation.GetFiles("*.ptl");
                 for (int i = 0; i < fiFileInformation.Length; i++)
                 {
                     objFileInformation = fiFileInformation[i];
@@ -220,7 +220,7 @@ namespace PMNumDataPrep
             }
             finally
             {
-                objDitInformation = null;
+                objDirInformation = null;
                 strFileName = null;
                 fiFileInformation = null;
                 objFileInformation = null;
@@ -273,11 +273,11 @@ namespace PMNumDataPrep
             int i;
             DirectoryInfo folder;
             DirectoryInfo[] directories;
-            DirectoryInfo dit;
+            DirectoryInfo directory;
             try
             {
                 directories = null;
-                dit = null;
+                directory = null;
                 folder = null;
                 if ((int)PM_USER_TYPE.STANDARD == iSelectedTemplateView)
                 {
@@ -294,8 +294,8 @@ namespace PMNumDataPrep
                         directories = folder.GetDirectories();
                         for (i = 0; i < directories.Length; i++)
                         {
-                            dit = directories[i];
-                            lstTemplateDirectory.Items.Add(dit.Name);
+                            directory = directories[i];
+                            lstTemplateDirectory.Items.Add(directory.Name);
                         }
                         if (lstTemplateDirectory.Items.Count > 0)
                         {
@@ -339,7 +339,7 @@ namespace PMNumDataPrep
 
         private void CFrmImportTemplatePreview_Load(object sender, EventArgs e)
         {
-            System.Collections.IEnumerator objControl;
+            System.Collections.IEnumerator objEnumerator;
             foreach (Control control in Controls)
                 control.Font = new System.Drawing.Font("Calibri", 11);
             CultureInfo en = new CultureInfo("en-US");
@@ -347,10 +347,10 @@ namespace PMNumDataPrep
             if (string.Compare(Thread.CurrentThread.CurrentCulture.DisplayName, en.DisplayName) != 0)
             {
                 //// Localization
-                objControl = this.Controls.GetEnumerator();
-                while (objControl.MoveNext())
+                objEnumerator = this.Controls.GetEnumerator();
+                while (objEnumerator.MoveNext())
                 {
-                    Control c = (Control)objControl.Current;
+                    Control c = (Control)objEnumerator.Current;
                     CUnitConversion.LoadResourceString(c, "CFrmImportTemplatePreview", Assembly.GetExecutingAssembly());
                 }
 

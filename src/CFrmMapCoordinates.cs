@@ -256,7 +256,7 @@ namespace PMNumDataPrep
         {
             try
             {
-                System.Collections.IEnumerator objControl;
+                System.Collections.IEnumerator objEnumerator;
                 foreach (Control control in Controls)
                     control.Font = new System.Drawing.Font("Calibri", 11);
                 CultureInfo en = new CultureInfo("en-US");
@@ -264,10 +264,10 @@ namespace PMNumDataPrep
                 if (string.Compare(Thread.CurrentThread.CurrentCulture.DisplayName, en.DisplayName) != 0)
                 {
                     //// Localization
-                    objControl = this.Controls.GetEnumerator();
-                    while (objControl.MoveNext())
+                    objEnumerator = this.Controls.GetEnumerator();
+                    while (objEnumerator.MoveNext())
                     {
-                        Control c = (Control)objControl.Current;
+                        Control c = (Control)objEnumerator.Current;
                         CUnitConversion.LoadResourceString(c, "CFrmMapCoordinates", Assembly.GetExecutingAssembly());
                     }
 

@@ -360,7 +360,7 @@ namespace PMNumDataPrep
             if (dlgImport.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
             {
                 BringToFront();
-                dlgPreview = new CFrmImportTemplatePreview(objC2DCalculation, PMData, RTData, dlgImport.iSelectedIndex);
+                dlgPreview = new CFrmImportTemplatePreview(objC2DCalculation, PMData, RTData, dlgImport.iSelectedTemplateView);
                 if (dlgPreview.ShowDialog(this) == System.Windows.Forms.DialogResult.Cancel)
                 {
                     //User decided not to import the model so restore it //

@@ -180,25 +180,22 @@ namespace PMNumDataPrep
             FileInfo objFileInformation;
             FileInfo[] fiFileInformation;
             string strFileName;
-            DirectoryInfo objDitInformation;
+            DirectoryInfo objDirInformation;
             try
             {
-                string dirName;
-                objDitInformation = null;
+                objDirInformation = null;
                 strFileName = null;
                 fiFileInformation = null;
                 objFileInformation = null;
                 lstTemplateFile.Items.Clear();
 
-                dirName = strFolderPath + strFolderName;
-
-                objDitInformation = new DirectoryInfo(strFolderPath + strFolderName);
+                objDirInformation = new DirectoryInfo(strFolderPath + strFolderName);
                 strFileName = "";
                 if (objOpenFileDialog.FileName != "")
                 {
                     strFileName = new FileInfo(objOpenFileDialog.FileName).Name;
                 }
-                fiFileInformation = objDitInformation.GetFiles("*.ptl");
+                fiFileInformation = objDirInformation.GetFiles("*.ptl");
                 for (int i = 0; i < fiFileInformation.Length; i++)
                 {
                     objFileInformation = fiFileInformation[i];
@@ -223,7 +220,7 @@ namespace PMNumDataPrep
             }
             finally
             {
-                objDitInformation = null;
+                objDirInformation = null;
                 strFileName = null;
                 fiFileInformation = null;
                 objFileInformation = null;
@@ -276,13 +273,13 @@ namespace PMNumDataPrep
             int i;
             DirectoryInfo folder;
             DirectoryInfo[] directories;
-            DirectoryInfo dit;
+            DirectoryInfo directory;
             try
             {
                 directories = null;
-                dit = null;
+                directory = null;
                 folder = null;
-                if (1 == iSelectedTemplateView)
+                if ((int)PM_USER_TYPE.STANDARD == iSelectedTemplateView)
                 {
                     folder = new DirectoryInfo(strFolderPath);
                     lstTemplateDirectory.Items.Clear();
@@ -297,8 +294,8 @@ namespace PMNumDataPrep
                         directories = folder.GetDirectories();
                         for (i = 0; i < directories.Length; i++)
                         {
-                            dit = directories[i];
-                            lstTemplateDirectory.Items.Add(dit.Name);
+                            directory = directories[i];
+                            lstTemplateDirectory.Items.Add(directory.Name);
                         }
                         if (lstTemplateDirectory.Items.Count > 0)
                         {
@@ -306,7 +303,7 @@ namespace PMNumDataPrep
                         }
                     }
                 }
-                else if (2 == iSelectedTemplateView)
+                else if ((int)PM_USER_TYPE.USER == iSelectedTemplateView)
                 {
                     PopulateTemplateFile("");
                 }
@@ -342,7 +339,7 @@ namespace PMNumDataPrep
 
         private void CFrmImportTemplatePreview_Load(object sender, EventArgs e)
         {
-            System.Collections.IEnumerator objControl;
+            System.Collections.IEnumerator objEnumerator;
             foreach (Control control in Controls)
                 control.Font = new System.Drawing.Font("Calibri", 11);
             CultureInfo en = new CultureInfo("en-US");
@@ -350,10 +347,10 @@ namespace PMNumDataPrep
             if (string.Compare(Thread.CurrentThread.CurrentCulture.DisplayName, en.DisplayName) != 0)
             {
                 //// Localization
-                objControl = this.Controls.GetEnumerator();
-                while (objControl.MoveNext())
+                objEnumerator = this.Controls.GetEnumerator();
+                while (objEnumerator.MoveNext())
                 {
-                    Control c = (Control)objControl.Current;
+                    Control c = (Control)objEnumerator.Current;
                     CUnitConversion.LoadResourceString(c, "CFrmImportTemplatePreview", Assembly.GetExecutingAssembly());
                 }
 
@@ -361,7 +358,7 @@ namespace PMNumDataPrep
                 { this.Text = CUnitConversion.szLoadString("CFrmImportTemplatePreview.Text", "CFrmImportTemplatePreview", System.Reflection.Assembly.GetExecutingAssembly()); }
             }
             objOpenFileDialog.FileName = "";
-            if (1 == iSelectedTemplateView)
+            if ((int)PM_USER_TYPE.STANDARD == iSelectedTemplateView)
             {
                 btnBrowse.Visible = false;
                 btnHelp.Visible = true;
@@ -371,7 +368,7 @@ namespace PMNumDataPrep
                 SetTemplateFolder();
                 this.Text = "Import Standard Template";
             }
-            else if (2 == iSelectedTemplateView)
+            else if ((int)PM_USER_TYPE.USER == iSelectedTemplateView)
             {
                 lblSelectTempalteFile.Visible = false;
                 lblSelectTempalteFolder.Visible = false;
@@ -404,11 +401,11 @@ namespace PMNumDataPrep
                 if (lstTemplateFile.SelectedIndex != -1)
                 {
 
-                    if (1 == iSelectedTemplateView)
+                    if ((int)PM_USER_TYPE.STANDARD == iSelectedTemplateView)
                     {
                         strTemplateFilePathName = lstTemplateDirectory.Items[lstTemplateDirectory.SelectedIndex].ToString() + Path.DirectorySeparatorChar + lstTemplateFile.Items[lstTemplateFile.SelectedIndex].ToString();
                     }
-                    else if (2 == iSelectedTemplateView)
+                    else if ((int)PM_USER_TYPE.USER == iSelectedTemplateView)
                     {
                         strTemplateFilePathName = lstTemplateFile.Items[lstTemplateFile.SelectedIndex].ToString();
                     }
@@ -506,14 +503,12 @@ namespace PMNumDataPrep
             {
                 objCFileManager.strTemplateFileName = "";
                 strFolderPath = "";
-                objCFileManager.strTemplateFileName = "";
                 DialogResult = DialogResult.Cancel;
             }
             else
             {
                 objCFileManager.strTemplateFileName = "";
                 strFolderPath = "";
-                objCFileManager.strTemplateFileName = "";
             }
 
         }

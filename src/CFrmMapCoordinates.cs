@@ -28,7 +28,6 @@ namespace PMNumDataPrep
                 ibmpy = new int[2];
                 this.RTData = RTData;
                 this.PMData = PMData;
-                TitleData = new TITLE_DATA();
                 TitleData = CUnitConversion.GetTitleData(Convert.ToInt32(modDefines.UNITCONSTANTS.Geospatial));
                 bInUTMOnly = true;
             }
@@ -257,7 +256,7 @@ namespace PMNumDataPrep
         {
             try
             {
-                System.Collections.IEnumerator objControl;
+                System.Collections.IEnumerator objEnumerator;
                 foreach (Control control in Controls)
                     control.Font = new System.Drawing.Font("Calibri", 11);
                 CultureInfo en = new CultureInfo("en-US");
@@ -265,10 +264,10 @@ namespace PMNumDataPrep
                 if (string.Compare(Thread.CurrentThread.CurrentCulture.DisplayName, en.DisplayName) != 0)
                 {
                     //// Localization
-                    objControl = this.Controls.GetEnumerator();
-                    while (objControl.MoveNext())
+                    objEnumerator = this.Controls.GetEnumerator();
+                    while (objEnumerator.MoveNext())
                     {
-                        Control c = (Control)objControl.Current;
+                        Control c = (Control)objEnumerator.Current;
                         CUnitConversion.LoadResourceString(c, "CFrmMapCoordinates", Assembly.GetExecutingAssembly());
                     }
 

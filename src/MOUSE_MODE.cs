@@ -1,7 +1,7 @@
 namespace PMNumDataPrep
 {
 	// Mouse modes of the 2D drawing panel (C2DCalculation.iMouseMode).
-	// Select is 1 (tested as a literal by CFrmMain), draw is 2 (the start-up mode).
+	// Draw is the start-up mode.
 	public enum MOUSE_MODE
 	{
 		ZOOM = 0,

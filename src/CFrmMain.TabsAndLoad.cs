@@ -180,12 +180,12 @@ namespace PMNumDataPrep
             GetMaterialParameters();
 
             bMaterialPropertiesChanged = true;
-            objC2DCalculation.CutPasteRegionalMaterials(1);
+            objC2DCalculation.CutPasteRegionalMaterials(puConstants.USE_REFTOBUFFER);
         }
 
         private void btnPaste_Click(object sender, EventArgs e)
         {
-            objC2DCalculation.CutPasteRegionalMaterials(2); // 2 = Paste
+            objC2DCalculation.CutPasteRegionalMaterials(puConstants.USE_BUFFERTOREF);
             DisplayMaterialParameters();
         }
 
@@ -197,7 +197,7 @@ namespace PMNumDataPrep
                 int i = RTData.iCurrentRegion;
                 for (RTData.iCurrentRegion = 0; RTData.iCurrentRegion < PMData.ResGeometry.iNumRadialRegions + PMData.ReservoirAreal.iNumRegions - 1; RTData.iCurrentRegion++)
                 {
-                    objC2DCalculation.CutPasteRegionalMaterials(2); // 2 = Paste
+                    objC2DCalculation.CutPasteRegionalMaterials(puConstants.USE_BUFFERTOREF);
                 }
 
                 RTData.iCurrentRegion = i;
@@ -212,7 +212,7 @@ namespace PMNumDataPrep
                 int i = RTData.iCurrentSubLayer;
                 for (RTData.iCurrentSubLayer = 0; RTData.iCurrentSubLayer < PMData.ResGeometry.iNumSubLayers; RTData.iCurrentSubLayer++)
                 {
-                    objC2DCalculation.CutPasteRegionalMaterials(2); // 2 = Paste
+                    objC2DCalculation.CutPasteRegionalMaterials(puConstants.USE_BUFFERTOREF);
                 }
 
                 RTData.iCurrentSubLayer = i;
@@ -270,7 +270,7 @@ namespace PMNumDataPrep
                 {
                     for (RTData.iCurrentRegion = 0; RTData.iCurrentRegion < PMData.ResGeometry.iNumRadialRegions + PMData.ReservoirAreal.iNumRegions - 1; RTData.iCurrentRegion++)
                     {
-                        objC2DCalculation.CutPasteRegionalMaterials(2); // 2 = Paste
+                        objC2DCalculation.CutPasteRegionalMaterials(puConstants.USE_BUFFERTOREF);
 
                         PMData.MaterialProperties.Regional[RTData.iCurrentSubLayer, RTData.iCurrentRegion].dXPrincipalDir = PMData.MaterialProperties.Regional[iSubLayer, iRegion].dXPrincipalDir;
                     }
